@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using BRARERIX.Data;
+using BRARERIX.Entity;
+using BRARERIX.Entity.ApplicationSetup;
+using BRARERIX.Entity.Transaction;
+using BioAttendanceService.DataContractClass;
+using BRARERIX.Entity.Participant;
+using System.Linq;
+using System.ServiceModel.Description;
+using BRARERIX.Entity.RoundReference;
+using BRARERIX.Entity.Transaction.Attendance;
+
+namespace BioAttendanceService
+{
+    public class AttendanceService : IAttendanceService
+    {
+        IRepository<Round> _rouRepository;
+        IRepository<Trainee> _traineeRepository;
+        IRepository<TraineeBatch> _traineeBatchRepository;
+        IRepository<Batch> _batchRepository;
+        IRepository<RawAttendance> rawAttendanceRepository;
+        IRepository<AttendanceBatchSetup> _attendanceBatchSetupRepository;
+        IRepository<AttendanceSetup> _attendanceSetupRepository;
+        IRepository<TraineeTransfer> _traineeTransferRepository;
+        IRepository<BatchFaculty> _batchFacultyRepository;
+        private DataContext _context = new DataContext();
+
+        public AttendanceService()
+        {
+            _rouRepository = new RepositoryService<Round>(_context);
+            _traineeRepository = new RepositoryService<Trainee>(_context);
+            rawAttendanceRepository = new RepositoryService<RawAttendance>(_context);
+            _batchRepository = new RepositoryService<Batch>(_context);
+            _traineeBatchRepository = new RepositoryService<TraineeBatch>(_context);
+            _attendanceBatchSetupRepository = new RepositoryService<AttendanceBatchSetup>(_context);
+            _attendanceSetupRepository = new RepositoryService<AttendanceSetup>(_context);
+            _traineeTransferRepository = new RepositoryService<TraineeTransfer>(_context);
+        }
+		private int FindTraineeByNo(int traineeNo,string ReaderId)
+        {
+            // find in teinee
+            // find in teiner transfer
+            // find in batch faculty
+            string stringTraineeNo = traineeNo.ToString();
+            if (stringTraineeNo.ToString().Length == 4)
+            {
+                // batch faculty
+                var batchFaculty = _batchFacultyRepository.Table.Where(x => !x.Batch.BatchEndDate.HasValue && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y => y.ReaderId == ReaderId).Any() && x.Faculty.TraineeNo == stringTraineeNo).FirstOrDefault();
+                if (batchFaculty != null)
+                {
+                    return batchFaculty.Id;
+                }
+            }
+            else
+            {
+                var find = _traineeBatchRepository.Table.Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y => y.ReaderId == ReaderId).Any()).FirstOrDefault();
+                if (find != null)
+                {
+                    return find.Id;
+                }
+               
+            }
+            return 0;
+        }
+		public bool TraineeReaderValid(int traineeNo, string ReaderId)
+        {
+
+           
+            string stringTraineeNo = traineeNo.ToString();
+          
+            if (_traineeBatchRepository.GetAll().Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.CurrentBatch == true && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y=>y.ReaderId.Contains(ReaderId)).Count()>0).Any())
+            {
+                //Trainee Found
+                return true;
+            }
+            return false;
+        }
+        public string AttendanceEntry(string userName, string pwd, string accessKey, int traineeNo, string readerNo)
+        {
+            try
+            {
+                System.DateTime time = System.DateTime.UtcNow;
+                TimeZoneInfo time_zone_info = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
+                DateTime now = TimeZoneInfo.ConvertTime(time, time_zone_info);
+
+                return string.Format("Date Expired: Please with Administrator, or check for update of new Version.");
+            }
+            catch (Exception ex)
+            {
+                return string.Format("Unable to Save Due to Following error. \n{0}", ex.Message);
+
+            }
+
+
+        }
+        public List<RoundDataContact> GetRounds(string userName, string pwd, string accessKey)
+        {
+            if (!System.Web.Security.Membership.ValidateUser(userName, pwd))
+            {
+                return new List<RoundDataContact>();
+            }
+            var data = _rouRepository.GetAll().OrderByDescending(r => r.RoundNo).Select(x=>new RoundDataContact()
+            {
+                Id = x.Id,
+                RoundNo = x.RoundNo,
+                RoundStartDate = x.RoundStartDate,
+                RoundCompleteDate = x.RoundCompleteDate,
+                RoundComplete = x.RoundComplete});
+            return data.ToList();
+        }
+        public List<BatchDataContact> GatBatchesSelect(string userName, string pwd, string accessKey, int roundId)
+        {
+            if (!System.Web.Security.Membership.ValidateUser(userName, pwd))
+            {
+                return new List<BatchDataContact>();
+            }
+
+
+            var data = _batchRepository.Search(x => x.RoundCourse.RoundId == roundId).OrderByDescending(r => r.RoundCourse.RoundId).ThenBy(b=>b.BatchNo).Select(x => new BatchDataContact()
+            {
+                Id = x.Id,
+                BatchNo = x.BatchNo
+            });
+            return data.ToList();
+
+        }
+        public List<BatchDataContact> GatBatches(string userName, string pwd, string accessKey, int roundId)
+        {
+            if (!System.Web.Security.Membership.ValidateUser(userName, pwd))
+            {
+                return new List<BatchDataContact>();
+            }
+
+
+            var data = _batchRepository.Search(x => x.RoundCourse.RoundId == roundId).OrderByDescending(r => r.RoundCourse.RoundId).ThenBy(b => b.BatchNo).Select(x => new BatchDataContact()
+            {
+                Id = x.Id,
+                BatchNo = x.BatchNo,
+                BatchStartDate = x.BatchStartDate,
+                BatchEndDate = x.BatchEndDate,
+                ClassStartingNo = x.ClassStartingNo,
+                NumberOfTrainee = x.NumberOfTrainee
+            });
+            return data.ToList();
+
+        }
+        /// <summary>
+        /// Get up to 500 trainees whose id is greater than lastTraineeId
+        /// </summary>
+        public List<TraineeDataContact> GetTrainees(string userName, string pwd, string accessKey, int lastTraineeId)
+        {
+            if (!System.Web.Security.Membership.ValidateUser(userName, pwd))
+            {
+                return new List<TraineeDataContact>();
+            }
+            var alldata = _traineeRepository.Table.Where(x => x.Id > lastTraineeId).OrderBy(x => x.Id).Select(x => new TraineeDataContact()
+            {
+                Id = x.Id,
+                Name = x.Name,
+                TraineeNo = x.TraineeNo,
+                Email = x.Email,
+                PhoneNo = x.PholeNo,
+                RetakeAvailable = x.RetakeAvailable,
+                TraineeStatus = x.TraineeStatus,
+                Gender = x.Gender
+            }).Take(500);
+            return alldata.ToList();
+        }
+    }
+
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using BRARERIX.Entity.ApplicationAdministration;
+
+namespace BRARERIX.Entity.Participant
+{
+    public class Designation : BaseEntity<int>
+    {
+        public string Name { get; set; }
+        public string Remarks { get; set; }
+        public bool Deleted { get; set; }
+        public DateTime? DeleteDate { get; set; }
+        public virtual ICollection<Trainee> Trainees { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRARERIX.Service.Intake
+{
+    public class SelectedAwrdCandidate
+    {
+        public int InterviewCandidateResultId { get; set; }
+
+        public int ApplicantId { get; set; }
+
+        public int ApplicantName { get; set; }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using BRARERIX.Data;
+using BRARERIX.Entity.Extensions;
+using BRARERIX.Entity;
+using BRARERIX.Entity.Monitoring;
+
+namespace BRARERIX.Service.Monitoring
+{
+    /// <summary>
+    /// Thin wrapper over the repository. Writes are checked for null before they reach the
+    /// repository, and reads are passed straight through.
+    /// </summary>
+    public class TspMonitoringInfrastructureService : ITspMonitoringInfrastructureService
+    {
+        private IRepository<TspMonitoringInfrastructure> tspMonitoringCommonRepository;
+        public TspMonitoringInfrastructureService(IRepository<TspMonitoringInfrastructure> tspMonitoringCommonRepository)
+        {
+            this.tspMonitoringCommonRepository = tspMonitoringCommonRepository;
+        }
+        /// <summary>
+        /// A null model throws ArgumentNullException before the repository is called, as in Insert
+        /// and Update.
+        /// </summary>
+        public void Delete(TspMonitoringInfrastructure model)
+        {
+            if (model == null)
+            {
+                throw new ArgumentNullException("Tsp Monitoring");
+            }
+            tspMonitoringCommonRepository.Delete(model);
+        }
+
+        public IQueryable<TspMonitoringInfrastructure> GetAll()
+        {
+            return tspMonitoringCommonRepository.GetAll();
+        }
+
+        /// <summary>
+        /// Id 0 is treated as "no record" and returns null without querying the repository.
+        /// </summary>
+        public TspMonitoringInfrastructure GetById(int id)
+        {
+            if (id == 0)
+            {
+                return null;
+            }
+            return tspMonitoringCommonRepository.GetById(id);
+        }
+
+        public void Insert(TspMonitoringInfrastructure model)
+        {
+            if (model == null)
+            {
+                throw new ArgumentNullException("Tsp Monitoring Common");
+            }
+            tspMonitoringCommonRepository.Insert(model);
+        }
+
+        /// <summary>
+        /// Returns the repository's query, so the predicate runs wherever the caller enumerates it.
+        /// </summary>
+        public IQueryable<TspMonitoringInfrastructure> Search(Expression<Func<TspMonitoringInfrastructure, bool>> predicate)
+        {
+            return tspMonitoringCommonRepository.Search(predicate);
+        }
+
+        public void Update(TspMonitoringInfrastructure model)
+        {
+            if (model == null)
+            {
+                throw new ArgumentNullException("Tsp Monitoring Common");
+            }
+            tspMonitoringCommonRepository.Update(model);
+        }
+    }
+}

@@ -1,0 +1,920 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using BRARERIX.Data;
+using BRARERIX.Entity.Participant;
+using System.Data.Entity;
+using System.Linq.Expressions;
+using MvcMembership;
+using System.Net.Mail;
+using System.Security.Cryptography;
+using System.Web;
+using BRARERIX.Entity;
+using BRARERIX.Entity.Caching;
+using BRARERIX.Entity.RoundReference;
+using BRARERIX.Entity.ApplicationSetup;
+using BRARERIX.Entity.Transaction;
+using BRARERIX.Entity.Transaction.Attendance;
+using BRARERIX.Entity.Transaction.Attendance.Online;
+using BRARERIX.Service.ApplicationSetup;
+using BRARERIX.Entity.Reporting;
+using BRARERIX.Entity.Reporting.RoundReference;
+using BRARERIX.Entity.Schedule;
+
+namespace BRARERIX.Service.Transaction.Attendance
+{
+    public class DailyAttendanceService : IDailyAttendanceService
+    {
+        private IRepository<DailyAttendance> dailyAttendanceRepository = null;
+
+        private IRepository<RawAttendance> rawAttendanceRepository = null;
+        private IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository = null;
+        private IRepository<AttendanceSetup> attendanceSetupRepository = null;
+        private IRepository<AttendanceCalculationMethod> attendanceCalculationMethodRepository = null;
+        private IRepository<TraineeBatch> traineeBatchRepository = null;
+        private IRepository<Trainee> traineeRepositroy = null;
+        private IRepository<Batch> batchRepository = null;
+        private IRepository<ClassTimeAssign> classTimeAssignRepositroy = null;
+
+        private IRepository<ClassSchedule> classScheduleRepositroy = null;
+        private IRepository<TraineeWithdrawl> traineeWithDrawlRepository = null;
+        private IRepository<RoundCourse> roundCourseRepository = null;
+        private IRepository<TraineeTransfer> traineeTransferRepository = null;
+        private IRepository<Course> courseRepository = null;
+        private IRepository<AbsentSetup> absentSetupRepository = null;
+        private IUserService userService = null;
+
+        readonly ImportRawAttendance.TraineeServiceClient importAttendance = new ImportRawAttendance.TraineeServiceClient();
+
+        private IUserTrainingServiceProviderService userTrainingServiceProviderService = null;
+        IRepository<OnlineTraineeAttendance> OnlineTraineeAttendanceRepository;
+
+        private readonly ICacheManager _cacheManager;
+        private const string ATTENDANCE_CALCULATION_METHOD_ALL_KEY = "AttendanceCalculationMethod";
+
+        private IDbContext _dbContext;
+
+        public DailyAttendanceService(IRepository<DailyAttendance> dailyAttendanceRepository, IRepository<RawAttendance> rawAttendanceRepository, IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository, IRepository<AttendanceSetup> attendanceSetupRepository, IRepository<AttendanceCalculationMethod> attendanceCalculationMethodRepository,
+            IRepository<TraineeBatch> traineeBatchRepository, IRepository<Trainee> traineeRepositroy, IRepository<Batch> batchRepository, IRepository<ClassTimeAssign> classTimeAssignRepositroy,
+            IRepository<ClassSchedule> classScheduleRepositroy, IRepository<TraineeWithdrawl> traineeWithDrawlRepository,
+            IRepository<RoundCourse> roundCourseRepository, IRepository<TraineeTransfer> traineeTransferRepository, IRepository<Course> courseRepository, IRepository<AbsentSetup> absentSetupRepository, IUserService userService, IUserTrainingServiceProviderService userTrainingServiceProviderService, IDbContext dbContext, ICacheManager cacheManager, IRepository<OnlineTraineeAttendance> OnlineTraineeAttendanceRepository)
+        {
+            this.dailyAttendanceRepository = dailyAttendanceRepository;
+            this.rawAttendanceRepository = rawAttendanceRepository;
+            this.attendanceBatchSetupRepository = attendanceBatchSetupRepository;
+            this.attendanceSetupRepository = attendanceSetupRepository;
+            this.attendanceCalculationMethodRepository = attendanceCalculationMethodRepository;
+            this.traineeBatchRepository = traineeBatchRepository;
+            this.traineeRepositroy = traineeRepositroy;
+            this.batchRepository = batchRepository;
+            this.classTimeAssignRepositroy = classTimeAssignRepositroy;
+            this.classScheduleRepositroy = classScheduleRepositroy;
+            this.traineeWithDrawlRepository = traineeWithDrawlRepository;
+            this.roundCourseRepository = roundCourseRepository;
+            this.traineeTransferRepository = traineeTransferRepository;
+            this.courseRepository = courseRepository;
+            this.absentSetupRepository = absentSetupRepository;
+            this.userService = userService;
+            this.userTrainingServiceProviderService = userTrainingServiceProviderService;
+            this._dbContext = dbContext;
+            this._cacheManager = cacheManager;
+            this.OnlineTraineeAttendanceRepository = OnlineTraineeAttendanceRepository;
+        }
+        public IQueryable<DailyAttendance> GetAll()
+        {
+            return dailyAttendanceRepository.GetAll().Where(x => !x.Deleted);
+        }
+
+        public DailyAttendance GetById(long id)
+        {
+            // Id 0 short-circuits to null without a repository call.
+            if (id == 0)
+                return null;
+            return dailyAttendanceRepository.GetById(id);
+        }
+
+        public void Insert(DailyAttendance model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("DailyAttendance");
+
+            dailyAttendanceRepository.Insert(model);
+        }
+
+        public void Insert(List<DailyAttendance> models)
+        {
+            // An empty list throws, but a null list throws NullReferenceException on Count before
+            // this check.
+            if (models.Count == 0)
+                throw new ArgumentNullException("DailyAttendance");
+
+            dailyAttendanceRepository.Insert(models);
+        }
+        public void Update(DailyAttendance model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("DailyAttendance");
+            dailyAttendanceRepository.Update(model);
+        }
+
+        public void Update(List<DailyAttendance> model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("DailyAttendance");
+            dailyAttendanceRepository.Update(model);
+        }
+        public void Delete(DailyAttendance model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("DailyAttendance");
+            dailyAttendanceRepository.Delete(model);
+        }
+
+        public List<DailyAttendance> GetAbsentTraineeByBatch(int BatchId)
+        {
+            int[] absentIds = { 1, 6 };
+            // Loads every non-deleted row into memory before filtering, and BatchId is never used,
+            // so rows from all batches come back. Status 2 rows are kept whatever their Deleted
+            // flag.
+            return GetAll().ToList().Where(abs => (!abs.Deleted && absentIds.Contains(abs.AttendanceStatus)) || abs.AttendanceStatus == 2).ToList();
+
+        }
+
+        public IEnumerable<DailyAttendance> Search(Expression<Func<DailyAttendance, bool>> predicate, bool include = false)
+        {
+            var collection = dailyAttendanceRepository.Table
+                                                        .Include(x => x.ClassSchedule)
+                                                        .Include(x => x.ClassSchedule.CourseSchedule);
+
+            if (include)
+            {
+                collection = collection.Include(x => x.TraineeBatch)
+                             .Include(x => x.TraineeBatch.Batch)
+                             .Include(x => x.TraineeBatch.Trainee);
+            }
+            // Soft-deleted rows are always excluded, even when the caller's predicate would match
+            // them.
+            return collection.Where(predicate).Where(x => !x.Deleted);
+        }
+
+        public IEnumerable<DailyAttendance> GetTraineesAttendance(int roundId, int batchId, DateTime? fromDate, DateTime? toDate, string traineeNo, int tspId)
+        {
+            var collection = dailyAttendanceRepository.Table
+                                                        .Include(x => x.ClassSchedule)
+                                                        .Include(x => x.ClassSchedule.CourseSchedule)
+                                                        .Include(x => x.TraineeBatch)
+                                                        .Include(x => x.TraineeBatch.Batch)
+                                                        .Include(x => x.TraineeBatch.Trainee);
+
+            // The round filter applies only when no batch is given; a batch id takes precedence
+            // because a batch already implies its round.
+            if (roundId > 0 && batchId == 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.Batch.RoundCourse.RoundId == roundId);
+            }
+            if (batchId > 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.BatchId == batchId);
+            }
+
+            if (fromDate.HasValue)
+            {
+                collection = collection.Where(da => da.ClassSchedule.ActualDate >= fromDate.Value);
+            }
+            if (toDate.HasValue)
+            {
+                collection = collection.Where(da => da.ClassSchedule.ActualDate <= toDate.Value);
+            }
+            if (!string.IsNullOrEmpty(traineeNo))
+            {
+                collection = collection.Where(da => da.TraineeBatch.Trainee.TraineeNo == traineeNo);
+            }
+            return collection;
+        }
+
+        public IEnumerable<DailyAttendance> GetAbsentTrainees(int roundId, int batchId, DateTime? fromDate, DateTime? toDate, string traineeNo, int tspId)
+        {
+            bool isSearch = false;
+
+            var userList = userService.FindByUserName(HttpContext.Current.User.Identity.Name, 1, 100).ToList();
+            // Callers outside the TSP role get a one-element array holding 0, and that array is
+            // only used when the caller is in the TSP role. For a TSP user this reads userList[0],
+            // so it throws when the user name lookup returns nothing.
+            IEnumerable<int> tspIds = HttpContext.Current.User.IsInRole("TSP") ?
+                                            userTrainingServiceProviderService.GetAll()
+                                            .Where(utsp => !utsp.Deleted && utsp.UserId == (Guid)userList[0].ProviderUserKey)
+                                             .Select(utsp => utsp.TrainingServiceProviderId) : new int[1];
+
+            var collection = dailyAttendanceRepository.Table
+                                                        .Include(x => x.ClassSchedule)
+                                                        .Include(x => x.ClassSchedule.CourseSchedule)
+                                                        .Include(x => x.TraineeBatch)
+                                                        .Include(x => x.TraineeBatch.Batch)
+                                                        .Include(x => x.TraineeBatch.Trainee);
+            if (roundId > 0 && batchId == 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.Batch.RoundCourse.RoundId == roundId);
+                isSearch = true;
+            }
+            if (batchId > 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.BatchId == batchId);
+                isSearch = true;
+            }
+            if (fromDate.HasValue)
+            {
+                collection = collection.Where(da => da.ClassSchedule.ActualDate >= fromDate.Value);
+                isSearch = true;
+            }
+            // The upper bound is applied only when fromDate is also given; a toDate on its own is
+            // ignored.
+            if (fromDate.HasValue && toDate.HasValue)
+            {
+                collection = collection.Where(da => da.ClassSchedule.ActualDate <= toDate.Value);
+                isSearch = true;
+            }
+            if (!string.IsNullOrEmpty(traineeNo))
+            {
+                collection = collection.Where(da => da.TraineeBatch.Trainee.TraineeNo == traineeNo);
+                isSearch = true;
+            }
+
+            if (HttpContext.Current.User.IsInRole("TSP"))
+            {
+                collection = collection.Where(da => tspIds.Contains(da.TraineeBatch.Batch.TrainingServiceProviderId));
+            }
+            int[] absentIds = { 1, 6 };
+            // Statuses 1 (absent) and 6 (grace+leave) count as absent here; status 5 (grace) does
+            // not.
+            collection = collection.Where(da => absentIds.Contains(da.AttendanceStatus));
+            // With no filter set, only the 1000 newest absent rows by AcutalDateByTsp come back,
+            // so an unfiltered call never returns the full history.
+            if (!isSearch)
+            {
+                collection = collection.OrderByDescending(x => x.ClassSchedule.AcutalDateByTsp).Take(1000);
+            }
+
+            return collection;
+        }
+        public IQueryable<RawAttendance> GetRawAttendaces()
+        {
+            return rawAttendanceRepository.Table;
+        }
+
+        public void IncompleteSwap(int[] traineeIds, DateTime attendaceDate)
+        {
+        }
+
+
+        public void IncompleteTime(int[] traineeIds, DateTime attendaceDate)
+        {
+        }
+
+
+        public void AddRawAttendace(RawAttendance model)
+        {
+            rawAttendanceRepository.Insert(model);
+        }
+        public void AddRawAttendaces(List<RawAttendance> model)
+        {
+            rawAttendanceRepository.Insert(model);
+        }
+
+        #region Private Method
+
+        /// <summary>
+        /// Status codes: 0 on time, 1 absent, 5 grace (late), 6 grace+leave. The method name is
+        /// matched by exact string, so renaming a stored method sends it to the final else branch.
+        /// An unknown id gives a null method and a NullReferenceException.
+        /// </summary>
+        private int CalculateStatusDisplay(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
+        {
+            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+
+            if (!inTime.HasValue)
+            {
+                return 1; //1-> absent
+            }
+
+            // Shift times must be "HH:mm"; a missing ':' throws IndexOutOfRange. Seconds set to 1
+            // makes a punch at exactly shift start plus grace still count as on time. Example:
+            // shift "09:00" with grace 10 gives 09:10:01.
+            DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+
+            // The out-time threshold uses the in-punch's date, so a shift that ends after midnight
+            // compares against the wrong day.
+            DateTime outTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
+                Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
+
+
+            if (attendanceCalculationMethodName.Name == "Any Time")
+            {
+                if (attendanceCalculationMethodName.IsTimeRequired)
+                {
+                    // With "Any Time", time required and CalculateTime false, no branch returns
+                    // here, and evaluation falls through to the later name checks.
+                    if (CalculateTime)
+                    {
+                        if (!inTime.HasValue && !outTime.HasValue)
+                        {
+                            return 1; //1-> Absent
+                        }
+                        else if (TotalTime > MinimumTime)
+                        {
+                            return 0; // 0-> On time
+                        }
+                        else
+                        {
+                            return 6; //6-> grace+leave       
+                        }
+                    }
+                }
+                else
+                {
+                    return 0;
+                }
+            }
+
+            if (attendanceCalculationMethodName.Name == "Required Both")
+            {
+                if (attendanceCalculationMethodName.IsTimeRequired)
+                {
+
+                    // Before the shift end on the current clock, only the in-punch is judged, so a
+                    // day still in progress is not marked absent for a missing out-punch. The
+                    // result depends on when the method runs.
+                    if (DateTime.Now > outTimeGrace)
+                    {
+                        if (CalculateTime)
+                        {
+                            if (!inTime.HasValue || !outTime.HasValue)
+                            {
+                                return 1;// 1-> Absent
+                            }
+                            else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace && TotalTime > MinimumTime)
+                            {
+                                return 0;//0-> On time
+                            }
+                            else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace && TotalTime > MinimumTime)
+                            {
+                                return 5;//5-> Grace
+                            }
+                            else if (TotalTime < MinimumTime)
+                            {
+                                return 6;//6-> grace+leave 
+                            }
+                            else
+                            {
+                                return 1;// 1-> Absent
+                            }
+
+                        }
+                        else
+                        {
+                            if (!inTime.HasValue || !outTime.HasValue)
+                            {
+                                return 1; //1-> Absent
+                            }
+                            else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace)
+                            {
+                                return 0;//0-> On time
+                            }
+                            else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace)
+                            {
+                                return 5; //5-> Grace
+                            }
+                            else
+                            {
+                                return 1; //1-> Absent
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (!inTime.HasValue)// normal day  
+                        {
+                            return 1; //1-> Absent
+                        }
+                        else if (inTime.Value <= inTimeGrace)
+                        {
+                            return 0;//0-> On time
+                        }
+                        else if (inTime.Value > inTimeGrace)
+                        {
+                            return 5;//5-> Grace
+                        }
+                        else return 1;
+                    }
+
+                }
+
+                // Reached when "Required Both" has IsTimeRequired false: any in-punch counts as on
+                // time.
+                return 0; //0-> On time
+            }
+            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            {
+                if (CalculateTime)
+                {
+                    if (!inTime.HasValue)
+                    {
+                        return 1; //1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace && TotalTime > MinimumTime)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace && TotalTime > MinimumTime)
+                    {
+                        return 5; //5-> Grace
+                    }
+                    else if (TotalTime < MinimumTime)
+                    {
+                        return 1; // 1-> Absent
+                    }
+                    else return 1;
+                }
+                else
+                {
+                    // Here a missing out-punch means absent, even though the method is "Required
+                    // InTime".
+                    if (!inTime.HasValue || !outTime.HasValue)
+                    {
+                        return 1; //1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace)
+                    {
+                        return 5; //5-> Grace
+                    }
+                    else return 1;
+
+                }
+            }
+            else
+            {
+                if (DateTime.Now > outTimeGrace)
+                {
+                    if (!inTime.HasValue || !outTime.HasValue)
+                    {
+                        return 1;//1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace)
+                    {
+                        return 5;//5-> Grace
+                    }
+                    else
+                        return 1;
+                }
+                else
+                {
+                    if (!inTime.HasValue)
+                    {
+                        return 1;//1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace)
+                    {
+                        return 5;//5-> Grace
+                    }
+                    else return 1;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Same rules as CalculateStatusDisplay, line for line. A change to one must be copied to
+        /// the other or the two will give different statuses.
+        /// </summary>
+        private int CalculateStatus(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
+        {
+            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+
+            if (!inTime.HasValue)
+            {
+                return 1; //1-> absent
+            }
+
+            // Seconds set to 1 lets a punch at exactly shift start plus grace count as on time.
+            // Example: "08:30" with grace 15 gives 08:45:01.
+            DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+
+            DateTime outTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
+                Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
+
+
+            if (attendanceCalculationMethodName.Name == "Any Time")
+            {
+                if (attendanceCalculationMethodName.IsTimeRequired)
+                {
+                    if (CalculateTime)
+                    {
+                        if (!inTime.HasValue && !outTime.HasValue)
+                        {
+                            return 1; //1-> Absent
+                        }
+                        else if (TotalTime > MinimumTime)
+                        {
+                            return 0; // 0-> On time
+                        }
+                        else
+                        {
+                            return 6; //6-> grace+leave       
+                        }
+                    }
+                }
+                else
+                {
+                    return 0;
+                }
+            }
+
+            if (attendanceCalculationMethodName.Name == "Required Both")
+            {
+                if (attendanceCalculationMethodName.IsTimeRequired)
+                {
+
+                    // The outcome depends on DateTime.Now. The same punches give 0 or 5 before the
+                    // shift end, and may give 1 after it.
+                    if (DateTime.Now > outTimeGrace)
+                    {
+                        if (CalculateTime)
+                        {
+                            if (!inTime.HasValue || !outTime.HasValue)
+                            {
+                                return 1;// 1-> Absent
+                            }
+                            else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace && TotalTime > MinimumTime)
+                            {
+                                return 0;//0-> On time
+                            }
+                            else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace && TotalTime > MinimumTime)
+                            {
+                                return 5;//5-> Grace
+                            }
+                            else if (TotalTime < MinimumTime)
+                            {
+                                return 6;//6-> grace+leave 
+                            }
+                            else
+                            {
+                                return 1;// 1-> Absent
+                            }
+
+                        }
+                        else
+                        {
+                            if (!inTime.HasValue || !outTime.HasValue)
+                            {
+                                return 1; //1-> Absent
+                            }
+                            else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace)
+                            {
+                                return 0;//0-> On time
+                            }
+                            else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace)
+                            {
+                                return 5; //5-> Grace
+                            }
+                            else
+                            {
+                                return 1; //1-> Absent
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (!inTime.HasValue)// normal day  
+                        {
+                            return 1; //1-> Absent
+                        }
+                        else if (inTime.Value <= inTimeGrace)
+                        {
+                            return 0;//0-> On time
+                        }
+                        else if (inTime.Value > inTimeGrace)
+                        {
+                            return 5;//5-> Grace
+                        }
+                        else return 1;
+                    }
+
+                }
+
+                return 0; //0-> On time
+            }
+            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            {
+                if (CalculateTime)
+                {
+                    if (!inTime.HasValue)
+                    {
+                        return 1; //1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace && TotalTime > MinimumTime)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace && TotalTime > MinimumTime)
+                    {
+                        return 5; //5-> Grace
+                    }
+                    else if (TotalTime < MinimumTime)
+                    {
+                        return 1; // 1-> Absent
+                    }
+                    else return 1;
+                }
+                else
+                {
+                    if (!inTime.HasValue || !outTime.HasValue)
+                    {
+                        return 1; //1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace)
+                    {
+                        return 5; //5-> Grace
+                    }
+                    else return 1;
+
+                }
+            }
+            else
+            {
+                if (DateTime.Now > outTimeGrace)
+                {
+                    if (!inTime.HasValue || !outTime.HasValue)
+                    {
+                        return 1;//1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace && outTime.Value >= outTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace && outTime.Value >= outTimeGrace)
+                    {
+                        return 5;//5-> Grace
+                    }
+                    else
+                        return 1;
+                }
+                else
+                {
+                    if (!inTime.HasValue)
+                    {
+                        return 1;//1-> Absent
+                    }
+                    else if (inTime.Value <= inTimeGrace)
+                    {
+                        return 0;//0-> On time
+                    }
+                    else if (inTime.Value > inTimeGrace)
+                    {
+                        return 5;//5-> Grace
+                    }
+                    else return 1;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only status 5 gets a remark; every other status gives an empty string.
+        /// </summary>
+        private string CalculateRemarks(int attendanceStatus)
+        {
+            string remarkText = string.Empty;
+            if (attendanceStatus == 5)
+                remarkText = "Late";
+
+            return remarkText;
+        }
+        #endregion
+
+        public List<DailyAttendance> ViewRawAttendance(HashSet<int> traineeIds, DateTime? actualDate, DateTime? toActualDate)
+        {
+            // This query is never read afterwards; the grouping below queries the repository
+            // again.
+            var t = rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId));
+            if (actualDate != null)
+                t = t.Where(x => x.DateOnly == actualDate);
+
+            // When actualDate is set, toActualDate must also be set or .Value throws. The cross
+            // join with trainees, then Distinct, gives one key per trainee per punch day. The left
+            // join and grouping then take the earliest punch as in-time and the latest as
+            // out-time.
+            var g = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
+                .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && x.AttendanceDate <= toActualDate.Value && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
+                .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && x.AttendanceDate <= toActualDate.Value && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
+                  trainee => new { TraineeId = trainee.Id, Day = trainee.Day, Month = trainee.Month, Year = trainee.Year },
+                  rawAttendance => new { TraineeId = rawAttendance.TraineeId, Day = rawAttendance.AttendanceDate.Day, Month = rawAttendance.AttendanceDate.Month, Year = rawAttendance.AttendanceDate.Year },
+                  (trainee, rawAttendance) => new { trainee, _rawAttendance = rawAttendance })
+                .SelectMany(b => b._rawAttendance.DefaultIfEmpty(),
+                  (b, rawAttendance) => new { b, rawAttendance })
+                .Select(b2 => new { b2, attendanceDateTime = b2.rawAttendance == null ? new DateTime(b2.b.trainee.Year, b2.b.trainee.Month, b2.b.trainee.Day) : b2.rawAttendance.AttendanceDate })
+                .Where(b3 => traineeIds.Contains(b3.b2.b.trainee.Id))
+                .GroupBy(b4 => new { TraineeId = b4.b2.b.trainee.Id, b4.b2.b.trainee.Day, b4.b2.b.trainee.Month, b4.b2.b.trainee.Year, cday = b4.attendanceDateTime.Day, cmonth = b4.attendanceDateTime.Month, cyear = b4.attendanceDateTime.Year },
+                  b5 => new { AttendanceDate = b5.b2.rawAttendance == null ? new DateTime(b5.b2.b.trainee.Year, b5.b2.b.trainee.Month, b5.b2.b.trainee.Day) : b5.b2.rawAttendance.AttendanceDate })
+                .Select(ii => new { TraineeId = ii.Key.TraineeId, AttendanceDateInTime = ii.Min(x => (DateTime?)x.AttendanceDate), AttendanceDateOutTime = ii.Max(x => (DateTime?)x.AttendanceDate), ClassDate = (new DateTime(ii.Key.cyear, ii.Key.cmonth, ii.Key.cday)) });
+
+            List<DailyAttendance> dailyAttendanceLists = new List<DailyAttendance>();
+            foreach (var item in g.ToList())
+            {
+                dailyAttendanceLists.Add(new DailyAttendance
+                {
+                    ClassDate = item.ClassDate,
+                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:hh:mm:ss}", item.AttendanceDateInTime) != "12:00:00" ? 0 : 1,
+                    Remark = string.Empty,
+                    AttendenceEntryTime = item.AttendanceDateInTime != null && (string.Format("{0:hh:mm:ss}", item.AttendanceDateInTime) != "12:00:00") ? item.AttendanceDateInTime : null,
+                    AttendaceOutTime = item.AttendanceDateOutTime != null && (string.Format("{0:hh:mm:ss}", item.AttendanceDateOutTime) != "12:00:00") ? item.AttendanceDateOutTime : null,
+                    ClassScheduleId = 0,
+                    Deleted = false,
+                    TraineeBatch = new TraineeBatch
+                    {
+                        TraineeId = item.TraineeId,
+
+                    }
+                });
+            }
+
+            return dailyAttendanceLists;
+        }
+
+
+        public void RawAttendanceSendMail(string sender, string[] to, string[] cc, string subject, StringBuilder body, string Organization)
+        {
+            // Adds two HTML line breaks to the caller's StringBuilder, so reusing the builder
+            // accumulates them.
+            body.Append("<br />").Append("<br />").AppendLine();
+
+            // SmtpClient with no arguments takes host and credentials from configuration. to and
+            // cc must be non-null; an empty array simply adds no recipients.
+            SmtpClient smtp = new SmtpClient();
+            MailMessage message = new MailMessage();
+
+            // An invalid sender or recipient address throws FormatException before anything is
+            // sent.
+            message.From = new MailAddress(sender);
+            foreach (string item in to)
+            {
+                message.To.Add(item);
+            }
+
+            message.Subject = subject;
+            message.Body = body.ToString();
+            message.IsBodyHtml = true;
+            foreach (string item in cc)
+            {
+                message.CC.Add(item);
+            }
+            smtp.Send(message);
+        }
+
+        public IQueryable<ClassTimeAssign> GetAllClassTimeAsign()
+        {
+            return classTimeAssignRepositroy.GetAll();
+        }
+
+        public IQueryable<ClassTimeAssign> SearchAllClassTimeAsign(Expression<Func<ClassTimeAssign, bool>> predicate)
+        {
+            return classTimeAssignRepositroy.Search(predicate);
+        }
+
+        public ClassTimeAssign GetByIdClassTimeAsign(int id)
+        {
+            if (id == 0)
+                return null;
+            return classTimeAssignRepositroy.GetById(id);
+        }
+
+        public void InsertClassTimeAsign(ClassTimeAssign model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("Class Time Assign");
+            // A null repository silently skips the insert, unlike the update and delete methods.
+            if (classTimeAssignRepositroy != null)
+                classTimeAssignRepositroy.Insert(model);
+        }
+
+        public void UpdateClassTimeAsign(ClassTimeAssign model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("Class Time Assign");
+            classTimeAssignRepositroy.Update(model);
+        }
+        public void DeleteClassTimeAsign(ClassTimeAssign model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("Class Time Assign");
+            classTimeAssignRepositroy.Delete(model);
+        }
+        public List<AttendanceCalculationMethod> GetAllAttendanceCalculationMethods()
+        {
+            var query = attendanceCalculationMethodRepository.Table;
+
+            // The list is cached under a fixed key, so changes to calculation methods are not seen
+            // until that cache entry is dropped.
+            return _cacheManager.Get(ATTENDANCE_CALCULATION_METHOD_ALL_KEY, () =>
+            {
+
+                return query.ToList();
+            });
+        }
+        public IQueryable<AttendanceSetup> GetAllAttendanceSetups()
+        {
+            return attendanceSetupRepository.Table;
+        }
+        public void InsertAttendanceSetup(AttendanceSetup model)
+        {
+            // Throws a plain Exception here, not ArgumentNullException as the other inserts do.
+            if (model == null)
+                throw new Exception("AttendanceSetup");
+            attendanceSetupRepository.Insert(model);
+        }
+        public void UpdateAttendanceSetup(AttendanceSetup model)
+        {
+            if (model == null)
+                throw new Exception("AttendanceSetup");
+            attendanceSetupRepository.Update(model);
+        }
+
+        public AttendanceBatchSetup GetByIdAttendanceBatchSetup(int id)
+        {
+            return attendanceBatchSetupRepository.GetById(id);
+        }
+        public IQueryable<AttendanceBatchSetup> GetAllAttendanceBatchSetups()
+        {
+            return attendanceBatchSetupRepository.Table;
+        }
+        public IQueryable<AttendanceBatchSetup> GetAttendanceBatchSetups(Expression<Func<AttendanceBatchSetup, bool>> predicate)
+        {
+            return attendanceBatchSetupRepository.Search(predicate);
+        }
+
+
+        public void InsertAttendanceBatchSetup(AttendanceBatchSetup model)
+        {
+            if (model == null)
+                throw new Exception("AttendanceBatchSetup");
+            attendanceBatchSetupRepository.Insert(model);
+        }
+
+        public void UpdateBatchAttendanceSetup(AttendanceBatchSetup model)
+        {
+            if (model == null)
+                throw new Exception("AttendanceBatchSetup");
+            attendanceBatchSetupRepository.Update(model);
+        }
+
+        public List<Entity.Transaction.Alarm.AttendanceReaderMissmatch> AttendanceReaderMissmatchGetAll()
+        {
+            // Filters: current batch only, RoundId above 29, punches from the last seven days, and
+            // only punches falling within 23 hours of a class's AcutalDateByTsp. At most 200000
+            // rows are returned. The batch-provider reader join repeats each punch per reader of
+            // that provider, so one punch can appear several times.
+            var script = "SELECT top 200000 g.[Id]\r\n" +
+                         "      ,[TraineeNo]\r\n" +
+                         "      ,a.[Name]\r\n" +
+                         "\t  ,d.RoundId\r\n" +
+                         "\t  ,c.BatchNo\r\n" +
+                         "\t  ,c.TrainingServiceProviderId\r\n" +
+                         "\t  ,BatchReaderId=f.ReaderId\r\n" +
+                         "\t  ,PunchedCaptureTsp=j.ShortName\r\n" +
+                         "\t  ,PunchedReaderId=g.ReaderId\r\n" +
+                         "\t  ,AttendanceDate=g.AttendanceDate\r\n" +
+                         "  FROM [dbo].[Trainee] a\r\n" +
+                         "  inner join dbo.TraineeBatch b on  a.Id=b.TraineeId and b.CurrentBatch=1\r\n" +
+                         "  inner join dbo.Batch c on b.BatchId=c.Id\r\n" +
+                         "  inner join dbo.RoundCourse d on c.RoundCourseId=d.Id\r\n" +
+                         "  inner join dbo.TrainingServiceProvider e on c.TrainingServiceProviderId=e.Id\r\n" +
+                         "  inner join dbo.TspBioReaders f on f.TspId=e.Id\r\n" +
+                         "  inner join dbo.RawAttendances g on a.Id=g.TraineeId\r\n" +
+                         "  inner join dbo.TspBioReaders i on g.ReaderId=i.ReaderId\r\n" +
+                         "  inner join dbo.TrainingServiceProvider j on i.TspId=j.Id\r\n" +
+                         "  inner join dbo.ClassSchedule h on c.Id=h.BatchId \r\n" +
+                         "  where f.ReaderId<>g.ReaderId and d.RoundId>29 and g.AttendanceDate >= dateadd(day,-7, CONVERT(date, getdate()))\r\n" +
+                         "  and g.AttendanceDate between h.AcutalDateByTsp and dateadd(HOUR,23,h.AcutalDateByTsp)\r\n" +
+                         "  order by g.AttendanceDate, c.BatchNo, a.TraineeNo  desc";
+            // Plain SQL text is passed to the stored-procedure helper; the columns must match
+            // AttendanceReaderMissmatch property names.
+            return _dbContext.ExecuteStoredProcedureList<Entity.Transaction.Alarm.AttendanceReaderMissmatch>(script).ToList();
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Linq;
+using BRARERIX.Entity;
+using BRARERIX.Entity.Participant;
+using BRARERIX.Entity.RoundReference;
+using BRARERIX.Entity.Transaction.Invoice;
+
+namespace BRARERIX.Service.Transaction.Invoice
+{
+    public class InvoiceRaiseRestrictionService : IInvoiceRaiseRestrictionService
+    {
+        private readonly IRepository<InvoiceRaiseRestriction> invoiceRepository;
+        private readonly IRepository<Batch> batchRepository;
+        private readonly IRepository<TrainingServiceProvider> trainingServiceProvider;
+
+        public InvoiceRaiseRestrictionService(IRepository<InvoiceRaiseRestriction> invoiceRepository, IRepository<Batch> batchRepository, IRepository<TrainingServiceProvider> trainingServiceProvider)
+        {
+            this.invoiceRepository = invoiceRepository;
+            this.batchRepository = batchRepository;
+            this.trainingServiceProvider = trainingServiceProvider;
+        }
+
+
+        public InvoiceRaiseRestriction GetById(int id)
+        {
+            if (id == 0)
+                return null;
+            return invoiceRepository.GetById(id);
+        }
+
+        /// <summary>
+        /// Acts as an upsert: a positive Id is treated as an existing row, and zero or negative
+        /// inserts a new one.
+        /// </summary>
+        public void RestrictInvoiceRaise(InvoiceRaiseRestriction model)
+        {
+            if (model.Id > 0)
+            {
+                invoiceRepository.Update(model);
+            }
+            else
+            {
+                invoiceRepository.Insert(model);
+            }
+        }
+
+        public void RemoveRestrictInvoiceRaise(InvoiceRaiseRestriction model)
+        {
+            // Only saves rows that already exist; a model with no Id is silently ignored.
+            if (model.Id > 0)
+            {
+                invoiceRepository.Update(model);
+            }
+        }
+
+        public InvoiceRaiseRestriction GetRaiseRestrictionByBatch(int batchId)
+        {
+            var query = invoiceRepository.Table.Where(x => x.BatchId == batchId);
+            // With no row for the batch, an unsaved default restriction is returned rather than
+            // null, so callers can bind it directly; its Id stays 0 and RestrictInvoiceRaise will
+            // insert it.
+            if (query.Any())
+            {
+                return query.FirstOrDefault();
+            }
+            return new InvoiceRaiseRestriction();
+        }
+
+        public bool GetByBatch(int batchId)
+        {
+            // True only if a row for the batch exists with Restriction set; a batch with no row is
+            // unrestricted.
+            var data = invoiceRepository.Table.Where(x => x.BatchId == batchId && x.Restriction).Any();
+            return data ? true : false;
+        }
+
+
+    }
+
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using BRARERIX.Entity;
+using BRARERIX.Entity.Members;
+using BRARERIX.Entity.Employee;
+using BRARERIX.Service.Globals.DataTypeService;
+using BRARERIX.Entity.Participant;
+using MembershipRepository;
+using BRARERIX.Entity.RoundReference;
+using BRARERIX.Entity.Transaction;
+using BRARERIX.Entity.Domain;
+using BRARERIX.Entity.Employee.ViewModels;
+using System.Data.Entity;
+using BRARERIX.Entity.Transaction.Attendance;
+using BRARERIX.Entity.Utility;
+using BRARERIX.Entity.Examination;
+using BRARERIX.Entity.Transaction.Mma;
+using BRARERIX.Entity.Schedule;
+namespace BRARERIX.Service.Transaction
+{
+    /// <summary>
+    /// Stores and searches monthly allowance invoices and their trainee lines, and back-fills
+    /// pending lines for earlier months a trainee was paid for.
+    /// </summary>
+    public class MonthlyMaintenanceAllowanceService : IMonthlyMaintenanceAllowanceService
+    {
+        private readonly IRepository<Trainee> traineeRepository;
+        private readonly IRepository<TraineeBatch> traineeBatchRepository;
+        private readonly IRepository<ClassSchedule> classScheduleRepository;
+        private readonly IRepository<DailyAttendance> dailyAttendanceRepository;
+        private readonly IRepository<TraineeWithdrawl> traineeWithdrawlRepository;
+        private readonly IRepository<Batch> batchRepository;
+        private readonly IRepository<MmaInvoice> mmaInvoiceRepository;
+        private readonly IRepository<MmaTrainee> mmaTraineeRepository;
+        private readonly IRepository<RoundCourse> roundCourseRepository;
+        private readonly IRepository<BatchExamination> batchExaminationRepository;
+        private readonly IRepository<Course> courseRepository;
+        public MonthlyMaintenanceAllowanceService(IRepository<Trainee> traineeRepository,
+            IRepository<TraineeBatch> traineeBatchRepository,
+            IRepository<ClassSchedule> classScheduleRepository,
+            IRepository<DailyAttendance> dailyAttendanceRepository,
+            IRepository<TraineeWithdrawl> traineeWithdrawlRepository,
+            IRepository<Batch> batchRepository,
+            IRepository<MmaInvoice> mmaInvoiceRepository,
+            IRepository<MmaTrainee> mmaTraineeRepository,
+            IRepository<RoundCourse> roundCourseRepository,
+            IRepository<BatchExamination> batchExaminationRepository,
+            IRepository<Course> courseRepository
+            )
+        {
+            this.traineeRepository = traineeRepository;
+            this.traineeBatchRepository = traineeBatchRepository;
+            this.classScheduleRepository = classScheduleRepository;
+            this.dailyAttendanceRepository = dailyAttendanceRepository;
+            this.traineeWithdrawlRepository = traineeWithdrawlRepository;
+            this.batchRepository = batchRepository;
+            this.mmaInvoiceRepository = mmaInvoiceRepository;
+            this.mmaTraineeRepository = mmaTraineeRepository;
+            this.roundCourseRepository = roundCourseRepository;
+            this.batchExaminationRepository = batchExaminationRepository;
+            this.courseRepository = courseRepository;
+        }
+        public IQueryable<MmaInvoice> GetAll()
+        {
+            return mmaInvoiceRepository.GetAll();
+        }
+        public MmaInvoice GetById(int id)
+        {
+            // Id 0 is treated as "no invoice" and returns null without querying the repository.
+            if (id == 0)
+                return null;
+            return mmaInvoiceRepository.GetById(id);
+        }
+        public void Insert(MmaInvoice model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaInvoice");
+            mmaInvoiceRepository.Insert(model);
+        }
+        public void Update(MmaInvoice model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaInvoice");
+            mmaInvoiceRepository.Update(model);
+        }
+        public void Delete(MmaInvoice model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaInvoice");
+            mmaInvoiceRepository.Update(model);
+
+
+        }
+        /// <summary>
+        /// The result is materialised into a list, so the predicate runs once here and later
+        /// changes to the query have no effect.
+        /// </summary>
+        public List<MmaInvoice> Search(Expression<Func<MmaInvoice, bool>> predicate)
+        {
+            return mmaInvoiceRepository.Search(predicate).ToList();
+        }
+        public IQueryable<MmaTrainee> GetDetailAll()
+        {
+            return mmaTraineeRepository.GetAll();
+        }
+        public MmaTrainee GetDetailById(int id)
+        {
+            if (id == 0)
+                return null;
+            return mmaTraineeRepository.GetById(id);
+        }
+        public void DetailInsert(MmaTrainee model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaTrainee");
+            mmaTraineeRepository.Insert(model);
+        }
+        public void DetailUpdate(MmaTrainee model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaTrainee");
+            mmaTraineeRepository.Update(model);
+        }
+        public void DetailDelete(MmaTrainee model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("MmaTrainee");
+            mmaTraineeRepository.Update(model);
+
+
+        }
+        public List<MmaTrainee> DetailSearch(Expression<Func<MmaTrainee, bool>> predicate)
+        {
+            return mmaTraineeRepository.Search(predicate).ToList();
+        }
+        /// <summary>
+        /// The single search text is matched against either the trainee number or the exact trainee
+        /// name. Null, empty or whitespace input applies no filter and returns every trainee line.
+        /// </summary>
+        public List<MmaTrainee> GetTraineeHistory(string traineeNo)
+        {
+            IQueryable<MmaTrainee> mmaTrainees = mmaTraineeRepository.Table;
+            if (!string.IsNullOrWhiteSpace(traineeNo))
+            {
+                // Both comparisons are exact equality, so partial names or numbers do not match.
+                mmaTrainees = mmaTrainees.Where(x => x.TraineeNo == traineeNo || x.TraineeName == traineeNo);
+            }
+            return mmaTrainees.ToList();
+        }
+        /// <summary>
+        /// For every trainee who already has a line with a non-negative amount on an invoice dated
+        /// exactly mmaDate, this adds a pending line to invoice MmaId for each run of earlier
+        /// months that trainee has lines in. Every line it adds gets this call's amount, not the
+        /// amount of the earlier month.
+        /// </summary>
+        public List<MmaTrainee> GetPendingTrainee(HashSet<int> traineeIds, DateTime mmaDate, int MmaId, int amount)
+        {
+            List<MmaTrainee> insertedMmaTrainees = new List<MmaTrainee>();
+            // Exact DateTime equality is used, so an invoice whose MmaDate differs from mmaDate in
+            // time of day is not matched.
+            HashSet<int> alreadyIds = new HashSet<int>(mmaTraineeRepository.Search(mmat => mmat.MmaInvoice.MmaDate == mmaDate && mmat.Amount >= 0).Select(mmat => mmat.TraineeId).ToList());
+            int prevMonthDifference = 0;
+            // The walk is driven by trainees found on the mmaDate invoice, not by the traineeIds
+            // argument.
+            foreach (int trainee in alreadyIds)
+            {
+                bool doRun = true;
+                // The walk goes back one month per pass and stops at the first month with no line
+                // for this trainee. For example, with mmaDate in month 6 and lines in months 5 and
+                // 4 but not 3, two pending lines are added and the loop ends on month 3.
+                while (doRun)
+                {
+                    prevMonthDifference--;
+                    // AddMonths handles year rollover, so going back one month from month 1 gives
+                    // month 12 of the previous year.
+                    int prevMonth = mmaDate.Date.AddMonths(prevMonthDifference).Month;
+                    int prevYear = mmaDate.Date.AddMonths(prevMonthDifference).Year;
+                    // The match uses month and year only, so any invoice day within that month
+                    // counts.
+                    var mmasss = mmaTraineeRepository.Search(x => x.MmaInvoice.MmaDate.Month == prevMonth && x.MmaInvoice.MmaDate.Year == prevYear && x.TraineeId == trainee).ToList();
+                    if (mmasss.Any())
+                    {
+                        // If a month has several lines for the trainee, only the first one
+                        // returned is copied.
+                        MmaTrainee prevMmaTrainee = mmasss.FirstOrDefault();
+                        var insertFreshMmaTrainee = new MmaTrainee
+                        {
+                            RoundId = prevMmaTrainee.RoundId,
+                            BatchId = prevMmaTrainee.BatchId,
+                            MmaInvoiceId = MmaId,
+                            BatchNo = prevMmaTrainee.BatchNo,
+                            TraineeBatchId = prevMmaTrainee.TraineeBatchId,
+                            TraineeId = prevMmaTrainee.TraineeId,
+                            TraineeNo = prevMmaTrainee.TraineeNo,
+                            TraineeName = prevMmaTrainee.TraineeName,
+                            BranchId = prevMmaTrainee.BranchId,
+                            BranchName = prevMmaTrainee.BranchName,
+                            AccountNo = prevMmaTrainee.AccountNo,
+                            WithDrawnDate = prevMmaTrainee.WithDrawnDate,
+                            WithDrawnCause = prevMmaTrainee.WithDrawnCause,
+                            Amount = amount,
+                            MmaCancelled = false,
+                            Note = string.Format("Applicable for the month of {0:00}-{1}", prevMmaTrainee.MmaInvoice.MmaDate.Month, prevMmaTrainee.MmaInvoice.MmaDate.Year),
+                            IsPending = true
+                        };
+                        mmaTraineeRepository.Insert(insertFreshMmaTrainee);
+                        insertedMmaTrainees.Add(insertFreshMmaTrainee);
+                    }
+                    else
+                    {
+                        doRun = false;
+                    }
+                }
+                // The offset is reset so that the next trainee's walk starts again one month
+                // before mmaDate.
+                prevMonthDifference = 0;
+            }
+            return insertedMmaTrainees;
+        }
+    }
+}
