@@ -25,6 +25,7 @@ namespace BioAttendanceService
         IRepository<AttendanceSetup> _attendanceSetupRepository;
         IRepository<TraineeTransfer> _traineeTransferRepository;
         IRepository<BatchFaculty> _batchFacultyRepository;
+        IRepository<DailyAttendance> _dailyAttendanceRepository;
         private DataContext _context = new DataContext();
 
         public AttendanceService()
@@ -37,6 +38,8 @@ namespace BioAttendanceService
             _attendanceBatchSetupRepository = new RepositoryService<AttendanceBatchSetup>(_context);
             _attendanceSetupRepository = new RepositoryService<AttendanceSetup>(_context);
             _traineeTransferRepository = new RepositoryService<TraineeTransfer>(_context);
+            _batchFacultyRepository = new RepositoryService<BatchFaculty>(_context);
+            _dailyAttendanceRepository = new RepositoryService<DailyAttendance>(_context);
         }
 		private int FindTraineeByNo(int traineeNo,string ReaderId)
         {
@@ -145,6 +148,47 @@ namespace BioAttendanceService
             });
             return data.ToList();
 
+        }
+        /// <summary>
+        /// The trainees of a batch of the round, each with the status of its latest attendance
+        /// (none yet: status 0).
+        /// </summary>
+        public List<DailyAttendanceDataContact> GetTraineesWithStatus(string userName, string pwd, string accessKey, int roundId, int batchId)
+        {
+            if (!System.Web.Security.Membership.ValidateUser(userName, pwd))
+            {
+                return new List<DailyAttendanceDataContact>();
+            }
+            var traineeBatches = _traineeBatchRepository.Search(x => x.BatchId == batchId && x.Batch.RoundCourse.RoundId == roundId && !x.Deleted)
+                .OrderBy(x => x.Trainee.TraineeNo)
+                .Select(x => new TraineeBatchDataContact()
+                {
+                    Id = x.Id,
+                    BatchId = x.BatchId,
+                    TraineeId = x.TraineeId,
+                    CurrentBatch = x.CurrentBatch,
+                    Trainee = new TraineeDataContact() { Id = x.Trainee.Id, TraineeNo = x.Trainee.TraineeNo, Name = x.Trainee.Name }
+                }).ToList();
+            var latest = _dailyAttendanceRepository.Search(x => x.TraineeBatch.BatchId == batchId && !x.Deleted)
+                .ToList()
+                .GroupBy(x => x.TraineeBatchId)
+                .ToDictionary(g => g.Key, g => g.OrderByDescending(x => x.ClassScheduleId).First());
+            return traineeBatches.Select(tb =>
+            {
+                DailyAttendance attendance;
+                latest.TryGetValue(tb.Id, out attendance);
+                return new DailyAttendanceDataContact()
+                {
+                    TraineeBatchId = tb.Id,
+                    TraineeBatch = tb,
+                    ClassScheduleId = attendance != null ? attendance.ClassScheduleId : 0,
+                    BatchNo = attendance != null ? attendance.BatchNo : null,
+                    AttendenceEntryTime = attendance != null ? attendance.AttendenceEntryTime : null,
+                    AttendaceOutTime = attendance != null ? attendance.AttendaceOutTime : null,
+                    AttendanceStatus = attendance != null ? attendance.AttendanceStatus : 0,
+                    Remark = attendance != null ? attendance.Remark : null
+                };
+            }).ToList();
         }
         /// <summary>
         /// Get up to 500 trainees whose id is greater than lastTraineeId

@@ -10,8 +10,6 @@ using System.Linq;
 using System.ServiceModel.Description;
 using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Transaction.Attendance;
-using BRARERIX.Entity.BaseClass;
-using BioAttendanceService.Models;
 using BRARERIX.Entity.Transaction.Invoice;
 using BRARERIX.Entity.Examination;
 namespace BioAttendanceService

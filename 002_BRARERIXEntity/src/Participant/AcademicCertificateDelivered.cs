@@ -1,5 +1,4 @@
 using System;
-using BRARERIX.Entity.Students;
 
 namespace BRARERIX.Entity.Participant
 {

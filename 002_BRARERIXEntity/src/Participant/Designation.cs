@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BRARERIX.Entity.ApplicationAdministration;
 
 namespace BRARERIX.Entity.Participant
 {

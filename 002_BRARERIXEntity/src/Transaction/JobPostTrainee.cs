@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using BRARERIX.Entity.ProcessEntity;
 using BRARERIX.Entity.Participant;
 
 namespace BRARERIX.Entity.Transaction

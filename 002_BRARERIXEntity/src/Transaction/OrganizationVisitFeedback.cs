@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using BRARERIX.Entity.ProcessEntity;
 using BRARERIX.Entity.Participant;
 
 namespace BRARERIX.Entity.Transaction

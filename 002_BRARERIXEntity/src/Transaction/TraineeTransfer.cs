@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using BRARERIX.Entity.Participant;
-using BRARERIX.Entity.ProcessEntity;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Entity.Transaction

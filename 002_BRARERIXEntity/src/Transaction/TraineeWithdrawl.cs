@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using BRARERIX.Entity.Enumeration;
 using BRARERIX.Entity.Participant;
-using BRARERIX.Entity.ProcessEntity;
 
 namespace BRARERIX.Entity.Transaction
 {

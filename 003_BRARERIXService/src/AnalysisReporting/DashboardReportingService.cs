@@ -6,8 +6,6 @@ using BRARERIX.Data;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Common;
 using BRARERIX.Entity.Data;
-using BRARERIX.Entity.Extensions;
-using BRARERIX.Entity.Helpers;
 using BRARERIX.Entity.Reporting;
 
 namespace BRARERIX.Service.AnalysisReporting

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Entity;
 using BRARERIX.Entity;
-using BRARERIX.Entity.BasicSetup;
 using BRARERIX.Entity.Intake;
 
 namespace BRARERIX.Service.Intake

@@ -7,7 +7,6 @@ using PagedList;
 using BRARERIX.Entity.Transaction;
 using System.Linq.Expressions;
 using System.Data.Entity.SqlServer;
-using BRARERIX.Entity.Lookup;
 using BRARERIX.Entity.Common;
 using BRARERIX.Entity.MailLog;
 

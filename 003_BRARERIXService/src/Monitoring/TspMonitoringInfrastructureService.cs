@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using BRARERIX.Data;
-using BRARERIX.Entity.Extensions;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Monitoring;
 

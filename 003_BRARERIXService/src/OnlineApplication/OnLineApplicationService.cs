@@ -7,7 +7,6 @@ using BRARERIX.Data;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Common;
 using BRARERIX.Entity.Data;
-using BRARERIX.Entity.Extensions;
 using BRARERIX.Entity.OnlineApplication;
 using BRARERIX.Entity.Transaction;
 using BRARERIX.Service.ExternalService;

@@ -2,7 +2,6 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
-using BRARERIX.Entity.Lookup;
 using BRARERIX.Entity.Participant;
 
 namespace BRARERIX.Service.Participant

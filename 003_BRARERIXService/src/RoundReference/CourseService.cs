@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Web.Mvc;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Caching;
-using BRARERIX.Entity.Message;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Service.RoundReference

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Caching;
-using BRARERIX.Entity.Message;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Service.RoundReference

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Caching;
 using System.Linq;
-using BRARERIX.Entity.Message;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Service.RoundReference

@@ -10,7 +10,6 @@ using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Schedule;
 using BRARERIX.Entity.Transaction;
-using BRARERIX.Service.Others;
 using System.Data.SqlClient;
 
 namespace BRARERIX.Service.Schedule

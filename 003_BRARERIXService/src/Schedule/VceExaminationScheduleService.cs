@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Examination;
 using BRARERIX.Entity.Participant;
-using BRARERIX.Service.Others;
 using BRARERIX.Entity.Transaction;
 using BRARERIX.Entity.Schedule;
 using BRARERIX.Entity.RoundReference;

@@ -20,9 +20,10 @@ namespace BRARERIX.Service.Security
         private IUserService userService;
         private IRolesService roleService;
 
-        public PermissionService(IRepository<PermissionRecord> permissionRecordRepository, IUserService userService, IRolesService roleService)
+        public PermissionService(IRepository<PermissionRecord> permissionRecordRepository, IRepository<PermissionRecord_CustomerRole> permissionRecord_CustomerRoleRepository, IUserService userService, IRolesService roleService)
         {
             this.permissionRecordRepository = permissionRecordRepository;
+            this.permissionRecord_CustomerRoleRepository = permissionRecord_CustomerRoleRepository;
             this.userService = userService;
             this.roleService = roleService;
         }

@@ -2,7 +2,6 @@ using Autofac;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
 using System;
-using BRARERIX.Entity.ProcessEntity;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Entity.Transaction.Invoice

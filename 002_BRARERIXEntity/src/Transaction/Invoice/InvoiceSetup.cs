@@ -1,7 +1,6 @@
 using Autofac;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using BRARERIX.Entity.ProcessEntity;
 using BRARERIX.Entity.RoundReference;
 
 namespace BRARERIX.Entity.Transaction.Invoice

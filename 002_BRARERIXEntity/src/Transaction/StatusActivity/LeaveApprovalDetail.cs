@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Autofac;
-using DataAccess;
 using BRARERIX.Entity.Enumeration;
 
 namespace BRARERIX.Entity.Transaction.StatusActivity

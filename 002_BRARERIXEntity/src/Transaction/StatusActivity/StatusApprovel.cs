@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Autofac;
-using DataAccess;
 using BRARERIX.Entity.Enumeration;
 
 namespace BRARERIX.Entity.Transaction.StatusActivity

@@ -19,7 +19,6 @@ using BRARERIX.Entity.Transaction.Attendance;
 using BRARERIX.Entity.Transaction.Attendance.Online;
 using BRARERIX.Service.ApplicationSetup;
 using BRARERIX.Entity.Reporting;
-using BRARERIX.Entity.Reporting.RoundReference;
 using BRARERIX.Entity.Schedule;
 
 namespace BRARERIX.Service.Transaction.Attendance

@@ -9,7 +9,6 @@ using BRARERIX.Data;
 using BRARERIX.Entity;
 using System.Data.Entity;
 using BRARERIX.Entity.Transaction.Attendance;
-using BRARERIX.Data.ApplicationSetup;
 using System.Data.SqlClient;
 using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.RoundReference;

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.ApplicationSetup
+{
+    public class AbsentSetup : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.ApplicationSetup
+{
+    public class ApplicationPaths : BaseEntity<int>
+    {
+
+    }
+}

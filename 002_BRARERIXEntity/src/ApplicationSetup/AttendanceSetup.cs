@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.ApplicationSetup
+{
+    public class AttendanceSetup : BaseEntity<int>
+    {
+
+    }
+}

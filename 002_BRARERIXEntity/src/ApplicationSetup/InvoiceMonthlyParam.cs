@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.ApplicationSetup
+{
+    public class InvoiceMonthlyParam : BaseEntity<int>
+    {
+
+    }
+}

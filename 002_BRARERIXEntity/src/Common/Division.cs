@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Common
+{
+    public class Division : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Logging
+{
+    public class ActivityLogType : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.MailLog
+{
+    public class CareerHubMailLog : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Media
+{
+    public class Picture : BaseEntity<int>
+    {
+
+    }
+}

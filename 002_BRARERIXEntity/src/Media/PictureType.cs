@@ -1,0 +1,7 @@
+namespace BRARERIX.Entity.Media
+{
+    public enum PictureType
+    {
+        Entity = 1
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Participant
+{
+    public class BankInfo : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Reporting
+{
+    public class FinancialCost : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Security
+{
+    public class AclRecord : BaseEntity<int>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace BRARERIX.Entity.Transaction.Feedback
+{
+    public class FeedbackStatus : BaseEntity<int>
+    {
+
+    }
+}
