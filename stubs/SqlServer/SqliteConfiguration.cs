@@ -20,6 +20,7 @@ namespace BRARERIX.Stubs.SqlServer
             SetProviderFactoryResolver(new FactoryResolver());
             AddDependencyResolver(new SqliteTables.Resolver());
             SetModelStore(new SqliteModelStore());
+            AddInterceptor(new SqliteProcedures());
         }
 
         private class FactoryResolver : System.Data.Entity.Infrastructure.IDbProviderFactoryResolver

@@ -16,6 +16,19 @@ namespace BRARERIX.Tests
     /// </summary>
     public abstract class TestDatabase : IDisposable
     {
+        /// <summary>
+        /// A new database with every table, made once per run; each test starts from a copy.
+        /// </summary>
+        private static readonly Lazy<string> Template = new Lazy<string>(() =>
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "brarerix-tests", "template-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", folder + Path.DirectorySeparatorChar);
+            using (var context = new DataContext())
+                context.Database.Initialize(true);
+            return Directory.GetFiles(folder)[0];
+        });
+
         private readonly string _folder;
         private ILifetimeScope _scope;
 
@@ -23,9 +36,8 @@ namespace BRARERIX.Tests
         {
             _folder = Path.Combine(Path.GetTempPath(), "brarerix-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_folder);
+            File.Copy(Template.Value, Path.Combine(_folder, Path.GetFileName(Template.Value)));
             AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
-            using (var context = new DataContext())
-                context.Database.Initialize(true);
             SignIn(null);
         }
 
