@@ -27,6 +27,9 @@ namespace BioAttendanceService
             var hosts = new[] { new ServiceHost(typeof(AttendanceService)), new ServiceHost(typeof(ClassTimeChange)) };
             foreach (var host in hosts)
             {
+                // As under IIS with basicHttpBinding (no session): a new service instance, and so a
+                // new DataContext, for every call. Mono would otherwise keep one instance per host.
+                host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
                 host.Open();
                 foreach (var endpoint in host.Description.Endpoints)
                     Console.WriteLine("Listening on {0}", endpoint.Address);
