@@ -24,7 +24,7 @@ namespace BioAttendanceService
                 return status == MembershipCreateStatus.Success ? 0 : 1;
             }
 
-            var hosts = new[] { new ServiceHost(typeof(AttendanceService)), new ServiceHost(typeof(ClassTimeChange)) };
+            var hosts = new[] { new ServiceHost(typeof(AttendanceService)), new ServiceHost(typeof(ClassTimeChange)), new ServiceHost(typeof(Notification)) };
             foreach (var host in hosts)
             {
                 // As under IIS with basicHttpBinding (no session): a new service instance, and so a
