@@ -32,7 +32,8 @@ namespace BRARERIX.Service.ExternalService
 
         public IQueryable<SmsTransaction> GetByMobileNo(ulong Mobileno)
         {
-            throw new NotImplementedException();
+            var sendTo = (long)Mobileno;
+            return smsTransactionRepository.Table.Where(x => x.Deleted == false && x.SendTo == sendTo);
         }
 
         public void Insert(SmsTransaction model)
@@ -52,7 +53,9 @@ namespace BRARERIX.Service.ExternalService
             string passward = "YOUR_SMS_PASSWORD";
             var authTokenByte = System.Text.Encoding.UTF8.GetBytes(userName + "|" + passward);
             var authToken = System.Convert.ToBase64String(authTokenByte);
-            var _responce = HttpWebRequestHelper.HttpGet(string.Format("http://203.0.113.10/BulkSMSAPI/BulkSMSExtAPI.php?SendFrom={0}&SendTo={1}&InMSgID={2}&AuthToken={3}&Msg={4}", model.SendFrom, model.SendTo, model.InMsgID, authToken, Uri.EscapeDataString(model.Message ?? string.Empty)));
+            // The gateway's address is the setting SmsGatewayUrl when the config file has one.
+            var gatewayUrl = System.Configuration.ConfigurationManager.AppSettings["SmsGatewayUrl"] ?? "http://203.0.113.10/BulkSMSAPI/BulkSMSExtAPI.php";
+            var _responce = HttpWebRequestHelper.HttpGet(string.Format("{5}?SendFrom={0}&SendTo={1}&InMSgID={2}&AuthToken={3}&Msg={4}", model.SendFrom, model.SendTo, model.InMsgID, authToken, Uri.EscapeDataString(model.Message ?? string.Empty), gatewayUrl));
             var detail = XmlHelper.xmlDeserialize<BulkSMSResponce>(_responce.Replace("\r\n<?xml","<?xml"));
 
             if (_responce!=null)
