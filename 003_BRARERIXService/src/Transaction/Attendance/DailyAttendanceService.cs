@@ -705,6 +705,112 @@ namespace BRARERIX.Service.Transaction.Attendance
 
             return remarkText;
         }
+
+        private List<TraineeBatch> FindTraineeBatches(int roundId, int batchId)
+        {
+            var collection = traineeBatchRepository.Table.Include(x => x.Trainee).Include(x => x.Batch).Where(x => !x.Deleted && x.CurrentBatch);
+            if (roundId > 0 && batchId == 0)
+            {
+                collection = collection.Where(x => x.Batch.RoundCourse.RoundId == roundId);
+            }
+            if (batchId > 0)
+            {
+                collection = collection.Where(x => x.BatchId == batchId);
+            }
+            return collection.ToList();
+        }
+
+        /// <summary>
+        /// Puts the trainee batch, its id and batch number on rows that carry only a trainee id.
+        /// </summary>
+        private List<DailyAttendance> SetTraineeBatch(List<DailyAttendance> dailyAttendances, List<TraineeBatch> traineeBatches)
+        {
+            var byTrainee = traineeBatches.GroupBy(x => x.TraineeId).ToDictionary(g => g.Key, g => g.First());
+            foreach (var dailyAttendance in dailyAttendances)
+            {
+                var traineeBatch = byTrainee[dailyAttendance.TraineeBatch.TraineeId];
+                dailyAttendance.TraineeBatch = traineeBatch;
+                dailyAttendance.TraineeBatchId = traineeBatch.Id;
+                dailyAttendance.BatchNo = traineeBatch.Batch.BatchNo;
+            }
+            return dailyAttendances;
+        }
+
+        /// <summary>
+        /// The batch's punch days, each linked to the class the batch held that day if any; with
+        /// display the status and remark follow the shift (CalculateStatusDisplay).
+        /// </summary>
+        private List<DailyAttendance> ViewRawBatchAttendance(int batchId, DateTime? actualDate, bool display)
+        {
+            var traineeBatches = FindTraineeBatches(0, batchId);
+            var dailyAttendances = SetTraineeBatch(ViewRawAttendance(new HashSet<int>(traineeBatches.Select(x => x.TraineeId)), actualDate), traineeBatches);
+            var classSchedules = classScheduleRepositroy.Table
+                                                        .Include(x => x.AttendanceBatchSetup)
+                                                        .Include(x => x.AttendanceBatchSetup.AttendanceSetup)
+                                                        .Where(x => x.BatchId == batchId && !x.Deleted && x.AcutalDateByTsp != null)
+                                                        .ToList();
+            foreach (var dailyAttendance in dailyAttendances)
+            {
+                var classSchedule = classSchedules.FirstOrDefault(x => x.AcutalDateByTsp.Value.Date == dailyAttendance.ClassDate.Date);
+                if (classSchedule != null)
+                {
+                    dailyAttendance.ClassScheduleId = classSchedule.Id;
+                    dailyAttendance.ClassSchedule = classSchedule;
+                }
+                if (display)
+                {
+                    SetStatus(dailyAttendance, FindShift(classSchedule, batchId), true);
+                }
+            }
+            return dailyAttendances;
+        }
+
+        /// <summary>
+        /// A class keeps the shift that was current when it was created (ClassTimeChange); a day
+        /// without a class, or a class without a shift, takes the batch's current shift.
+        /// </summary>
+        private AttendanceSetup FindShift(ClassSchedule classSchedule, int batchId)
+        {
+            if (classSchedule != null && classSchedule.AttendanceBatchSetup != null)
+                return classSchedule.AttendanceBatchSetup.AttendanceSetup;
+            return attendanceBatchSetupRepository.Table.Where(x => x.BatchId == batchId && x.IsCurrentShift).Select(x => x.AttendanceSetup).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Sets worked minutes, status and remark of a row from its in- and out-time and the
+        /// shift; display takes CalculateStatusDisplay, processing CalculateStatus.
+        /// </summary>
+        private void SetStatus(DailyAttendance dailyAttendance, AttendanceSetup attendanceSetup, bool display)
+        {
+            DateTime? inTime = dailyAttendance.AttendenceEntryTime;
+            DateTime? outTime = dailyAttendance.AttendaceOutTime;
+            dailyAttendance.TotalMinute = inTime.HasValue && outTime.HasValue ? Convert.ToInt32((outTime.Value - inTime.Value).TotalMinutes) : (int?)null;
+            int totalTime = dailyAttendance.TotalMinute ?? 0;
+
+            dailyAttendance.AttendanceStatus = display
+                ? CalculateStatusDisplay(attendanceSetup.AttendanceCalculationMethodId, attendanceSetup.CalculateTime, attendanceSetup.MinimumTime, totalTime, attendanceSetup.ShiftInTime, attendanceSetup.ShiftOutTime, attendanceSetup.GraceTime, inTime, outTime)
+                : CalculateStatus(attendanceSetup.AttendanceCalculationMethodId, attendanceSetup.CalculateTime, attendanceSetup.MinimumTime, totalTime, attendanceSetup.ShiftInTime, attendanceSetup.ShiftOutTime, attendanceSetup.GraceTime, inTime, outTime);
+            dailyAttendance.Remark = CalculateRemarks(dailyAttendance.AttendanceStatus);
+        }
+
+        /// <summary>
+        /// Contact plus hands-on hours of one class of the course (as the invoices count them).
+        /// </summary>
+        private static decimal ClassSessionHours(ClassSchedule classSchedule)
+        {
+            var course = classSchedule.Batch.RoundCourse.Course;
+            return course.ContactSessionHours + course.HandSessionHours;
+        }
+
+        /// <summary>
+        /// The rate stored on the class, else the round course's rate for the batch's kind of
+        /// class (ClassTimeChange.SaveNewClassSchedule).
+        /// </summary>
+        private static decimal ClassHourlyRate(ClassSchedule classSchedule)
+        {
+            var batch = classSchedule.Batch;
+            return classSchedule.HourlyRate ?? (batch.IsOnlineClass ? batch.RoundCourse.OnlineHourlyRate : batch.RoundCourse.HourlyRate);
+        }
         #endregion
 
         public List<DailyAttendance> ViewRawAttendance(HashSet<int> traineeIds, DateTime? actualDate, DateTime? toActualDate)
@@ -755,6 +861,225 @@ namespace BRARERIX.Service.Transaction.Attendance
 
             return dailyAttendanceLists;
         }
+
+        public List<DailyAttendance> ViewRawAttendance(HashSet<int> traineeIds, DateTime? actualDate)
+        {
+            // One day, from its midnight to its last tick; no date gives every punch day.
+            if (actualDate.HasValue)
+                return ViewRawAttendance(traineeIds, actualDate.Value.Date, actualDate.Value.Date.AddDays(1).AddTicks(-1));
+            return ViewRawAttendance(traineeIds, null, null);
+        }
+
+        public List<DailyAttendance> ViewRawAttendance(int roundId, int batchId, DateTime actualDate)
+        {
+            return ViewRawAttendance(roundId, batchId, actualDate, actualDate);
+        }
+
+        /// <summary>
+        /// The punches of the current trainees of a batch, or of every batch of the round when no
+        /// batch is given, from the first to the last whole day.
+        /// </summary>
+        public List<DailyAttendance> ViewRawAttendance(int roundId, int batchId, DateTime actualDate, DateTime toActualDate)
+        {
+            var traineeBatches = FindTraineeBatches(roundId, batchId);
+            var dailyAttendances = ViewRawAttendance(new HashSet<int>(traineeBatches.Select(x => x.TraineeId)), actualDate.Date, toActualDate.Date.AddDays(1).AddTicks(-1));
+            return SetTraineeBatch(dailyAttendances, traineeBatches);
+        }
+
+        /// <summary>
+        /// Punch days of the batch on which it held a class (AcutalDateByTsp), each row linked to
+        /// that class.
+        /// </summary>
+        public List<DailyAttendance> ViewRawAttendance(int batchId, DateTime? ActualDate, bool display = false)
+        {
+            return ViewRawBatchAttendance(batchId, ActualDate, display).Where(x => x.ClassScheduleId != 0).ToList();
+        }
+
+        /// <summary>
+        /// Punch days of the batch on which it held no class.
+        /// </summary>
+        public List<DailyAttendance> ViewRawNonScheduleAttendance(int batchId, DateTime? actualDate, bool display = false)
+        {
+            return ViewRawBatchAttendance(batchId, actualDate, display).Where(x => x.ClassScheduleId == 0).ToList();
+        }
+
+        /// <summary>
+        /// The punches of the batch's trainees as the attendance service takes them: only a punch
+        /// on a reader of the batch's provider counts (AttendanceService.TraineeReaderValid).
+        /// One row per trainee per punch day; a trainee with no such punch that day is absent.
+        /// </summary>
+        public List<DailyAttendance> ViewRawAttendanceFromService(int batchId, DateTime? actualDate)
+        {
+            var batch = batchRepository.Table.Include(x => x.TrainingServiceProvider.TspBioReaders).FirstOrDefault(x => x.Id == batchId);
+            var readerIds = batch.TrainingServiceProvider.TspBioReaders.Select(x => x.ReaderId).ToList();
+            var traineeBatches = FindTraineeBatches(0, batchId);
+            var traineeIds = traineeBatches.Select(x => x.TraineeId).ToList();
+
+            var query = rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId) && readerIds.Contains(x.ReaderId));
+            if (actualDate.HasValue)
+            {
+                var fromDate = actualDate.Value.Date;
+                var toDate = fromDate.AddDays(1);
+                query = query.Where(x => x.AttendanceDate >= fromDate && x.AttendanceDate < toDate);
+            }
+            var punches = query.ToList();
+
+            List<DailyAttendance> dailyAttendanceLists = new List<DailyAttendance>();
+            foreach (var day in punches.Select(x => x.AttendanceDate.Date).Distinct().OrderBy(x => x))
+            {
+                foreach (var traineeBatch in traineeBatches)
+                {
+                    var own = punches.Where(x => x.TraineeId == traineeBatch.TraineeId && x.AttendanceDate.Date == day).ToList();
+                    dailyAttendanceLists.Add(new DailyAttendance
+                    {
+                        ClassDate = day,
+                        AttendanceStatus = own.Any() ? 0 : 1,
+                        Remark = string.Empty,
+                        AttendenceEntryTime = own.Any() ? own.Min(x => x.AttendanceDate) : (DateTime?)null,
+                        AttendaceOutTime = own.Any() ? own.Max(x => x.AttendanceDate) : (DateTime?)null,
+                        ClassScheduleId = 0,
+                        Deleted = false,
+                        TraineeBatchId = traineeBatch.Id,
+                        TraineeBatch = traineeBatch,
+                        BatchNo = traineeBatch.Batch.BatchNo
+                    });
+                }
+            }
+            return dailyAttendanceLists;
+        }
+
+        /// <summary>
+        /// Stores one DailyAttendance per selected trainee of the batch for the class: in-time is
+        /// the first punch of the day and out-time the last; the status follows the class's shift
+        /// (CalculateStatus) and a late status gets the remark "Late". A trainee already processed
+        /// for the class has the row updated, not a second one.
+        /// </summary>
+        public List<DailyAttendance> AttendanceProcess(int batchId, int[] traineeIds, DateTime attendaceDate, int classScheduleId)
+        {
+            long id = classScheduleId;
+            var classSchedule = classScheduleRepositroy.Table
+                                                        .Include(x => x.AttendanceBatchSetup)
+                                                        .Include(x => x.AttendanceBatchSetup.AttendanceSetup)
+                                                        .FirstOrDefault(x => x.Id == id);
+            // A batch without a shift leaves the setup null, and the status rules then throw.
+            var attendanceSetup = FindShift(classSchedule, batchId);
+
+            var traineeBatches = traineeBatchRepository.Table.Include(x => x.Trainee).Include(x => x.Batch)
+                .Where(x => x.BatchId == batchId && !x.Deleted && traineeIds.Contains(x.TraineeId)).ToList();
+            var punches = ViewRawAttendance(new HashSet<int>(traineeIds), attendaceDate);
+            var processed = dailyAttendanceRepository.Table.Where(x => x.ClassScheduleId == id && !x.Deleted).ToList();
+
+            var inserts = new List<DailyAttendance>();
+            var updates = new List<DailyAttendance>();
+            foreach (var traineeBatch in traineeBatches)
+            {
+                var punch = punches.FirstOrDefault(x => x.TraineeBatch.TraineeId == traineeBatch.TraineeId);
+                var dailyAttendance = processed.FirstOrDefault(x => x.TraineeBatchId == traineeBatch.Id);
+                if (dailyAttendance == null)
+                {
+                    dailyAttendance = new DailyAttendance { TraineeBatchId = traineeBatch.Id, ClassScheduleId = id, Deleted = false };
+                    inserts.Add(dailyAttendance);
+                }
+                else
+                {
+                    updates.Add(dailyAttendance);
+                }
+                dailyAttendance.TraineeBatch = traineeBatch;
+                dailyAttendance.ClassSchedule = classSchedule;
+                dailyAttendance.BatchNo = traineeBatch.Batch.BatchNo;
+                dailyAttendance.ClassDate = attendaceDate.Date;
+                dailyAttendance.AttendenceEntryTime = punch != null ? punch.AttendenceEntryTime : null;
+                dailyAttendance.AttendaceOutTime = punch != null ? punch.AttendaceOutTime : null;
+                SetStatus(dailyAttendance, attendanceSetup, false);
+            }
+            if (inserts.Count > 0)
+                Insert(inserts);
+            if (updates.Count > 0)
+                Update(updates);
+
+            return inserts.Concat(updates).ToList();
+        }
+
+        /// <summary>
+        /// Trainee batches whose absences (status 1 or 6) in classes held up to lastDate number
+        /// AbsentCount or more, each with { absences, classes with attendance }.
+        /// </summary>
+        public IDictionary<TraineeBatch, int[]> GetAbsentCountByTrainee(int AbsentCount, DateTime? lastDate = null, int? roundId = null, int? batchid = null)
+        {
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
+            var collection = dailyAttendanceRepository.Table
+                                                        .Include(x => x.TraineeBatch)
+                                                        .Include(x => x.TraineeBatch.Batch)
+                                                        .Include(x => x.TraineeBatch.Trainee)
+                                                        .Where(x => !x.Deleted && !x.ClassSchedule.Deleted);
+            if (lastDate.HasValue)
+            {
+                collection = collection.Where(da => da.ClassSchedule.ActualDate <= lastDate.Value);
+            }
+            if (roundId.HasValue && roundId.Value > 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.Batch.RoundCourse.RoundId == roundId.Value);
+            }
+            if (batchid.HasValue && batchid.Value > 0)
+            {
+                collection = collection.Where(da => da.ClassSchedule.BatchId == batchid.Value);
+            }
+
+            return collection.ToList()
+                .GroupBy(x => x.TraineeBatchId)
+                .Select(g => new { g.First().TraineeBatch, Absent = g.Count(x => absentIds.Contains(x.AttendanceStatus)), Total = g.Count() })
+                .Where(x => x.Absent >= AbsentCount)
+                .ToDictionary(x => x.TraineeBatch, x => new[] { x.Absent, x.Total });
+        }
+
+        /// <summary>
+        /// For each trainee batch with attendance in the batch's classes held on the date: true
+        /// when absent (status 1 or 6).
+        /// </summary>
+        public IDictionary<int, bool> GetAbsentCountByBatch(int batchId, DateTime attendanceDate)
+        {
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
+            var fromDate = attendanceDate.Date;
+            var toDate = fromDate.AddDays(1);
+            return dailyAttendanceRepository.Table
+                .Where(x => !x.Deleted && x.ClassSchedule.BatchId == batchId && !x.ClassSchedule.Deleted && x.ClassSchedule.ActualDate >= fromDate && x.ClassSchedule.ActualDate < toDate)
+                .ToList()
+                .GroupBy(x => x.TraineeBatchId)
+                .ToDictionary(g => g.Key, g => g.Any(x => absentIds.Contains(x.AttendanceStatus)));
+        }
+
+        /// <summary>
+        /// Per round and course type, the classes held (ActualDate) in the range: batches, trainees
+        /// present (status 0 or 5), hours (class session hours of the course per class) and their
+        /// fee at the class's hourly rate. Type is the course type to summarise; 0 takes all.
+        /// </summary>
+        public List<AttendanceSummary> ShowAttendanceSummary(int type, DateTime fromDate, DateTime toDate)
+        {
+            int[] presentIds = { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
+            var classSchedules = classScheduleRepositroy.Table
+                                                        .Include(x => x.Batch)
+                                                        .Include(x => x.Batch.RoundCourse)
+                                                        .Include(x => x.Batch.RoundCourse.Course)
+                                                        .Include(x => x.DailyAttendances)
+                                                        .Where(x => !x.Deleted && x.ActualDate >= fromDate && x.ActualDate <= toDate)
+                                                        .ToList()
+                                                        .Where(x => type == 0 || x.Batch.RoundCourse.Course.CourseType == type);
+
+            return classSchedules
+                .GroupBy(x => new { x.Batch.RoundCourse.RoundId, x.Batch.RoundCourse.Course.CourseType })
+                .Select(g => new AttendanceSummary
+                {
+                    RoundId = g.Key.RoundId,
+                    CourseType = g.Key.CourseType,
+                    TotalBatches = g.Select(x => x.BatchId).Distinct().Count(),
+                    TotalTrainees = g.SelectMany(x => x.DailyAttendances).Where(x => !x.Deleted && presentIds.Contains(x.AttendanceStatus)).Select(x => x.TraineeBatchId).Distinct().Count(),
+                    TotalHours = Convert.ToInt32(g.Sum(x => ClassSessionHours(x))),
+                    TotalCourseFee = g.Sum(x => ClassSessionHours(x) * ClassHourlyRate(x))
+                })
+                .OrderBy(x => x.RoundId).ThenBy(x => x.CourseType)
+                .ToList();
+        }
+
 
 
         public void RawAttendanceSendMail(string sender, string[] to, string[] cc, string subject, StringBuilder body, string Organization)
