@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Transaction.Attendance;
 using BRARERIX.Entity.Participant;
@@ -32,6 +36,48 @@ namespace BRARERIX.Service.Transaction.Attendance
             _tspManagerRepository = tspManagerRepository;
             _traineeRepository = traineeRepository;
             _trainingServiceProviderRepository = trainingServiceProviderRepository;
+        }
+
+        /// <summary>
+        /// One row per manager of the given providers for the day: in-time the first punch,
+        /// out-time the last, worked time between them; a manager with no punch is absent.
+        /// </summary>
+        public List<CenterManagerAttendance> ViewRawAttendance(int[] tspIds, DateTime actualDate)
+        {
+            var fromDate = actualDate.Date;
+            var toDate = fromDate.AddDays(1);
+            var managers = _tspManagerRepository.Table
+                                                .Include(x => x.Trainee)
+                                                .Include(x => x.TrainingServiceProvider)
+                                                .Where(x => !x.Deleted && tspIds.Contains(x.TrainingServiceProviderId))
+                                                .OrderBy(x => x.TrainingServiceProviderId).ThenBy(x => x.SortOrder)
+                                                .ToList();
+            var managerIds = managers.Select(x => x.ManagerId).ToList();
+            var punches = _rawAttendanceRepository.Table
+                .Where(x => managerIds.Contains(x.TraineeId) && x.AttendanceDate >= fromDate && x.AttendanceDate < toDate)
+                .ToList();
+
+            List<CenterManagerAttendance> centerManagerAttendances = new List<CenterManagerAttendance>();
+            foreach (var manager in managers)
+            {
+                var own = punches.Where(x => x.TraineeId == manager.ManagerId).ToList();
+                DateTime? inTime = own.Any() ? own.Min(x => x.AttendanceDate) : (DateTime?)null;
+                DateTime? outTime = own.Any() ? own.Max(x => x.AttendanceDate) : (DateTime?)null;
+                TimeSpan worked = inTime.HasValue ? outTime.Value - inTime.Value : TimeSpan.Zero;
+                centerManagerAttendances.Add(new CenterManagerAttendance
+                {
+                    CenterManagerId = manager.Id,
+                    TspManager = manager,
+                    AttendenceEntryTime = inTime,
+                    AttendaceOutTime = outTime,
+                    AttendanceStatus = inTime.HasValue ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent,
+                    Remark = string.Empty,
+                    Deleted = false,
+                    TotalHour = (int)worked.TotalHours,
+                    TotalMinute = worked.Minutes
+                });
+            }
+            return centerManagerAttendances;
         }
     }
 }
