@@ -40,6 +40,7 @@ namespace BRARERIX.Entity.Schedule
         /// ordering.
         /// </summary>
         public int ActualClassNo { get; set; }
+        public int? Day { get; set; }
         /// <summary>
         /// A null HourlyRate means no rate is stored on this class.
         /// </summary>

@@ -342,6 +342,119 @@ namespace BRARERIX.Service.Schedule
         }
 
         /// <summary>
+        /// One row per running batch (no end date): the first topic of its round course, counted
+        /// from the batch's ClassStartingNo as ClassTimeChange.CourseClassSchedule counts, that has
+        /// no class yet. Id and CourseScheduleId are that topic's id and ActualDate its planned
+        /// date. A batch whose topics are all held has no row.
+        /// </summary>
+        public IList<NextClassSchedule> GetNextSchedules()
+        {
+            var batches = batchRepository.Table.Where(x => !x.Deleted && x.BatchEndDate == null).ToList();
+            var roundCourseIds = batches.Select(x => x.RoundCourseId).Distinct().ToList();
+            var batchIds = batches.Select(x => x.Id).ToList();
+            var courseSchedules = courseScheduleRepository.Table.Where(x => !x.Deleted && roundCourseIds.Contains(x.RoundCourseId)).OrderBy(x => x.Id).ToList();
+            var heldClasses = classScheduleRepository.Table.Where(x => !x.Deleted && batchIds.Contains(x.BatchId)).Select(x => new { x.BatchId, x.CourseScheduleId }).ToList();
+
+            var nextSchedules = new List<NextClassSchedule>();
+            foreach (var batch in batches)
+            {
+                var next = courseSchedules.Where(x => x.RoundCourseId == batch.RoundCourseId)
+                    .Skip(batch.ClassStartingNo > 0 ? batch.ClassStartingNo - 1 : 0)
+                    .FirstOrDefault(x => !heldClasses.Any(h => h.BatchId == batch.Id && h.CourseScheduleId == x.Id));
+                if (next != null)
+                {
+                    nextSchedules.Add(new NextClassSchedule
+                    {
+                        Id = next.Id,
+                        BatchId = batch.Id,
+                        BatchNo = batch.BatchNo,
+                        CourseScheduleId = next.Id,
+                        ActualDate = next.ScheduleDate,
+                    });
+                }
+            }
+            return nextSchedules;
+        }
+
+        /// <summary>
+        /// Classes the TSP has reported (AcutalDateByTsp) that wait for approval (no ActualDate),
+        /// oldest first. Each carries its trainees' attendance worked out from that day's punches
+        /// (first as in, last as out) against the class's shift, whose start and end an approved
+        /// class time of the batch for that day replaces; the count of trainees present (on time
+        /// or late) and incomplete; and the count of the module's faculty who punched that day.
+        /// </summary>
+        public List<ClassScheduleProcess> ApprovalPanding()
+        {
+            var classSchedules = classScheduleRepository.Table
+                                        .Include(x => x.Batch)
+                                        .Include(x => x.CourseSchedule)
+                                        .Include(x => x.AttendanceBatchSetup)
+                                        .Include(x => x.AttendanceBatchSetup.AttendanceSetup)
+                                        .Where(x => !x.Deleted && x.AcutalDateByTsp != null && x.ActualDate == null)
+                                        .OrderBy(x => x.AcutalDateByTsp).ThenBy(x => x.Id).ToList();
+
+            var processes = new List<ClassScheduleProcess>();
+            foreach (var cs in classSchedules)
+            {
+                DateTime classDate = cs.AcutalDateByTsp.Value.Date;
+                DateTime nextDate = classDate.AddDays(1);
+                int batchId = cs.BatchId;
+                int moduleId = cs.CourseSchedule.ModuleId;
+                var setup = cs.AttendanceBatchSetup.AttendanceSetup;
+                var classTime = classTimeAssignRepositroy.Table.Where(x => x.BatchId == batchId && x.ClassDate == classDate && x.Approved && !x.Deleted).FirstOrDefault();
+                string shiftInTime = classTime != null ? classTime.ClassStartTime : setup.ShiftInTime;
+                string shiftOutTime = classTime != null ? classTime.ClassEndTime : setup.ShiftOutTime;
+
+                var traineeBatches = traineeBatchRepository.Table.Include(x => x.Trainee).Where(x => x.BatchId == batchId && !x.Deleted).ToList();
+                var facultyIds = traineeRepositroy.Table.Where(x => x.BatchFaculties.Any(bf => bf.BatchId == batchId && bf.ModuleId == moduleId && !bf.Deleted)).Select(x => x.Id).ToList();
+                var personIds = traineeBatches.Select(x => x.TraineeId).Concat(facultyIds).ToList();
+                var punches = rawAttendanceRepository.Table.Where(x => personIds.Contains(x.TraineeId) && x.AttendanceDate >= classDate && x.AttendanceDate < nextDate).ToList();
+
+                var dailyAttendances = traineeBatches.Select(tb =>
+                {
+                    var own = punches.Where(x => x.TraineeId == tb.TraineeId).ToList();
+                    DateTime? inTime = own.Min(x => (DateTime?)x.AttendanceDate);
+                    DateTime? outTime = own.Max(x => (DateTime?)x.AttendanceDate);
+                    int totalTime = inTime == null ? 0 : (int)(outTime.Value - inTime.Value).TotalMinutes;
+                    return new DailyAttendance
+                    {
+                        TraineeBatchId = tb.Id,
+                        TraineeBatch = tb,
+                        ClassScheduleId = cs.Id,
+                        BatchNo = cs.Batch.BatchNo,
+                        ClassDate = classDate,
+                        AttendenceEntryTime = inTime,
+                        AttendaceOutTime = outTime,
+                        AttendanceStatus = CalculateStatus(setup.AttendanceCalculationMethodId, setup.CalculateTime, setup.MinimumTime, totalTime, shiftInTime, shiftOutTime, setup.GraceTime, inTime, outTime),
+                        Remark = CalculateRemarks(shiftInTime, shiftOutTime, setup.GraceTime, inTime, outTime),
+                        TotalMinute = totalTime,
+                    };
+                }).ToList();
+
+                processes.Add(new ClassScheduleProcess
+                {
+                    Id = cs.Id,
+                    BatchId = cs.BatchId,
+                    Batch = cs.Batch,
+                    CourseScheduleId = cs.CourseScheduleId,
+                    CourseSchedule = cs.CourseSchedule,
+                    AcutalDateByTsp = cs.AcutalDateByTsp,
+                    ActualDate = cs.ActualDate,
+                    AttendanceBatchSetupId = cs.AttendanceBatchSetupId,
+                    AttendanceBatchSetup = cs.AttendanceBatchSetup,
+                    DailyAttendances = dailyAttendances,
+                    Present = dailyAttendances.Count(x => x.AttendanceStatus == (int)AttendanceStatus.Present || x.AttendanceStatus == (int)AttendanceStatus.Late),
+                    Incomplete = dailyAttendances.Count(x => x.AttendanceStatus == (int)AttendanceStatus.Incomplete),
+                    FacultiPresent = facultyIds.Count(id => punches.Any(x => x.TraineeId == id)),
+                    Deleted = cs.Deleted,
+                    DeleteDate = cs.DeleteDate,
+                    TopicCompleted = cs.TopicCompleted,
+                });
+            }
+            return processes;
+        }
+
+        /// <summary>
         /// A zero or negative roundId or batchId means no filter on that field. The date filter
         /// uses the provider's actual date, not ActualDate.
         /// </summary>

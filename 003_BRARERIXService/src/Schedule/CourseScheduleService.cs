@@ -104,6 +104,23 @@ namespace BRARERIX.Service.Schedule
         }
 
         /// <summary>
+        /// The day-by-day schedule of the batch's round course, with the same Deleted filter and
+        /// loads as GetAll.
+        /// </summary>
+        public IQueryable<CourseSchedule> CourseScheduleByBatchId(int id)
+        {
+            return courseScheduleRepository.Table.Include(x => x.RoundCourse).Include(x => x.Module).Where(x => x.Deleted == false && x.RoundCourse.Batches.Any(b => b.Id == id));
+        }
+
+        /// <summary>
+        /// The modules of the batch's round course, linked through RoundCourseModule.
+        /// </summary>
+        public IQueryable<Module> ModuleByBatchId(int id)
+        {
+            return moduleRepository.Table.Where(x => x.Deleted == false && x.RoundCourseModules.Any(rcm => rcm.RoundCourse.Batches.Any(b => b.Id == id)));
+        }
+
+        /// <summary>
         /// Unlike the course schedule list, nothing is filtered or loaded here beyond what the
         /// repository does itself.
         /// </summary>
