@@ -55,6 +55,7 @@ namespace BRARERIX.Data
             modelBuilder.Entity<JobPost>().HasRequired(x => x.Course).WithMany().HasForeignKey(x => x.CoursId);
             modelBuilder.Entity<TraineePlacement>().HasRequired(x => x.Organization).WithMany().HasForeignKey(x => x.OrgainzationId);
             modelBuilder.Entity<JobHistory>().HasRequired(x => x.Organization).WithMany().HasForeignKey(x => x.OrgainzationId);
+            modelBuilder.Entity<Trainee>().HasOptional(x => x.ApplicationUser).WithMany().HasForeignKey(x => x.UserId);
 
             // One-to-one details share the key of the row they belong to.
             modelBuilder.Entity<AcademicCertificateDelivered>().HasRequired(x => x.Trainee).WithOptional(x => x.AcademicCertificateDelivered);

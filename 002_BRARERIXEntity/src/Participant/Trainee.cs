@@ -290,6 +290,7 @@ namespace BRARERIX.Entity.Participant
         /// UserId, so a lookup by it may match more than one row.
         /// </summary>
         public Guid? UserId { get; set; }
+        public virtual Users.ApplicationUser ApplicationUser { get; set; }
 
         /// <summary>
         /// Trainee contacts

@@ -34,6 +34,11 @@ namespace BRARERIX.Entity.RoundReference
         public string CvRejectReason { get; set; }
         public DateTime? ClassStartDate { get; set; }
         public string FacultyCv { get; set; }
+        /// <summary>
+        /// Null means no shift is set, and the faculty's attendance status is left uncalculated.
+        /// </summary>
+        public int? BatchFacultyShiftId { get; set; }
+        public virtual BatchFacultyShift BatchFacultyShift { get; set; }
         public bool Deleted { get; set; }
         public DateTime? DeleteDate { get; set; }
         public virtual ICollection<FacultyAttendance> FacultyAttendances { get; set; }

@@ -17,6 +17,12 @@ namespace BRARERIX.Entity.Transaction.Attendance
         public DateTime? AttendenceEntryTime { get; set; }
         public DateTime? AttendaceOutTime { get; set; }
         public int AttendanceStatus { get; set; }
+        /// <summary>
+        /// Status worked out from the faculty's shift and grace time (an AttendanceStatus value);
+        /// Shift is the name of that shift, empty when the faculty has none.
+        /// </summary>
+        public int Status { get; set; }
+        public string Shift { get; set; }
         public string Remark { get; set; }
         public bool Deleted { get; set; }
         public DateTime? DeleteDate { get; set; }

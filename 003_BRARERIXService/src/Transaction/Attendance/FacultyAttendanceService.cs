@@ -36,6 +36,59 @@ namespace BRARERIX.Service.Transaction.Attendance
             this.attendanceBatchSetupRepository = attendanceBatchSetupRepository;
         }
 
+        /// <summary>
+        /// Kept (not deleted) rows, with the batch faculty and the class loaded.
+        /// </summary>
+        private IQueryable<FacultyAttendance> FacultyAttendances()
+        {
+            return Table.Include(x => x.BatchFaculty)
+                        .Include(x => x.BatchFaculty.Faculty)
+                        .Include(x => x.ClassSchedule)
+                        .Include(x => x.ClassSchedule.CourseSchedule)
+                        .Where(x => !x.Deleted);
+        }
+
+        /// <summary>
+        /// Every row of one faculty member (the faculty's trainee id), in all of his or her batches.
+        /// </summary>
+        public List<FacultyAttendance> GetFacultyAttendance(int facultyId)
+        {
+            return FacultyAttendances().Where(x => x.BatchFaculty.FacultyId == facultyId).OrderBy(x => x.ClassSchedule.CourseSchedule.ScheduleDate).ToList();
+        }
+
+        public List<FacultyAttendance> GetFacultyAttendance(int moduleId, int? batchId, DateTime attendanceDate)
+        {
+            return FacultyAttendances().Where(x => x.BatchFaculty.ModuleId == moduleId && (batchId == null || x.BatchFaculty.BatchId == batchId) && x.ClassSchedule.CourseSchedule.ScheduleDate == attendanceDate).ToList();
+        }
+
+        /// <summary>
+        /// The rows of the classes scheduled on the date, as CalculateFacultyAttendance picks them;
+        /// a null batch id gives the rows of every batch.
+        /// </summary>
+        public List<FacultyAttendance> GetFacultyAttendance(int? batchId, DateTime attendanceDate)
+        {
+            return FacultyAttendances().Where(x => (batchId == null || x.BatchFaculty.BatchId == batchId) && x.ClassSchedule.CourseSchedule.ScheduleDate == attendanceDate).ToList();
+        }
+
+        public List<FacultyAttendance> GetFacultyAttendance(HashSet<long> ClassScheduleIds, DateTime attendanceDate)
+        {
+            List<long> classScheduleIds = ClassScheduleIds.ToList();
+            return FacultyAttendances().Where(x => classScheduleIds.Contains(x.ClassScheduleId) && x.ClassSchedule.CourseSchedule.ScheduleDate == attendanceDate).ToList();
+        }
+
+        /// <summary>
+        /// The faculty's punches (RawAttendance.FacultyId) on the given dates, oldest first.
+        /// </summary>
+        public List<RawAttendance> GetFacultyRawAttendance(int facultyId, DateTime[] attendanceDate)
+        {
+            return rawAttendanceRepository.Table.Where(x => x.FacultyId == facultyId && attendanceDate.Contains(x.AttendanceDate)).OrderBy(x => x.AttendanceDate).ToList();
+        }
+
+        public List<RawAttendance> GetFacultyRawAttendance(int facultyId, DateTime attendanceDate)
+        {
+            return GetFacultyRawAttendance(facultyId, new[] { attendanceDate });
+        }
+
         public List<FacultyAttendance> CalculateFacultyAttendance(DateTime date, int batchId, List<BatchFacultyAttendance> batchFacultyAttendances)
         {
             List<RawAttendance> rawAttendances = rawAttendanceRepository.Table.Where(x => x.AttendanceDate == date && x.BatchId == batchId).ToList();
@@ -48,7 +101,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                                    key.FacultyId,
                                    key.classScheduleId,
                                    key.DateOnly,
-                                   inTime = attendances.Where(x => x.AttendanceDate <= (new DateTime(x.AttendanceDate.Year,x.AttendanceDate.Month,x.AttendanceDate.Day, Convert.ToInt32(key.InTime.Split(':')[0]),Convert.ToInt32(key.InTime.Split(':')[1]),0)).AddHours(1)).Max(ax => (DateTime?)ax.AttendanceDate),
+                                   inTime = attendances.Where(x => x.AttendanceDate <= (new DateTime(x.AttendanceDate.Year,x.AttendanceDate.Month,x.AttendanceDate.Day, key.InTime.Value.Hour,key.InTime.Value.Minute,0)).AddHours(1)).Max(ax => (DateTime?)ax.AttendanceDate),
                                    outTime = attendances.Where(x => x.AttendanceDate <= (new DateTime(x.AttendanceDate.Year, x.AttendanceDate.Month, x.AttendanceDate.Day, Convert.ToInt32(key.OutTime.Split(':')[0]), Convert.ToInt32(key.OutTime.Split(':')[1]), 0)).AddHours(1)).Max(ax => (DateTime?)ax.AttendanceDate),
                                }).Select(x=>new{x.Id,x.TraineeNo,x.Name,x.FacultyId,x.classScheduleId,x.inTime ,x.outTime});
 
@@ -81,11 +134,11 @@ namespace BRARERIX.Service.Transaction.Attendance
 
                     }
                     FacultyAttendance facultyAttendance = new FacultyAttendance();
-                    facultyAttendance.AttendanceStatus = (int)AttendaceStatus.Present;
+                    facultyAttendance.AttendanceStatus = (int)AttendanceStatus.Present;
                     facultyAttendance.BatchFacultyId = item.Id;
                     facultyAttendance.ClassScheduleId = cs.Id;
                     facultyAttendance.AttendaceOutTime = null;
-                    facultyAttendance.AttendenceEntryTime = rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.FacultyId) != null ? rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.FacultyId).InTime : null;
+                    facultyAttendance.AttendenceEntryTime = rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo) != null ? rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo).InTime : null;
                     if (item.BatchFacultyShift != null)
                     {
                         facultyAttendance.Status = CalculateStatus(item.BatchFacultyShift.StartTime, item.BatchFacultyShift.EndTime, (int)(item.BatchFacultyShift.GraceTime ?? 0), facultyAttendance.AttendenceEntryTime, facultyAttendance.AttendaceOutTime);
@@ -104,7 +157,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         {
             if (inTime == null)
             {
-                return (int)AttendaceStatus.Absent;
+                return (int)AttendanceStatus.Absent;
             }
 
             var temp = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01).AddMinutes(Convert.ToInt32(graceTime));
@@ -112,12 +165,12 @@ namespace BRARERIX.Service.Transaction.Attendance
 
             if (DateTime.Now > temp1)
             {
-                return inTime != null && outTime != null ? (inTime < temp && outTime >= temp1) ? (int)AttendaceStatus.Present : (int)AttendaceStatus.Absent : (int)AttendaceStatus.Absent;
+                return inTime != null && outTime != null ? (inTime < temp && outTime >= temp1) ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent : (int)AttendanceStatus.Absent;
 
             }
             else
             {
-                return inTime == null ? (int)AttendaceStatus.Absent : inTime < temp ? (int)AttendaceStatus.Present : (int)AttendaceStatus.Absent;
+                return inTime == null ? (int)AttendanceStatus.Absent : inTime < temp ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent;
 
             }
 
