@@ -50,11 +50,11 @@ namespace BRARERIX.Data
             modelBuilder.Entity<CourseExaminationSubject>().HasRequired(x => x.ExaminationSubject).WithMany(x => x.CourseExaminationSubjects).HasForeignKey(x => x.ExamSubjectId);
             modelBuilder.Entity<RoundCourseExaminationSubject>().HasRequired(x => x.ExaminationSubject).WithMany(x => x.RoundCourseExaminationSubjects).HasForeignKey(x => x.ExamSubjectId);
             modelBuilder.Entity<VceExaminationMarks>().HasRequired(x => x.VceExaminationSchedule).WithMany(x => x.VceExaminationMarkses).HasForeignKey(x => x.VceScheduleId);
-            modelBuilder.Entity<OrganizationPlacement>().HasRequired(x => x.OrganizationPlacementType).WithMany(x => x.OrganizationPlacements).HasForeignKey(x => x.CompanyTypeId);
-            modelBuilder.Entity<JobPost>().HasRequired(x => x.Organization).WithMany().HasForeignKey(x => x.OrgainzationId);
-            modelBuilder.Entity<JobPost>().HasRequired(x => x.Course).WithMany().HasForeignKey(x => x.CoursId);
-            modelBuilder.Entity<TraineePlacement>().HasRequired(x => x.Organization).WithMany().HasForeignKey(x => x.OrgainzationId);
-            modelBuilder.Entity<JobHistory>().HasRequired(x => x.Organization).WithMany().HasForeignKey(x => x.OrgainzationId);
+            modelBuilder.Entity<OrganizationPlacement>().HasOptional(x => x.OrganizationPlacementType).WithMany(x => x.OrganizationPlacements).HasForeignKey(x => x.CompanyTypeId);
+            modelBuilder.Entity<JobPost>().HasOptional(x => x.Organization).WithMany(x => x.JobPosts).HasForeignKey(x => x.OrgainzationId);
+            modelBuilder.Entity<JobPost>().HasOptional(x => x.Course).WithMany(x => x.JobPosts).HasForeignKey(x => x.CoursId);
+            modelBuilder.Entity<TraineePlacement>().HasOptional(x => x.Organization).WithMany(x => x.TraineePlacements).HasForeignKey(x => x.OrgainzationId);
+            modelBuilder.Entity<JobHistory>().HasOptional(x => x.Organization).WithMany(x => x.JobHistories).HasForeignKey(x => x.OrgainzationId);
 
             // One-to-one details share the key of the row they belong to.
             modelBuilder.Entity<AcademicCertificateDelivered>().HasRequired(x => x.Trainee).WithOptional(x => x.AcademicCertificateDelivered);
