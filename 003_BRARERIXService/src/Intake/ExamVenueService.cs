@@ -77,6 +77,15 @@ namespace BRARERIX.Service.Intake
         }
 
         /// <summary>
+        /// The interface's one-argument search: the same query as the overload below, with nothing
+        /// loaded alongside.
+        /// </summary>
+        public IQueryable<ExamVenue> Search(Expression<Func<ExamVenue, bool>> predicate)
+        {
+            return Search(predicate, false);
+        }
+
+        /// <summary>
         /// Gets the list of all ExamVenue matched with Specified predicate conditions.
         /// </summary>
         public IQueryable<ExamVenue> Search(Expression<Func<ExamVenue, bool>> predicate, bool include = false)

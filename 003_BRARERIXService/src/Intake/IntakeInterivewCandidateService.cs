@@ -73,6 +73,15 @@ namespace BRARERIX.Service.Intake
         }
 
         /// <summary>
+        /// The interface's one-argument search: the same query as the overload below, with nothing
+        /// loaded alongside.
+        /// </summary>
+        public IQueryable<IntakeInterivewCandidate> Search(Expression<Func<IntakeInterivewCandidate, bool>> predicate)
+        {
+            return Search(predicate, false);
+        }
+
+        /// <summary>
         /// Gets the list of all IntakeInterivewCandidate matched with Specified predicate conditions.
         /// </summary>
         public IQueryable<IntakeInterivewCandidate> Search(Expression<Func<IntakeInterivewCandidate, bool>> predicate, bool include = false)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Data.Entity;
 using System.Net.Mail;
 using BRARERIX.Entity;
 using BRARERIX.Entity.MailLog;
@@ -212,6 +213,43 @@ namespace BRARERIX.Service.Mail
             }
             query = query.OrderByDescending(x => x.CreateDate);
             return query.ToList();
+        }
+
+        /// <summary>
+        /// Career-hub mails, newest first, with their trainees. Each filter applies only when it is
+        /// given: the dates bound CreateDate, toDate taking in the whole of its day; round, batch
+        /// and trainee number keep a mail when any of its trainees has an enrolment in that round
+        /// or batch, or has that number.
+        /// </summary>
+        public IQueryable<CareerHubMailLog> GetCareerHubMails(DateTime? fromDate, DateTime? toDate, int? roundId, int? batchId, string traineeNo)
+        {
+            var query = careerHubMailLogRepository.Table
+                .Include(x => x.CareerHubMailTrainees)
+                .Include(x => x.CareerHubMailTrainees.Select(y => y.Trainee));
+
+            if (fromDate.HasValue)
+            {
+                var from = fromDate.Value;
+                query = query.Where(x => x.CreateDate >= from);
+            }
+            if (toDate.HasValue)
+            {
+                var beforeDay = toDate.Value.Date.AddDays(1);
+                query = query.Where(x => x.CreateDate < beforeDay);
+            }
+            if (roundId.HasValue)
+            {
+                query = query.Where(x => x.CareerHubMailTrainees.Any(y => y.Trainee.TraineeBatches.Any(tb => tb.Batch.RoundCourse.RoundId == roundId.Value)));
+            }
+            if (batchId.HasValue)
+            {
+                query = query.Where(x => x.CareerHubMailTrainees.Any(y => y.Trainee.TraineeBatches.Any(tb => tb.BatchId == batchId.Value)));
+            }
+            if (!string.IsNullOrWhiteSpace(traineeNo))
+            {
+                query = query.Where(x => x.CareerHubMailTrainees.Any(y => y.Trainee.TraineeNo == traineeNo));
+            }
+            return query.OrderByDescending(x => x.CreateDate);
         }
 
         public void SaveCareerHubMail(CareerHubMailLog model)

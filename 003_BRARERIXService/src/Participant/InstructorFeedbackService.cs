@@ -52,5 +52,17 @@ namespace BRARERIX.Service.Participant
             if (model == null) throw new ArgumentNullException("InstructorFeedback");
             _instructorFeedback.Update(model);
         }
+
+        /// <summary>
+        /// Soft delete: the feedback is flagged with the UTC time and saved through Update, so the
+        /// row stays in the table.
+        /// </summary>
+        public void Delete(InstructorFeedback model)
+        {
+            if (model == null) throw new ArgumentNullException("InstructorFeedback");
+            model.Deleted = true;
+            model.DeleteDate = DateTime.UtcNow;
+            _instructorFeedback.Update(model);
+        }
     }
 }

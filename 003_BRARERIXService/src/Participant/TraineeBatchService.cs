@@ -320,6 +320,32 @@ namespace BRARERIX.Service.Participant
             return query;
         }
 
+        /// <summary>
+        /// The current, undeleted enrolments of one batch of the round, ordered by trainee number,
+        /// each with the number of its examination results that are not a pass (ResultStatus other
+        /// than 0, as the examination marks record it), deleted marks left out. Search supplies the
+        /// includes and the TSP restriction.
+        /// </summary>
+        public List<TraineeList> GetTrainees(int roundId, int batchId)
+        {
+            var traineeBatches = Search(tb => !tb.Deleted && tb.CurrentBatch && tb.BatchId == batchId && tb.Batch.RoundCourse.RoundId == roundId)
+                .OrderBy(tb => tb.Trainee.TraineeNo)
+                .ToList();
+            var traineeBatchIds = traineeBatches.Select(tb => tb.Id).ToList();
+            var failedCounts = examinationMarksEntryRepository.Table
+                .Where(x => !x.Deleted && x.ResultStatus != 0 && traineeBatchIds.Contains(x.TraineeBatchId))
+                .GroupBy(x => x.TraineeBatchId)
+                .Select(g => new { TraineeBatchId = g.Key, Count = g.Count() })
+                .ToList()
+                .ToDictionary(x => x.TraineeBatchId, x => x.Count);
+
+            return traineeBatches.Select(tb => new TraineeList
+            {
+                TraineeBatch = tb,
+                FailedCount = failedCounts.ContainsKey(tb.Id) ? failedCounts[tb.Id] : 0
+            }).ToList();
+        }
+
         public IQueryable<CertificateIssued> CertificateIssuedGetAll()
         {
             return certificateIssuedRepository.Table

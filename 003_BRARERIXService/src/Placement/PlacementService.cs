@@ -9,6 +9,7 @@ using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.Transaction;
 using BRARERIX.Entity.Placement;
+using BRARERIX.Entity.Enumeration;
 using System.Text.RegularExpressions;
 using System.Linq.Expressions;
 using System.Data.Entity;
@@ -127,6 +128,130 @@ namespace BRARERIX.Service.Placement
 
         }
         #endregion
+
+        /// <summary>
+        /// Undeleted placements with their trainee, batch and organization, ordered by trainee
+        /// number and placement date. Only the filters that are set apply: roundId only when no
+        /// batch is chosen (a batch belongs to one round), placedOnly on Placed, the first date
+        /// pair on PlacementDate and the second on CreateDate (each to-date takes in its whole
+        /// day), and each int filter when above zero (salary bounds inclusive).
+        /// </summary>
+        public List<TraineePlacement> PlacementStatus(int roundId, int batchId, bool? placedOnly, DateTime? fromDate, DateTime? toDate, DateTime? fromCreateDate, DateTime? toCreateDate, int salaryFrom = 0, int salaryTo = 0, int jobSource = 0, int jobSector = 0, int organizationId = 0, int jobType = 0)
+        {
+            var query = _traineePlacementRepository.Table
+                .Include(x => x.TraineeBatch)
+                .Include(x => x.TraineeBatch.Trainee)
+                .Include(x => x.TraineeBatch.Batch)
+                .Include(x => x.Organization)
+                .Where(x => !x.Deleted);
+
+            if (roundId > 0 && batchId == 0) query = query.Where(x => x.TraineeBatch.Batch.RoundCourse.RoundId == roundId);
+            if (batchId > 0) query = query.Where(x => x.TraineeBatch.BatchId == batchId);
+            if (placedOnly.HasValue)
+            {
+                var placed = placedOnly.Value;
+                query = query.Where(x => x.Placed == placed);
+            }
+            if (fromDate.HasValue)
+            {
+                var from = fromDate.Value;
+                query = query.Where(x => x.PlacementDate >= from);
+            }
+            if (toDate.HasValue)
+            {
+                var beforeDay = toDate.Value.Date.AddDays(1);
+                query = query.Where(x => x.PlacementDate < beforeDay);
+            }
+            if (fromCreateDate.HasValue)
+            {
+                var from = fromCreateDate.Value;
+                query = query.Where(x => x.CreateDate >= from);
+            }
+            if (toCreateDate.HasValue)
+            {
+                var beforeDay = toCreateDate.Value.Date.AddDays(1);
+                query = query.Where(x => x.CreateDate < beforeDay);
+            }
+            if (salaryFrom > 0) query = query.Where(x => x.Salary >= salaryFrom);
+            if (salaryTo > 0) query = query.Where(x => x.Salary <= salaryTo);
+            if (jobSource > 0) query = query.Where(x => x.JobSource == jobSource);
+            if (jobSector > 0) query = query.Where(x => x.JobSector == jobSector);
+            if (organizationId > 0) query = query.Where(x => x.OrgainzationId == organizationId);
+            if (jobType > 0) query = query.Where(x => x.JobTypeId == jobType);
+
+            return query
+                .OrderBy(x => x.TraineeBatch.Trainee.TraineeNo)
+                .ThenBy(x => x.PlacementDate)
+                .ToList();
+        }
+
+        /// <summary>
+        /// Undeleted trainees still to be placed, ordered by trainee number: those with an
+        /// undeleted enrolment (in a batch of the course, when courseId is given) that has no
+        /// undeleted withdrawal other than one for the Trace cause, and with no undeleted placement
+        /// flagged Placed. The same rules as ContinuedTrainees, across batches.
+        /// </summary>
+        public IQueryable<Trainee> YetToPlacement(int? courseId = null)
+        {
+            var trace = (int)WithDrawnCauseEnum.Trace;
+            var enrolments = _traineeBatchRepository.Table
+                .Where(tb => !tb.Deleted && !tb.TraineeWithdrawls.Any(w => !w.Deleted && w.WithDrawlCause != trace));
+            if (courseId.HasValue)
+            {
+                var course = courseId.Value;
+                enrolments = enrolments.Where(tb => tb.Batch.RoundCourse.CourseId == course);
+            }
+
+            return _traineeRepository.Table
+                .Where(t => !t.Deleted
+                    && enrolments.Any(tb => tb.TraineeId == t.Id)
+                    && !t.TraineeBatches.Any(tb => tb.TraineePlacements.Any(p => p.Placed && !p.Deleted)))
+                .OrderBy(t => t.TraineeNo);
+        }
+
+        /// <summary>
+        /// One row per round, by round id. Trainees are counted once per round over its undeleted
+        /// enrolments: Withdrawn have an undeleted withdrawal, Completed are the rest, Placed and
+        /// Not Placed have an undeleted placement flagged Placed or not, and Appointment Letter one
+        /// with the letter received. Batches counts the undeleted batches of the round.
+        /// </summary>
+        public IEnumerable<PlacementSummary> PlacementSummary()
+        {
+            var roundIds = _roundRepository.Table.Select(r => r.Id).OrderBy(id => id).ToList();
+            var batches = _batchRepository.Table
+                .Where(b => !b.Deleted)
+                .Select(b => b.RoundCourse.RoundId)
+                .ToList();
+            var enrolments = _traineeBatchRepository.Table
+                .Where(tb => !tb.Deleted)
+                .Select(tb => new
+                {
+                    tb.Batch.RoundCourse.RoundId,
+                    tb.TraineeId,
+                    Withdrawn = tb.TraineeWithdrawls.Any(w => !w.Deleted),
+                    Placed = tb.TraineePlacements.Any(p => !p.Deleted && p.Placed),
+                    NotPlaced = tb.TraineePlacements.Any(p => !p.Deleted && !p.Placed),
+                    AppointmentLetter = tb.TraineePlacements.Any(p => !p.Deleted && p.AppLetterRec)
+                })
+                .ToList();
+
+            return roundIds.Select(roundId =>
+            {
+                var round = enrolments.Where(e => e.RoundId == roundId).ToList();
+                var withdrawn = round.Where(e => e.Withdrawn).Select(e => e.TraineeId).Distinct().ToList();
+                return new PlacementSummary
+                {
+                    RoundId = roundId,
+                    BatchCount = batches.Count(id => id == roundId),
+                    AssignedTraineeCount = round.Select(e => e.TraineeId).Distinct().Count(),
+                    WithdrawnTraineeCount = withdrawn.Count,
+                    CompletedTraineeCount = round.Select(e => e.TraineeId).Distinct().Count(id => !withdrawn.Contains(id)),
+                    PlacedTraineeCount = round.Where(e => e.Placed).Select(e => e.TraineeId).Distinct().Count(),
+                    NotPlacedTraineeCount = round.Where(e => e.NotPlaced).Select(e => e.TraineeId).Distinct().Count(),
+                    AppointmentLatterCount = round.Where(e => e.AppointmentLetter).Select(e => e.TraineeId).Distinct().Count()
+                };
+            }).ToList();
+        }
 
         #region Organization Service Implementation
 
@@ -486,7 +611,7 @@ namespace BRARERIX.Service.Placement
             
             // Withdrawals with the Trace cause are kept out of this set, so a trainee withdrawn
             // only for that cause can still appear. Deleted withdrawals never exclude anyone.
-            var withdrawnTrainees = new HashSet<int>(_traineeWithdrawlRepository.Table.Where(x => x.TraineeBatch.BatchId == batchId && !x.Deleted && x.WithDrawlCause != (int)WithDrawlCause.Trace).ToList().Select(x => x.TraineeBatch.TraineeId).ToList());
+            var withdrawnTrainees = new HashSet<int>(_traineeWithdrawlRepository.Table.Where(x => x.TraineeBatch.BatchId == batchId && !x.Deleted && x.WithDrawlCause != (int)WithDrawnCauseEnum.Trace).ToList().Select(x => x.TraineeBatch.TraineeId).ToList());
             // Only placements flagged Placed and not deleted count. A placement row with Placed
             // false leaves the trainee on the list.
             var alreadyPlaced = new HashSet<int>(
