@@ -11,6 +11,20 @@ namespace BRARERIX.Entity.Examination
     /// </summary>
     public class ExaminationMarksEntry : BaseEntity<int>
     {
+        /// <summary>
+        /// Sittings of a course examination, stored in BatchExamination.ExamType: a trainee who
+        /// failed the original sits the re-take, one who was absent sits the absent examination,
+        /// and one who did not pass either of these sits the special examination.
+        /// </summary>
+        public enum ExaminationTypeE
+        {
+            ORIGINAL = 0,
+            RETAKE = 1,
+            ABSENT = 2,
+            SPECIAL = 3,
+            MID_MONTHLY = 4
+        }
+
         public int BatchExaminationId { get; set; }
         public virtual BatchExamination BatchExamination { get; set; }
 
