@@ -124,5 +124,32 @@ namespace BRARERIX.Service.Schedule
                 Text = string.Format("#Exam Code: {0} #Exam Title: {1}", vceSch.ExaminationCode, vceSch.ExamTitle),
             }).ToList<SelectListItem>();
         }
+
+        /// <summary>
+        /// The schedule's twin of VceExaminationMarksService.GetWithheldTrainees: marks whose
+        /// ResultStatus is not 0 (failed or absent) and whose RetakeResultStatus has no value yet,
+        /// leaving out trainees with a withdrawal not flagged Deleted.
+        /// </summary>
+        public List<VceExaminationMarks> GetFaildOrAbsentTrainee(int scheduleId)
+        {
+            return vceExaminationMarksRepository.Table
+                .Include(x => x.TraineeBatch)
+                .Include(x => x.TraineeBatch.Trainee)
+                .Where(x => x.VceScheduleId == scheduleId && !x.Deleted && x.ResultStatus != 0 && !x.RetakeResultStatus.HasValue
+                    && x.TraineeBatch.TraineeWithdrawls.Where(tw => tw.Deleted == false).Count() == 0)
+                .OrderBy(x => x.TraineeBatch.Trainee.TraineeNo)
+                .ToList();
+        }
+
+        public List<VceExaminationMarks> GetVceMarksWithSchedule(int scheduleId)
+        {
+            return vceExaminationMarksRepository.Table
+                .Include(x => x.VceExaminationSchedule)
+                .Include(x => x.TraineeBatch)
+                .Include(x => x.TraineeBatch.Trainee)
+                .Where(x => x.VceScheduleId == scheduleId && !x.Deleted)
+                .OrderBy(x => x.TraineeBatch.Trainee.TraineeNo)
+                .ToList();
+        }
     }
 }
