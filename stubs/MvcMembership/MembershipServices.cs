@@ -1,5 +1,6 @@
 // Stand-in for the MvcMembership package, which is not served here: users and roles through the
 // configured Membership and Roles providers. Only what the services use.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Security;
@@ -26,17 +27,31 @@ namespace MvcMembership
         public IEnumerable<MembershipUser> FindByUserName(string userNameToMatch, int pageNumber, int pageSize)
         {
             int total;
-            return Membership.FindUsersByName(userNameToMatch, pageNumber - 1, pageSize, out total).Cast<MembershipUser>().ToList();
+            return Membership.FindUsersByName(userNameToMatch, pageNumber - 1, pageSize, out total).Cast<MembershipUser>().Select(WithGuidKey).ToList();
         }
 
         public MembershipUser Get(object providerUserKey)
         {
-            return Membership.GetUser(providerUserKey);
+            return WithGuidKey(Membership.GetUser(providerUserKey));
         }
 
         public MembershipUser Get(string userName)
         {
-            return Membership.GetUser(userName);
+            return WithGuidKey(Membership.GetUser(userName));
+        }
+
+        /// <summary>
+        /// The services cast ProviderUserKey to Guid, as SQL Server's provider gives it; Mono's
+        /// SqliteMembershipProvider gives the text of its pId column instead.
+        /// </summary>
+        private static MembershipUser WithGuidKey(MembershipUser user)
+        {
+            var key = user == null ? null : user.ProviderUserKey as string;
+            if (key == null)
+                return user;
+            return new MembershipUser(user.ProviderName, user.UserName, new Guid(key), user.Email, user.PasswordQuestion, user.Comment,
+                user.IsApproved, user.IsLockedOut, user.CreationDate, user.LastLoginDate, user.LastActivityDate,
+                user.LastPasswordChangedDate, user.LastLockoutDate);
         }
     }
 
