@@ -46,11 +46,15 @@ namespace BRARERIX.Service.Participant
         private IUserTrainingServiceProviderService _userTrainingServiceProviderService;
         private ICacheManager _cacheManager;
         /// <summary>
-        /// Cache key for the list of trainees loaded by GetAllFaculties and FindByEmail. Insert,
-        /// Update and Delete clear it with RemoveByPattern, so the next read reloads it from the
-        /// database.
+        /// Cache key for the list of trainees loaded by FindByEmail. Insert, Update and Delete
+        /// clear it, and every key that starts with it, with RemoveByPattern, so the next read
+        /// reloads it from the database.
         /// </summary>
         private const string All_TRAINEE_KEY = "brarerix.all.trainee";
+        /// <summary>
+        /// Cache key for the list of faculties loaded by GetAllFaculties.
+        /// </summary>
+        private const string All_FACULTY_KEY = "brarerix.all.trainee.faculty";
         /// <summary>
         /// Formatted with the trainee number, for example "T100" gives "brarerix.all.trainee.id.T100".
         /// </summary>
@@ -162,7 +166,7 @@ namespace BRARERIX.Service.Participant
         {
             // Faculties are trainees with an active (non-deleted) "Faculty" role who are
             // themselves not deleted.
-            string key = All_TRAINEE_KEY;
+            string key = All_FACULTY_KEY;
             var query = traineeRepository.Table;
             query = query.Include(x => x.PersonalDetail)
                 .Include(x => x.PersonalDetail.ParmanentAddressRef)
