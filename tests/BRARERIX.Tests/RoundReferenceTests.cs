@@ -121,7 +121,8 @@ namespace BRARERIX.Tests
             Assert.Equal("Own", batches.GetTspByBatch(ownBatch.Id).Name);
 
             SignIn("admin", "Administrator");
-            Assert.Equal(2, batches.GetAll().Count());
+            batches.Insert(new Batch { BatchNo = "B3", RoundCourseId = roundCourse.Id, TrainingServiceProviderId = own.Id });
+            Assert.Equal(3, batches.GetAll().Count());
             Assert.NotNull(batches.GetById(otherBatch.Id));
             Assert.Null(batches.GetTspByBatch(0).Name);
         }
