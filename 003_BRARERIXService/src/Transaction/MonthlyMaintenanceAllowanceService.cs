@@ -143,6 +143,84 @@ namespace BRARERIX.Service.Transaction
             return mmaTrainees.ToList();
         }
         /// <summary>
+        /// One unsaved line of the given amount for each eligible trainee of the round and batch
+        /// (ids; 0 takes all) and trainee number (empty takes all), by batch and trainee number.
+        /// The bank branch and account and any withdrawal are copied onto the line.
+        /// </summary>
+        public List<MmaTrainee> GetEligibleTrainees(int roundNo, int batchNo, string traineeNo, DateTime fromDate, DateTime toDate, decimal amount)
+        {
+            IQueryable<TraineeBatch> traineeBatches = traineeBatchRepository.Table.Include(tb => tb.Trainee.TraineeBankAccount.BankBranch);
+            if (roundNo > 0 && batchNo == 0) traineeBatches = traineeBatches.Where(tb => tb.Batch.RoundCourse.RoundId == roundNo);
+            if (batchNo > 0) traineeBatches = traineeBatches.Where(tb => tb.BatchId == batchNo);
+            if (!string.IsNullOrWhiteSpace(traineeNo)) traineeBatches = traineeBatches.Where(tb => tb.Trainee.TraineeNo == traineeNo);
+
+            var eligible = GetEligibility(traineeBatches, fromDate, toDate).Where(x => x.Value).Select(x => x.Key).ToList();
+            var ids = eligible.Select(tb => tb.Id).ToList();
+            var withdrawls = traineeWithdrawlRepository.Search(tw => ids.Contains(tw.TraineeBatchId) && !tw.Deleted).ToList();
+
+            return eligible.OrderBy(tb => tb.Batch.BatchNo).ThenBy(tb => tb.Trainee.TraineeNo).Select(tb =>
+            {
+                var account = tb.Trainee.TraineeBankAccount;
+                var withdrawl = withdrawls.Where(tw => tw.TraineeBatchId == tb.Id).OrderByDescending(tw => tw.WithDrawlDate).FirstOrDefault();
+                return new MmaTrainee
+                {
+                    RoundId = tb.Batch.RoundCourse.RoundId,
+                    BatchId = tb.BatchId,
+                    BatchNo = tb.Batch.BatchNo,
+                    TraineeBatchId = tb.Id,
+                    TraineeId = tb.TraineeId,
+                    TraineeNo = tb.Trainee.TraineeNo,
+                    TraineeName = tb.Trainee.Name,
+                    BranchId = account != null ? account.BankBranchId : 0,
+                    BranchName = account != null && account.BankBranch != null ? account.BankBranch.Name : null,
+                    AccountNo = account != null ? account.AccountNo : null,
+                    WithDrawnDate = withdrawl != null ? withdrawl.WithDrawlDate : (DateTime?)null,
+                    WithDrawnCause = withdrawl != null ? withdrawl.WithDrawlCause.ToString() : null,
+                    Amount = amount,
+                    MmaCancelled = false,
+                    IsPending = false
+                };
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The trainees of the batches that held classes in the range who are not eligible for
+        /// it, by batch and trainee number.
+        /// </summary>
+        public List<TraineeBatch> GetNotEligibleTrainees(DateTime fromDate, DateTime toDate)
+        {
+            return GetEligibility(traineeBatchRepository.Table, fromDate, toDate).Where(x => !x.Value).Select(x => x.Key)
+                .OrderBy(tb => tb.Batch.BatchNo).ThenBy(tb => tb.Trainee.TraineeNo).ToList();
+        }
+
+        /// <summary>
+        /// The given trainees in their current batch, where that batch held a class from fromDate
+        /// to toDate (whole days), each mapped to whether it is eligible: present (status 0 or 5)
+        /// at one of those classes and not withdrawn before fromDate.
+        /// </summary>
+        private Dictionary<TraineeBatch, bool> GetEligibility(IQueryable<TraineeBatch> traineeBatches, DateTime fromDate, DateTime toDate)
+        {
+            DateTime from = fromDate.Date;
+            DateTime to = toDate.Date.AddDays(1);
+            int[] presentStatus = { 0, 5 };
+            var running = traineeBatches.Where(tb => !tb.Deleted && tb.CurrentBatch
+                    && tb.Batch.ClassSchedules.Any(cs => !cs.Deleted && cs.ActualDate >= from && cs.ActualDate < to))
+                .Include(tb => tb.Trainee)
+                .Include(tb => tb.Batch)
+                .ToList();
+            var ids = running.Select(tb => tb.Id).ToList();
+
+            var present = new HashSet<int>(dailyAttendanceRepository.Search(da => ids.Contains(da.TraineeBatchId) && !da.Deleted
+                    && presentStatus.Contains(da.AttendanceStatus) && !da.ClassSchedule.Deleted
+                    && da.ClassSchedule.ActualDate >= from && da.ClassSchedule.ActualDate < to)
+                .Select(da => da.TraineeBatchId).ToList());
+            var withdrawnBefore = new HashSet<int>(traineeWithdrawlRepository.Search(tw => ids.Contains(tw.TraineeBatchId) && !tw.Deleted && tw.WithDrawlDate < from)
+                .Select(tw => tw.TraineeBatchId).ToList());
+
+            return running.ToDictionary(tb => tb, tb => present.Contains(tb.Id) && !withdrawnBefore.Contains(tb.Id));
+        }
+
+        /// <summary>
         /// For every trainee who already has a line with a non-negative amount on an invoice dated
         /// exactly mmaDate, this adds a pending line to invoice MmaId for each run of earlier
         /// months that trainee has lines in. Every line it adds gets this call's amount, not the

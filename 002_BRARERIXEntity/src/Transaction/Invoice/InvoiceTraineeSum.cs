@@ -18,7 +18,7 @@ namespace BRARERIX.Entity.Transaction.Invoice
         public decimal HourlyRate { get; set; }
         public int NumberOfTrainee { get; set; }
         public int CompletedHours { get; set; }
-        public int CompletedDays { get; set; }
+        public decimal CompletedDays { get; set; }
         public int TraineeId { get; set; }
         public string TraineeNo { get; set; }
         public string TraineeName { get; set; }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using BRARERIX.Entity;
 using BRARERIX.Entity.Participant;
@@ -19,6 +21,23 @@ namespace BRARERIX.Service.Transaction.Invoice
             this.trainingServiceProvider = trainingServiceProvider;
         }
 
+        /// <summary>
+        /// Every batch of the round, by batch number, with its restriction mapped to whether
+        /// invoice raising is restricted. A batch with no row gets an unsaved one for it (Id 0),
+        /// as GetRaiseRestrictionByBatch gives, so RestrictInvoiceRaise inserts it.
+        /// </summary>
+        public Dictionary<InvoiceRaiseRestriction, bool> GetAll(int roundId)
+        {
+            var batches = batchRepository.Search(b => b.RoundCourse.RoundId == roundId && !b.Deleted)
+                .Include(b => b.TrainingServiceProvider)
+                .OrderBy(b => b.BatchNo)
+                .ToList();
+            var batchIds = batches.Select(b => b.Id).ToList();
+            var restrictions = invoiceRepository.Table.Where(x => batchIds.Contains(x.BatchId)).ToList();
+
+            return batches.Select(b => restrictions.FirstOrDefault(x => x.BatchId == b.Id) ?? new InvoiceRaiseRestriction { BatchId = b.Id, Batch = b })
+                .ToDictionary(x => x, x => x.Restriction);
+        }
 
         public InvoiceRaiseRestriction GetById(int id)
         {
