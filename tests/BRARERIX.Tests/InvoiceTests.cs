@@ -210,17 +210,19 @@ namespace BRARERIX.Tests
         {
             var b1 = AddBatch(roundId: 5, batchNo: "B1");
             var b2 = AddBatch(roundId: 5, batchNo: "B2");
-            AddBatch(roundId: 6, batchNo: "B3");
+            var b3 = AddBatch(roundId: 5, batchNo: "B3");
+            AddBatch(roundId: 6, batchNo: "B4");
             Add(new InvoiceRaiseRestriction { BatchId = b1.Id, Restriction = true });
+            Add(new InvoiceRaiseRestriction { BatchId = b2.Id, RetaintmentRestriction = true });
             var service = Resolve<IInvoiceRaiseRestrictionService>();
 
             var restrictions = service.GetAll(5);
-            var open = restrictions.Keys.Single(x => x.BatchId == b2.Id);
+            var open = restrictions.Keys.Single(x => x.BatchId == b3.Id);
             open.Restriction = true;
             service.RestrictInvoiceRaise(open);
 
-            Assert.Equal(new[] { true, false }, restrictions.Values);
-            Assert.True(service.GetByBatch(b2.Id));
+            Assert.Equal(new[] { true, false, false }, restrictions.Values);
+            Assert.True(service.GetByBatch(b3.Id));
         }
     }
 }
