@@ -1,6 +1,6 @@
 -- Tables of Mono's SqliteMembershipProvider and SqliteRoleProvider (names as App.config gives them).
 CREATE TABLE IF NOT EXISTS "Users" (
-    "pId" char(36) NOT NULL PRIMARY KEY,
+    "pId" uniqueidentifier NOT NULL PRIMARY KEY,
     "Username" varchar(255) NOT NULL,
     "ApplicationName" varchar(255) NOT NULL,
     "Email" varchar(128) NULL,
