@@ -61,7 +61,7 @@ namespace BRARERIX.Service.Examination
 
         public IQueryable<ExaminationSubject> Search(System.Linq.Expressions.Expression<Func<ExaminationSubject, bool>> predicate)
         {
-            return examinationSubjectRepository.Table;
+            return examinationSubjectRepository.Search(predicate);
         }
 
         public void Update(ExaminationSubject model)
@@ -102,7 +102,7 @@ namespace BRARERIX.Service.Examination
 
         public IQueryable<CourseExaminationSubject> SearchCourseExamination(System.Linq.Expressions.Expression<Func<CourseExaminationSubject, bool>> predicate)
         {
-            return courseExaminationSubjectRepository.Table;
+            return courseExaminationSubjectRepository.Search(predicate);
         }
 
         public void UpdateCourseExamination(CourseExaminationSubject model)
@@ -153,7 +153,7 @@ namespace BRARERIX.Service.Examination
         /// </summary>
         public IQueryable<RoundCourseExaminationSubject> SearchCourseExamination(System.Linq.Expressions.Expression<Func<RoundCourseExaminationSubject, bool>> predicate)
         {
-            return roundCourseExaminationSubjectRepository.Table;
+            return roundCourseExaminationSubjectRepository.Search(predicate);
         }
 
         public void UpdateRoundCourseExamination(RoundCourseExaminationSubject model)
