@@ -86,6 +86,7 @@ namespace BRARERIX.Service.Logging
         /// </summary>
         public virtual void ClearLog()
         {
+            _logRepository.Delete(_logRepository.Table.ToList());
         }
 
         /// <summary>
@@ -119,7 +120,7 @@ namespace BRARERIX.Service.Logging
                 query = query.Where(l => l.ShortMessage.Contains(message) || l.FullMessage.Contains(message));
             query = query.OrderByDescending(l => l.CreatedOnUtc);
 
-            return new PagedList<Log>(query, pageIndex, pageSize);
+            return new PagedList<Log>(query, pageIndex + 1, pageSize);
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace BRARERIX.Service.Logging
         {
             // Returns an empty page, so callers can page through the result without checking for
             // null.
-            return new PagedList<Log>(new List<Log>(), pageIndex, pageSize);
+            return new PagedList<Log>(new List<Log>(), pageIndex + 1, pageSize);
         }
 
         public virtual Log GetLogById(int logId)
