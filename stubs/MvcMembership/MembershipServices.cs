@@ -27,32 +27,19 @@ namespace MvcMembership
         public IEnumerable<MembershipUser> FindByUserName(string userNameToMatch, int pageNumber, int pageSize)
         {
             int total;
-            return Membership.FindUsersByName(userNameToMatch, pageNumber - 1, pageSize, out total).Cast<MembershipUser>().Select(WithGuidKey).ToList();
+            return Membership.FindUsersByName(userNameToMatch, pageNumber - 1, pageSize, out total).Cast<MembershipUser>().ToList();
         }
 
         public MembershipUser Get(object providerUserKey)
         {
-            return WithGuidKey(Membership.GetUser(providerUserKey));
+            return Membership.GetUser(providerUserKey);
         }
 
         public MembershipUser Get(string userName)
         {
-            return WithGuidKey(Membership.GetUser(userName));
+            return Membership.GetUser(userName);
         }
 
-        /// <summary>
-        /// The services cast ProviderUserKey to Guid, as SQL Server's provider gives it; Mono's
-        /// SqliteMembershipProvider gives the text of its pId column instead.
-        /// </summary>
-        private static MembershipUser WithGuidKey(MembershipUser user)
-        {
-            var key = user == null ? null : user.ProviderUserKey as string;
-            if (key == null)
-                return user;
-            return new MembershipUser(user.ProviderName, user.UserName, new Guid(key), user.Email, user.PasswordQuestion, user.Comment,
-                user.IsApproved, user.IsLockedOut, user.CreationDate, user.LastLoginDate, user.LastActivityDate,
-                user.LastPasswordChangedDate, user.LastLockoutDate);
-        }
     }
 
     public class MembershipRolesService : IRolesService
