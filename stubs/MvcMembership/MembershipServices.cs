@@ -39,7 +39,6 @@ namespace MvcMembership
         {
             return Membership.GetUser(userName);
         }
-
     }
 
     public class MembershipRolesService : IRolesService
