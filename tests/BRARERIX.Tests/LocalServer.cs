@@ -38,11 +38,11 @@ namespace BRARERIX.Tests
         }
 
         /// <summary>
-        /// The SMTP server of the tests' mail settings (127.0.0.1:2525); mails land in Folder/new.
+        /// The SMTP server of the tests' mail settings (127.0.0.1:2525); mails land in Folder/mail/new.
         /// </summary>
         public static LocalServer Smtp()
         {
-            return new LocalServer(2525, "-m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox {0}");
+            return new LocalServer(2525, "-m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox {0}/mail");
         }
 
         /// <summary>

@@ -91,9 +91,11 @@ namespace BRARERIX.Service.ExternalService
 
             public static string HttpGet(string URI)
             {
-                WebResponse response = ((HttpWebRequest)WebRequest.Create(URI)).GetResponse();
-                var sr = new StreamReader(response.GetResponseStream());
-                return sr.ReadToEnd();
+                // The response is closed once read, or it keeps its connection and later requests
+                // to the gateway wait for a free one.
+                using (WebResponse response = ((HttpWebRequest)WebRequest.Create(URI)).GetResponse())
+                using (var sr = new StreamReader(response.GetResponseStream()))
+                    return sr.ReadToEnd();
             }
         }
 
