@@ -24,11 +24,6 @@ namespace BRARERIX.Tests
                 TrainingServiceProvider = new TrainingServiceProvider { ShortName = "TSP", Name = "Centre" } });
         }
 
-        internal static TraineeBatch NewTrainee(Batch batch, string traineeNo)
-        {
-            return Add(new TraineeBatch { BatchId = batch.Id, CurrentBatch = true, Trainee = new Trainee { TraineeNo = traineeNo, Name = traineeNo } });
-        }
-
         private static CourseExamination NewExamination(Batch batch, string examNo)
         {
             return Add(new CourseExamination { RoundCourseId = batch.RoundCourseId, ExamNo = examNo, ExamShortNo = examNo.Length, ExamMonth = 3, ExamYear = 2024 });
@@ -54,7 +49,7 @@ namespace BRARERIX.Tests
             var original = NewSitting(batch, exam, ExaminationMarksEntry.ExaminationTypeE.ORIGINAL, Day);
             var retake = NewSitting(batch, exam, ExaminationMarksEntry.ExaminationTypeE.RETAKE, Day.AddDays(7));
             var absent = NewSitting(batch, exam, ExaminationMarksEntry.ExaminationTypeE.ABSENT, Day.AddDays(7));
-            var t = Enumerable.Range(1, 7).Select(i => NewTrainee(batch, "T" + i)).ToArray();
+            var t = Enumerable.Range(1, 7).Select(i => Enrolments.Enrol(batch, "T" + i)).ToArray();
             int[] originalResults = { 0, 1, 2, 1, 2, 1, 1 };
             for (int i = 0; i < 7; i++)
                 Mark(original, t[i], originalResults[i]);
@@ -71,7 +66,7 @@ namespace BRARERIX.Tests
         {
             var batch = NewBatch();
             var exam = NewExamination(batch, "E1");
-            var trainee = NewTrainee(batch, "T1");
+            var trainee = Enrolments.Enrol(batch, "T1");
             var service = Resolve<IBatchExaminationService>();
             var original = new BatchExamination { BatchId = batch.Id, CourseExaminationId = exam.Id, ExamDate = Day, EvidanceExamDate = Day };
             service.Insert(original);
@@ -170,8 +165,8 @@ namespace BRARERIX.Tests
                 Add(line);
             var topic = Add(new CourseSchedule { RoundCourseId = batch.RoundCourseId, Module = new Module { ModuleNo = "M1" }, ScheduleDate = Day });
             var schedules = Enumerable.Range(0, 4).Select(i => Add(new ClassSchedule { BatchId = batch.Id, CourseScheduleId = topic.Id, ActualDate = Day.AddDays(i) })).ToArray();
-            var t1 = NewTrainee(batch, "T1");
-            var t2 = NewTrainee(batch, "T2");
+            var t1 = Enrolments.Enrol(batch, "T1");
+            var t2 = Enrolments.Enrol(batch, "T2");
             foreach (var schedule in schedules)
             {
                 Add(new DailyAttendance { TraineeBatchId = t1.Id, ClassScheduleId = schedule.Id });

@@ -20,8 +20,8 @@ namespace BRARERIX.Tests
         public void RawPunchesAreStoredAndShownAsInAndOutPerTraineeAndDay()
         {
             var batch = NewBatch();
-            var a = Enrol(batch, "1001");
-            var b = Enrol(batch, "1002");
+            var a = Enrolments.Enrol(batch, "1001");
+            var b = Enrolments.Enrol(batch, "1002");
             var service = Resolve<IDailyAttendanceService>();
 
             service.AddRawAttendaces(new List<RawAttendance> { Raw(a, Day.AddHours(13.1)), Raw(a, Day.AddHours(8.9)), Raw(b, Day.AddDays(1).AddHours(9.5)) });
@@ -45,7 +45,7 @@ namespace BRARERIX.Tests
         public void AttendanceProcessStoresTheStatusOfEachTraineeByTheClassShift()
         {
             var batch = NewBatch();
-            var trainees = new[] { Enrol(batch, "1001"), Enrol(batch, "1002"), Enrol(batch, "1003") };
+            var trainees = new[] { Enrolments.Enrol(batch, "1001"), Enrolments.Enrol(batch, "1002"), Enrolments.Enrol(batch, "1003") };
             var cls = Class(batch, Day, Shift(batch, "Required Both"));
             Punch(trainees[0], "08:58", "13:02");
             Punch(trainees[1], "09:25", "13:10");
@@ -83,7 +83,7 @@ namespace BRARERIX.Tests
         {
             var day = new DateTime(year, 3, 2);
             var batch = NewBatch();
-            var trainee = Enrol(batch, "1001");
+            var trainee = Enrolments.Enrol(batch, "1001");
             var cls = Class(batch, day, Shift(batch, method, timeRequired, calculateTime, minimumTime));
             if (inAt != null)
                 Punch(trainee, inAt, outAt, day);
@@ -100,8 +100,8 @@ namespace BRARERIX.Tests
         public void BatchViewsSplitPunchDaysByClassAndByTheProvidersReaders()
         {
             var batch = NewBatch();
-            var a = Enrol(batch, "1001");
-            var b = Enrol(batch, "1002");
+            var a = Enrolments.Enrol(batch, "1001");
+            var b = Enrolments.Enrol(batch, "1002");
             var cls = Class(batch, Day, null);
             Punch(a, "09:00", "13:00");
             Punch(a, "10:00", null, Day.AddDays(1));
@@ -125,8 +125,8 @@ namespace BRARERIX.Tests
         public void AbsenceCountsCountTheStoredAbsences()
         {
             var batch = NewBatch();
-            var a = Enrol(batch, "1001");
-            var b = Enrol(batch, "1002");
+            var a = Enrolments.Enrol(batch, "1001");
+            var b = Enrolments.Enrol(batch, "1002");
             for (int i = 0; i < 3; i++)
             {
                 var cls = Class(batch, Day.AddDays(i), null);
@@ -152,9 +152,9 @@ namespace BRARERIX.Tests
         {
             var first = NewBatch();
             var second = Add(new Batch { BatchNo = "B2", RoundCourseId = first.RoundCourseId, TrainingServiceProviderId = first.TrainingServiceProviderId });
-            var a = Enrol(first, "1001");
-            var b = Enrol(first, "1002");
-            var c = Enrol(second, "2001");
+            var a = Enrolments.Enrol(first, "1001");
+            var b = Enrolments.Enrol(first, "1002");
+            var c = Enrolments.Enrol(second, "2001");
             var cls1 = Class(first, Day, null);
             var cls2 = Add(new ClassSchedule { BatchId = second.Id, ActualDate = Day.AddDays(1), HourlyRate = 50 });
             Class(first, Day.AddDays(40), null);
@@ -202,11 +202,6 @@ namespace BRARERIX.Tests
                 RoundCourse = new RoundCourse { Round = new Round { RoundNo = "1" }, Course = new Course { CourseType = 1, ContactSessionHours = 3, HandSessionHours = 1 }, HourlyRate = 100 },
                 TrainingServiceProvider = new TrainingServiceProvider { ShortName = "TSP", TspBioReaders = new List<TspBioReader> { new TspBioReader { ReaderId = "R1" } } }
             });
-        }
-
-        private static TraineeBatch Enrol(Batch batch, string traineeNo)
-        {
-            return Add(new TraineeBatch { BatchId = batch.Id, CurrentBatch = true, Trainee = new Trainee { TraineeNo = traineeNo, Name = traineeNo } });
         }
 
         private static AttendanceBatchSetup Shift(Batch batch, string method, bool timeRequired = true, bool calculateTime = false, int? minimumTime = null)

@@ -36,22 +36,16 @@ namespace BRARERIX.Tests
             _batch2 = Add(new Batch { BatchNo = "B2", RoundCourseId = rc2.Id, TrainingServiceProviderId = tsp.Id, BatchStartDate = new DateTime(2026, 2, 5), BatchEndDate = new DateTime(2026, 6, 1) });
         }
 
-        private TraineeBatch Assign(Batch batch, string no)
-        {
-            var trainee = Add(new Trainee { TraineeNo = no, Name = "Trainee " + no });
-            return Add(new TraineeBatch { BatchId = batch.Id, TraineeId = trainee.Id, CurrentBatch = true });
-        }
-
         [Fact]
         public void WithdrawnTraineesAreCountedPerCourseByExaminationOrAbsence()
         {
             MakeRounds();
             var courseExamination = Add(new CourseExamination { RoundCourseId = _batch1.RoundCourseId, ExamNo = "1" });
             var exam = Add(new BatchExamination { CourseExaminationId = courseExamination.Id, BatchId = _batch1.Id, ExamDate = DateTime.Today, EvidanceExamDate = DateTime.Today });
-            var failed = Assign(_batch1, "1001");
-            var absent = Assign(_batch1, "1002");
-            Assign(_batch1, "1003");
-            Assign(_batch2, "2001");
+            var failed = Enrolments.Enrol(_batch1, "1001");
+            var absent = Enrolments.Enrol(_batch1, "1002");
+            Enrolments.Enrol(_batch1, "1003");
+            Enrolments.Enrol(_batch2, "2001");
             Add(new ExaminationMarksEntry { BatchExaminationId = exam.Id, TraineeBatchId = failed.Id, ResultStatus = 2 });
             Add(new TraineeWithdrawl { TraineeBatchId = failed.Id, WithDrawlCause = 3, WithDrawlDate = DateTime.Today, Note = "exam" });
             Add(new TraineeWithdrawl { TraineeBatchId = absent.Id, WithDrawlCause = 1, WithDrawlDate = DateTime.Today, Note = "absent" });
@@ -109,9 +103,9 @@ namespace BRARERIX.Tests
         public void TraineesAssignedAreCountedPerRoundAndCourseType()
         {
             MakeRounds();
-            Assign(_batch1, "1001");
-            Assign(_batch1, "1002");
-            Assign(_batch2, "2001");
+            Enrolments.Enrol(_batch1, "1001");
+            Enrolments.Enrol(_batch1, "1002");
+            Enrolments.Enrol(_batch2, "2001");
 
             var rows = Resolve<IDashboardReportingService>().TraineeAssignByRound(_round1.Id, _round2.Id);
 

@@ -15,7 +15,7 @@ namespace BRARERIX.Tests
         public void MarksOfAScheduleComeWithItAndTakeItOffTheScheduleList()
         {
             var batch = BatchExaminationTests.NewBatch();
-            var trainees = new[] { "T1", "T2" }.Select(no => BatchExaminationTests.NewTrainee(batch, no)).ToList();
+            var trainees = new[] { "T1", "T2" }.Select(no => Enrolments.Enrol(batch, no)).ToList();
             var schedules = Resolve<IVceExaminationScheduleService>();
             var marks = Resolve<IVceExaminationMarksService>();
             var held = new VceExaminationSchedule { BatchId = batch.Id, ExaminationCode = "70-480", ExamTitle = "HTML5", ScheduleDate = Day };
@@ -39,7 +39,7 @@ namespace BRARERIX.Tests
             var schedule = Add(new VceExaminationSchedule { BatchId = batch.Id, ExaminationCode = "70-480", ScheduleDate = Day });
             var other = Add(new VceExaminationSchedule { BatchId = batch.Id, ExaminationCode = "70-483", ScheduleDate = Day });
             Func<string, int, VceExaminationMarks> mark = (no, result) => Add(new VceExaminationMarks { VceScheduleId = schedule.Id, ResultStatus = result,
-                TraineeBatchId = BatchExaminationTests.NewTrainee(batch, no).Id });
+                TraineeBatchId = Enrolments.Enrol(batch, no).Id });
             mark("T1", 0);
             mark("T2", 1);
             mark("T3", 2);
@@ -49,7 +49,7 @@ namespace BRARERIX.Tests
             using (var context = NewContext())
             {
                 context.Set<VceExaminationMarks>().Single(x => x.TraineeBatch.Trainee.TraineeNo == "T4").RetakeResultStatus = 0;
-                context.Set<VceExaminationMarks>().Add(new VceExaminationMarks { VceScheduleId = other.Id, ResultStatus = 1, TraineeBatchId = BatchExaminationTests.NewTrainee(batch, "T7").Id });
+                context.Set<VceExaminationMarks>().Add(new VceExaminationMarks { VceScheduleId = other.Id, ResultStatus = 1, TraineeBatchId = Enrolments.Enrol(batch, "T7").Id });
                 context.SaveChanges();
             }
 
