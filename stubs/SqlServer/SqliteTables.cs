@@ -1,5 +1,6 @@
 // Stand-in for the SQL Server database: creates on SQLite every table of an EF model, and the
-// tables of Mono's SqliteMembershipProvider and SqliteRoleProvider, where they are missing.
+// tables of Mono's SqliteMembershipProvider and SqliteRoleProvider, where they are missing, then
+// runs the rows the context's own assembly ships as SeedData.sql.
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -8,6 +9,7 @@ using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Infrastructure.DependencyResolution;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 
 namespace BRARERIX.Stubs.SqlServer
@@ -22,6 +24,7 @@ namespace BRARERIX.Stubs.SqlServer
             foreach (var set in container.BaseEntitySets.OfType<EntitySet>())
                 script.AppendLine(CreateTable(set));
             script.AppendLine(SqliteTables.Read("Membership.sql"));
+            script.AppendLine(SqliteTables.Read("SeedData.sql", context.GetType().Assembly));
             context.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction, script.ToString());
         }
 
@@ -51,11 +54,11 @@ namespace BRARERIX.Stubs.SqlServer
     public static class SqliteTables
     {
         /// <summary>
-        /// SQLite text kept with the stand-in, embedded in this assembly.
+        /// SQL text embedded in an assembly: by default this stand-in's own.
         /// </summary>
-        public static string Read(string name)
+        public static string Read(string name, Assembly assembly = null)
         {
-            var assembly = typeof(SqliteTables).Assembly;
+            assembly = assembly ?? typeof(SqliteTables).Assembly;
             var resource = assembly.GetManifestResourceNames().SingleOrDefault(n => n.EndsWith("." + name, StringComparison.OrdinalIgnoreCase));
             if (resource == null)
                 return null;

@@ -147,6 +147,51 @@ namespace BRARERIX.Tests
             Assert.True(onDay3[b.Id]);
         }
 
+        [Theory]
+        [InlineData(true, new[] { 6, 0, 0 })]
+        [InlineData(false, new[] { 0, 6, 0 })]
+        public void IncompleteCallsMarkOnePunchOrShortRows(bool swap, int[] expected)
+        {
+            var batch = NewBatch();
+            var trainees = new[] { Enrolments.Enrol(batch, "1001"), Enrolments.Enrol(batch, "1002"), Enrolments.Enrol(batch, "1003") };
+            var cls = Class(batch, Day, Shift(batch, "Required Both", true, true, 180));
+            Add(new DailyAttendance { ClassScheduleId = cls.Id, TraineeBatchId = trainees[0].Id, AttendenceEntryTime = Day.AddHours(9) });
+            Add(new DailyAttendance { ClassScheduleId = cls.Id, TraineeBatchId = trainees[1].Id, AttendenceEntryTime = Day.AddHours(9), AttendaceOutTime = Day.AddHours(10), TotalMinute = 60 });
+            Add(new DailyAttendance { ClassScheduleId = cls.Id, TraineeBatchId = trainees[2].Id, AttendenceEntryTime = Day.AddHours(9), AttendaceOutTime = Day.AddHours(13), TotalMinute = 240 });
+            var service = Resolve<IDailyAttendanceService>();
+            var ids = trainees.Select(x => x.TraineeId).ToArray();
+
+            if (swap)
+                service.IncompleteSwap(ids, Day.AddHours(15));
+            else
+                service.IncompleteTime(ids, Day);
+
+            using (var context = NewContext())
+                Assert.Equal(expected, context.Set<DailyAttendance>().OrderBy(x => x.TraineeBatchId).Select(x => x.AttendanceStatus));
+        }
+
+        [Fact]
+        public void AbsenceListsKeepTheBatchAndProviderAskedFor()
+        {
+            var first = NewBatch();
+            var second = NewBatch();
+            var a = Enrolments.Enrol(first, "1001");
+            var b = Enrolments.Enrol(second, "2001");
+            foreach (var (batch, traineeBatch) in new[] { (first, a), (second, b) })
+            {
+                var topic = Add(new CourseSchedule { RoundCourseId = batch.RoundCourseId, ScheduleDate = Day });
+                var cls = Add(new ClassSchedule { BatchId = batch.Id, ActualDate = Day, CourseScheduleId = topic.Id });
+                Add(new DailyAttendance { ClassScheduleId = cls.Id, TraineeBatchId = traineeBatch.Id, AttendanceStatus = 1 });
+            }
+            SignIn("admin");
+            var service = Resolve<IDailyAttendanceService>();
+
+            Assert.Equal(a.Id, service.GetAbsentTraineeByBatch(first.Id).Single().TraineeBatchId);
+            Assert.Equal(b.Id, service.GetTraineesAttendance(0, 0, null, null, null, second.TrainingServiceProviderId).Single().TraineeBatchId);
+            Assert.Equal(b.Id, service.GetAbsentTrainees(0, 0, null, null, null, second.TrainingServiceProviderId).Single().TraineeBatchId);
+            Assert.Equal(2, service.GetAbsentTrainees(0, 0, null, null, null, 0).Count());
+        }
+
         [Fact]
         public void AttendanceSummaryTotalsTheClassesHeldPerRoundAndCourseType()
         {
@@ -206,13 +251,26 @@ namespace BRARERIX.Tests
 
         private static AttendanceBatchSetup Shift(Batch batch, string method, bool timeRequired = true, bool calculateTime = false, int? minimumTime = null)
         {
-            var calculation = Add(new AttendanceCalculationMethod { Name = method, IsTimeRequired = timeRequired });
             return Add(new AttendanceBatchSetup
             {
                 BatchId = batch.Id,
                 IsCurrentShift = true,
-                AttendanceSetup = new AttendanceSetup { ShiftInTime = "09:00", ShiftOutTime = "13:00", GraceTime = 10, AttendanceCalculationMethodId = calculation.Id, CalculateTime = calculateTime, MinimumTime = minimumTime }
+                AttendanceSetup = new AttendanceSetup { ShiftInTime = "09:00", ShiftOutTime = "13:00", GraceTime = 10, AttendanceCalculationMethodId = SeededMethod(method, timeRequired), CalculateTime = calculateTime, MinimumTime = minimumTime }
             });
+        }
+
+        /// <summary>
+        /// The id of a calculation method every new database has, set to require time or not.
+        /// </summary>
+        internal static int SeededMethod(string name, bool timeRequired = true)
+        {
+            using (var context = NewContext())
+            {
+                var method = context.Set<AttendanceCalculationMethod>().Single(x => x.Name == name);
+                method.IsTimeRequired = timeRequired;
+                context.SaveChanges();
+                return method.Id;
+            }
         }
 
         private static ClassSchedule Class(Batch batch, DateTime day, AttendanceBatchSetup shift)

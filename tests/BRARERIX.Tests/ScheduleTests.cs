@@ -84,8 +84,7 @@ namespace BRARERIX.Tests
 
         private static AttendanceBatchSetup NewShift(Batch batch)
         {
-            var method = Add(new AttendanceCalculationMethod { Name = "Required Both", IsTimeRequired = true });
-            var setup = Add(new AttendanceSetup { ShiftInTime = "09:00", ShiftOutTime = "13:00", GraceTime = 10, AttendanceCalculationMethodId = method.Id, CalculateTime = true, MinimumTime = 120 });
+            var setup = Add(new AttendanceSetup { ShiftInTime = "09:00", ShiftOutTime = "13:00", GraceTime = 10, AttendanceCalculationMethodId = DailyAttendanceTests.SeededMethod("Required Both"), CalculateTime = true, MinimumTime = 120 });
             return Add(new AttendanceBatchSetup { BatchId = batch.Id, AttendanceSetupId = setup.Id, IsCurrentShift = true });
         }
 

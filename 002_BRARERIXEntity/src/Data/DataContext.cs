@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using BRARERIX.Entity;
 using BRARERIX.Entity.ApplicationSetup;
@@ -13,6 +14,7 @@ using BRARERIX.Entity.Intake;
 using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.Placement;
 using BRARERIX.Entity.Transaction;
+using BRARERIX.Entity.Transaction.Attendance;
 using BRARERIX.Entity.Transaction.Invoice;
 
 namespace BRARERIX.Data
@@ -32,6 +34,11 @@ namespace BRARERIX.Data
                 && IsBaseEntity(t) && !t.IsDefined(typeof(NotMappedAttribute), false));
             foreach (var type in entityTypes)
                 modelBuilder.RegisterEntityType(type);
+
+            // Tables keep the names of the database's own SQL: singular, but for these two.
+            modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
+            modelBuilder.Entity<TspBioReader>().ToTable("TspBioReaders");
+            modelBuilder.Entity<RawAttendance>().ToTable("RawAttendances");
 
             // Foreign keys whose names the conventions cannot pair with their navigation.
             modelBuilder.Entity<TrainingServiceProvider>().HasMany(x => x.TspBioReaders).WithRequired().HasForeignKey(x => x.TspId);

@@ -7,9 +7,9 @@ WITH applications AS (
              - (strftime('%m-%d', 'now') < strftime('%m-%d', ci.DateOfBirth)) AS Age,
            ci.CourserId, ci.MaritalStatusId, IFNULL(ci.PreferredCourseCityId, 0) AS PreferredCourseCityId,
            ci.GenderId, pa.DistrictId AS PresentDistrictId, ma.DistrictId AS PermanentDistrictId
-    FROM "CandidateInformations" ci
-    LEFT JOIN "Addresses" pa ON pa.Id = ci.PresentAddressId
-    LEFT JOIN "Addresses" ma ON ma.Id = ci.ParmanentAddressId
+    FROM "CandidateInformation" ci
+    LEFT JOIN "Address" pa ON pa.Id = ci.PresentAddressId
+    LEFT JOIN "Address" ma ON ma.Id = ci.ParmanentAddressId
     WHERE ci.RoundId BETWEEN @RoundIdFrom AND @RoundIdTo
 )
 SELECT ROW_NUMBER() OVER (ORDER BY RoundId, Age, CourserId, MaritalStatusId, PreferredCourseCityId, GenderId, PresentDistrictId, PermanentDistrictId) AS Id,

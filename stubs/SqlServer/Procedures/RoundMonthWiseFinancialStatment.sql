@@ -7,9 +7,9 @@ WITH raised AS (
            CAST(strftime('%m', i.RaisedDate) AS INTEGER) AS InvoiceMonth,
            i.RaisedAmount, i.PcRaisedAmount, IFNULL(i.AdjustedAmount, 0) AS AdjustedAmount
     FROM "InvoiceStatus" i
-    JOIN "Batches" b ON b.Id = i.BatchId
-    JOIN "RoundCourses" rc ON rc.Id = b.RoundCourseId
-    JOIN "Courses" c ON c.Id = rc.CourseId
+    JOIN "Batch" b ON b.Id = i.BatchId
+    JOIN "RoundCourse" rc ON rc.Id = b.RoundCourseId
+    JOIN "Course" c ON c.Id = rc.CourseId
     WHERE i.Deleted = 0
 )
 SELECT ROW_NUMBER() OVER (ORDER BY InvoiceYear, InvoiceMonth, RoundId, Type) AS Id,

@@ -2,19 +2,19 @@
 -- comma-separated, when given): the trainees assigned to its batches, and of those withdrawn, the
 -- ones with a failed or missed examination (ResultStatus other than 0) and the ones without.
 WITH selected_rounds AS (
-    SELECT Id FROM "Rounds"
+    SELECT Id FROM "Round"
     WHERE (@Rounds IS NULL AND Id BETWEEN @fromRound AND @toRound)
        OR (@Rounds IS NOT NULL AND ',' || @Rounds || ',' LIKE '%,' || Id || ',%')
 ),
 assigned AS (
     SELECT c.Id AS CourseId, c.CourseTitle, tb.Id AS TraineeBatchId,
-           EXISTS (SELECT 1 FROM "TraineeWithdrawls" tw WHERE tw.TraineeBatchId = tb.Id AND tw.Deleted = 0) AS Withdrawn,
-           EXISTS (SELECT 1 FROM "ExaminationMarksEntries" me WHERE me.TraineeBatchId = tb.Id AND me.Deleted = 0 AND me.ResultStatus <> 0) AS ExamFailed
-    FROM "TraineeBatches" tb
-    JOIN "Batches" b ON b.Id = tb.BatchId AND b.Deleted = 0
-    JOIN "RoundCourses" rc ON rc.Id = b.RoundCourseId AND rc.Deleted = 0
+           EXISTS (SELECT 1 FROM "TraineeWithdrawl" tw WHERE tw.TraineeBatchId = tb.Id AND tw.Deleted = 0) AS Withdrawn,
+           EXISTS (SELECT 1 FROM "ExaminationMarksEntry" me WHERE me.TraineeBatchId = tb.Id AND me.Deleted = 0 AND me.ResultStatus <> 0) AS ExamFailed
+    FROM "TraineeBatch" tb
+    JOIN "Batch" b ON b.Id = tb.BatchId AND b.Deleted = 0
+    JOIN "RoundCourse" rc ON rc.Id = b.RoundCourseId AND rc.Deleted = 0
     JOIN selected_rounds r ON r.Id = rc.RoundId
-    JOIN "Courses" c ON c.Id = rc.CourseId
+    JOIN "Course" c ON c.Id = rc.CourseId
     WHERE tb.Deleted = 0
 )
 SELECT CourseId AS Id, CourseId, CourseTitle,

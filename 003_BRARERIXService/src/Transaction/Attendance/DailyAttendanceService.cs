@@ -133,10 +133,8 @@ namespace BRARERIX.Service.Transaction.Attendance
         public List<DailyAttendance> GetAbsentTraineeByBatch(int BatchId)
         {
             int[] absentIds = { 1, 6 };
-            // Loads every non-deleted row into memory before filtering, and BatchId is never used,
-            // so rows from all batches come back. Status 2 rows are kept whatever their Deleted
-            // flag.
-            return GetAll().ToList().Where(abs => (!abs.Deleted && absentIds.Contains(abs.AttendanceStatus)) || abs.AttendanceStatus == 2).ToList();
+            // Status 2 rows are kept whatever their Deleted flag.
+            return GetAll().Where(abs => abs.ClassSchedule.BatchId == BatchId).ToList().Where(abs => (!abs.Deleted && absentIds.Contains(abs.AttendanceStatus)) || abs.AttendanceStatus == 2).ToList();
 
         }
 
@@ -188,6 +186,10 @@ namespace BRARERIX.Service.Transaction.Attendance
             if (!string.IsNullOrEmpty(traineeNo))
             {
                 collection = collection.Where(da => da.TraineeBatch.Trainee.TraineeNo == traineeNo);
+            }
+            if (tspId > 0)
+            {
+                collection = collection.Where(da => da.TraineeBatch.Batch.TrainingServiceProviderId == tspId);
             }
             return collection;
         }
@@ -243,6 +245,10 @@ namespace BRARERIX.Service.Transaction.Attendance
             {
                 collection = collection.Where(da => tspIds.Contains(da.TraineeBatch.Batch.TrainingServiceProviderId));
             }
+            if (tspId > 0)
+            {
+                collection = collection.Where(da => da.TraineeBatch.Batch.TrainingServiceProviderId == tspId);
+            }
             int[] absentIds = { 1, 6 };
             // Statuses 1 (absent) and 6 (grace+leave) count as absent here; status 5 (grace) does
             // not.
@@ -263,11 +269,13 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public void IncompleteSwap(int[] traineeIds, DateTime attendaceDate)
         {
+            SetIncomplete(FindDailyAttendances(traineeIds, attendaceDate).Where(x => x.AttendenceEntryTime.HasValue && !x.AttendaceOutTime.HasValue).ToList());
         }
 
 
         public void IncompleteTime(int[] traineeIds, DateTime attendaceDate)
         {
+            SetIncomplete(FindDailyAttendances(traineeIds, attendaceDate).Where(x => x.TotalMinute < FindShift(x.ClassSchedule, x.ClassSchedule.BatchId).MinimumTime).ToList());
         }
 
 
@@ -281,6 +289,24 @@ namespace BRARERIX.Service.Transaction.Attendance
         }
 
         #region Private Method
+
+        /// <summary>
+        /// The trainees' rows of the classes held on the date.
+        /// </summary>
+        private List<DailyAttendance> FindDailyAttendances(int[] traineeIds, DateTime attendaceDate)
+        {
+            DateTime fromDate = attendaceDate.Date, toDate = fromDate.AddDays(1);
+            return dailyAttendanceRepository.Table.Include(x => x.ClassSchedule.AttendanceBatchSetup.AttendanceSetup)
+                .Where(x => !x.Deleted && traineeIds.Contains(x.TraineeBatch.TraineeId) && x.ClassSchedule.ActualDate >= fromDate && x.ClassSchedule.ActualDate < toDate)
+                .ToList();
+        }
+
+        private void SetIncomplete(List<DailyAttendance> dailyAttendances)
+        {
+            foreach (var dailyAttendance in dailyAttendances)
+                dailyAttendance.AttendanceStatus = (int)AttendanceStatus.Incomplete;
+            Update(dailyAttendances);
+        }
 
         /// <summary>
         /// Status codes: 0 on time, 1 absent, 5 grace (late), 6 grace+leave. The method name is

@@ -56,7 +56,9 @@ namespace BRARERIX.Service.Transaction.Attendance
         // Raw Attendace 
         IQueryable<RawAttendance> GetRawAttendaces();
         /// <summary>
-        /// The implementation shown has an empty body, so calling this changes nothing.
+        /// Status Incomplete for the trainees' rows of that date's classes: IncompleteSwap where
+        /// only the in-punch was taken, IncompleteTime where the minutes fall short of the shift's
+        /// MinimumTime.
         /// </summary>
         void IncompleteSwap(int[] traineeIds, DateTime attendaceDate);
         void IncompleteTime(int[] traineeIds, DateTime attendaceDate);
