@@ -25,21 +25,21 @@ namespace BRARERIX.Tests
 
         /// <summary>
         /// A faculty of the batch's module on the morning shift (09:00-13:00, 10 minutes' grace),
-        /// with a punch-in at the given time of the class day, or none.
+        /// with a punch at the given in and out times of the class day, or none.
         /// </summary>
-        private BatchFaculty Faculty(string no, DateTime day, string inTime, bool withShift = true)
+        private BatchFaculty Faculty(string no, DateTime day, string inTime, string outTime = "13:00", bool withShift = true)
         {
             var faculty = Add(new Trainee { TraineeNo = no, Name = "Faculty " + no });
             var shift = withShift ? new BatchFacultyShift { Shift = "Morning", StartTime = "09:00", EndTime = "13:00", GraceTime = 10 } : null;
             var batchFaculty = Add(new BatchFaculty { BatchId = _batch.Id, ModuleId = _module.Id, FacultyId = faculty.Id, BatchFacultyShift = shift });
             if (inTime != null)
-                Add(new RawAttendance { AttendanceDate = day, BatchId = _batch.Id, classScheduleId = _class.Id, FacultyId = faculty.Id, TraineeNo = no, Name = faculty.Name, InTime = day.Add(TimeSpan.Parse(inTime)), OutTime = "13:00", GraceInTime = "09:10" });
+                Add(new RawAttendance { AttendanceDate = day, BatchId = _batch.Id, classScheduleId = _class.Id, FacultyId = faculty.Id, TraineeNo = no, Name = faculty.Name, InTime = day.Add(TimeSpan.Parse(inTime)), OutTime = outTime, GraceInTime = "09:10" });
             return batchFaculty;
         }
 
         private List<FacultyAttendance> Calculate(DateTime day)
         {
-            return ((FacultyAttendanceService)Resolve<IFacultyAttendanceService>()).CalculateFacultyAttendance(day, _batch.Id, new List<BatchFacultyAttendance>());
+            return Resolve<IFacultyAttendanceService>().CalculateFacultyAttendance(day, _batch.Id, new List<BatchFacultyAttendance>());
         }
 
         [Fact]
@@ -63,20 +63,24 @@ namespace BRARERIX.Tests
                 Assert.True(context.Set<FacultyAttendance>().Find(old.Id).Deleted);
         }
 
-        [Theory]
-        [InlineData(30, null, true, (int)AttendanceStatus.Absent, "Morning")]
-        [InlineData(-30, "09:05", true, (int)AttendanceStatus.Absent, "Morning")]
-        [InlineData(30, "09:05", false, 0, "")]
-        public void FacultyStatusRule(int daysFromToday, string inTime, bool withShift, int status, string shift)
+        [Fact]
+        public void FacultyStatusOnAPastDayNeedsOnTimeInAndOutAfterTheShift()
         {
-            var day = DateTime.Today.AddDays(daysFromToday);
+            var day = DateTime.Today.AddDays(-30);
             NewClassDay(day);
-            Faculty("1001", day, inTime, withShift);
+            var other = ScheduleTests.NewBatch("B2");
+            ScheduleTests.NewClass(other, ScheduleTests.NewCourseSchedule(other, _module, day));
+            var onTime = Faculty("1001", day, "09:05", "13:10");
+            var absent = new[] { Faculty("1002", day, "09:30", "13:10"), Faculty("1003", day, "09:05", "12:30"), Faculty("1004", day, null) };
+            var noShift = Faculty("1005", day, "09:05", "13:10", false);
 
-            var row = Calculate(day).Single();
+            var rows = Calculate(day);
 
-            Assert.Equal(status, row.Status);
-            Assert.Equal(shift, row.Shift);
+            Assert.All(rows, x => Assert.Equal(_class.Id, x.ClassScheduleId));
+            var status = rows.ToDictionary(x => x.BatchFacultyId, x => x.Status);
+            Assert.Equal((int)AttendanceStatus.Present, status[onTime.Id]);
+            Assert.All(absent, f => Assert.Equal((int)AttendanceStatus.Absent, status[f.Id]));
+            Assert.Equal("", rows.Single(x => x.BatchFacultyId == noShift.Id).Shift);
         }
 
         [Fact]

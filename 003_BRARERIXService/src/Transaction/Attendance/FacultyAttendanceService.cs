@@ -112,7 +112,7 @@ namespace BRARERIX.Service.Transaction.Attendance
 
             List<CourseSchedule> courseSchedules = CourseScheduleRepository.Table.Where(x => x.ScheduleDate == date).ToList();
 
-            List<ClassSchedule> ClassSchedules = ClassScheduleRepository.Table.Where(x => x.CourseSchedule.ScheduleDate == date).ToList();
+            List<ClassSchedule> ClassSchedules = ClassScheduleRepository.Table.Where(x => x.BatchId == batchId && x.CourseSchedule.ScheduleDate == date).ToList();
 
 
 
@@ -137,8 +137,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                     facultyAttendance.AttendanceStatus = (int)AttendanceStatus.Present;
                     facultyAttendance.BatchFacultyId = item.Id;
                     facultyAttendance.ClassScheduleId = cs.Id;
-                    facultyAttendance.AttendaceOutTime = null;
-                    facultyAttendance.AttendenceEntryTime = rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo) != null ? rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo).InTime : null;
+                    RawAttendance punch = rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo);
+                    facultyAttendance.AttendaceOutTime = punch != null ? new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(punch.OutTime.Split(':')[0]), Convert.ToInt32(punch.OutTime.Split(':')[1]), 0) : (DateTime?)null;
+                    facultyAttendance.AttendenceEntryTime = punch != null ? punch.InTime : null;
                     if (item.BatchFacultyShift != null)
                     {
                         facultyAttendance.Status = CalculateStatus(item.BatchFacultyShift.StartTime, item.BatchFacultyShift.EndTime, (int)(item.BatchFacultyShift.GraceTime ?? 0), facultyAttendance.AttendenceEntryTime, facultyAttendance.AttendaceOutTime);

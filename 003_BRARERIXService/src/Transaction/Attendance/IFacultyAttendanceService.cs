@@ -26,5 +26,6 @@ namespace BRARERIX.Service.Transaction.Attendance
         /// </summary>
         List<RawAttendance> GetFacultyRawAttendance(int facultyId, DateTime[] attendanceDate);
         List<RawAttendance> GetFacultyRawAttendance(int facultyId, DateTime attendanceDate);
+        List<FacultyAttendance> CalculateFacultyAttendance(DateTime date, int batchId, List<BatchFacultyAttendance> batchFacultyAttendances);
     }
 }
