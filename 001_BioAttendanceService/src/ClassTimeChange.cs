@@ -137,14 +137,20 @@ namespace BioAttendanceService
             return batchdt;
         }
 
-        public IQueryable<ClassTimeAssign> GetAll()
+        public List<ClassTimeAssign> GetAll()
         {
-            return classTimeAssignRepository.GetAll();
+            _context.Configuration.ProxyCreationEnabled = false;
+            var rows = classTimeAssignRepository.GetAll().ToList();
+            _context.Configuration.ProxyCreationEnabled = true;
+            return rows;
 
         }
         public ClassTimeAssign GetById(object id)
         {
-            return classTimeAssignRepository.GetById(id);
+            _context.Configuration.ProxyCreationEnabled = false;
+            var row = classTimeAssignRepository.GetById(id);
+            _context.Configuration.ProxyCreationEnabled = true;
+            return row;
         }
 
         #endregion

@@ -33,11 +33,11 @@ namespace BioAttendanceService
 
 
         /// <summary>
-        /// An IQueryable result is serialized by WCF as a sequence; deferred querying does not
-        /// cross the service boundary.
+        /// The rows are read at once and sent as a list of plain entities; deferred querying does
+        /// not cross the service boundary.
         /// </summary>
         [OperationContract]
-        IQueryable<ClassTimeAssign> GetAll();
+        List<ClassTimeAssign> GetAll();
 
         /// <summary>
         /// The id is typed as object, so the serializer must know the runtime type sent by the

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Web.Security;
 using BioAttendanceService;
 using BioAttendanceService.DataContractClass;
@@ -109,9 +112,10 @@ namespace BRARERIX.Tests
             Assert.False(service.IsExistClassTimeAssing(new ClassTimeAssignDatacontract { BatchId = other.Id, ClassDate = day }));
             Assert.False(service.IsExistClassTimeAssing(new ClassTimeAssignDatacontract { BatchId = batch.Id, ClassDate = day.AddDays(1) }));
 
-            int id;
-            using (var context = NewContext())
-                id = context.Set<ClassTimeAssign>().Single().Id;
+            // Both reads go through the contract's serializer, as over SOAP: no query type, no proxy.
+            var id = service.GetAll().Single().Id;
+            new DataContractSerializer(typeof(List<ClassTimeAssign>)).WriteObject(new MemoryStream(), service.GetAll());
+            new DataContractSerializer(typeof(ClassTimeAssign)).WriteObject(new MemoryStream(), new ClassTimeChange().GetById(id));
             new ClassTimeChange().UpdateClassTimeAssing(new ClassTimeAssignDatacontract { Id = id, BatchId = batch.Id, ClassDate = day, ClassStartTime = "14:00", ClassEndTime = "18:00" });
             using (var context = NewContext())
             {
