@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using BRARERIX.Entity.MailLog;
 using BRARERIX.Entity.Participant;
+using BRARERIX.Entity.Transaction;
 using BRARERIX.Service.Mail;
+using BRARERIX.Service.Transaction;
 using Xunit;
 
 namespace BRARERIX.Tests
@@ -51,6 +53,19 @@ namespace BRARERIX.Tests
                 : service.GetCareerHubMails(null, null, null, null, null);
 
             Assert.Equal(expected, string.Join(",", mails.ToList().Select(x => x.CareerHubMailTrainees.First().MailBody)));
+        }
+
+        [Fact]
+        public void CvReferralsArePagedNewestFirst()
+        {
+            var batch = Enrolments.Batch(Enrolments.Round("R1"), Enrolments.Course("C1"), "B1");
+            var post = Add(new JobPost { Position = "Developer" });
+            foreach (var no in new[] { "T1", "T2", "T3" })
+                Add(new JobPostTrainee { JobPostId = post.Id, TraineeId = Enrolments.Enrol(batch, no).TraineeId });
+
+            var page = Resolve<IJobPostService>().SearchJobpostTrainee(2, 2, x => x.JobPostId == post.Id);
+
+            Assert.Equal(new[] { "T1" }, page.Select(x => x.Trainee.TraineeNo));
         }
     }
 }

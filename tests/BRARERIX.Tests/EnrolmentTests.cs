@@ -79,6 +79,9 @@ namespace BRARERIX.Tests
 
             Assert.Equal(new[] { "T1:2", "T2:0" }, trainees.Select(x => x.TraineeBatch.Trainee.TraineeNo + ":" + x.FailedCount));
             Assert.Empty(service.GetTrainees(otherRound.Id, batch.Id));
+            Assert.Empty(service.GetTraineeByNoOrName("T-1006"));
+            service.Insert(new TraineeBatch { BatchId = batch.Id, Trainee = new Trainee { TraineeNo = "T-1006", Name = "T-1006" }, CurrentBatch = true });
+            Assert.Single(service.GetTraineeByNoOrName("T-1006"));
         }
     }
 }

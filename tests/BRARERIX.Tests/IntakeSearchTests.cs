@@ -1,5 +1,6 @@
 using System.Linq;
 using BRARERIX.Entity.Intake;
+using BRARERIX.Entity.OnlineApplication;
 using BRARERIX.Service.Intake;
 using Xunit;
 
@@ -31,6 +32,12 @@ namespace BRARERIX.Tests
             var candidates = service.Search(x => x.RoundIntakeInterviewScheduleId == 7).OrderBy(x => x.RoundAptitudeTestResultId);
 
             Assert.Equal(new[] { 1, 3 }, candidates.Select(x => x.RoundAptitudeTestResultId).ToList());
+            var applicant = Add(new CandidateInformation { CandidateName = "A" });
+            var called = Add(new IntakeInterivewCandidate { RoundIntakeInterviewScheduleId = 9, RoundAptitudeTestResult = new RoundAptitudeTestResult { ApplicantId = applicant.Id } });
+            var results = Resolve<IInterviewCandidateResultService>();
+            Assert.False(results.AlreadyExist(applicant.Id));
+            results.Insert(new InterviewCandidateResult { IntakeInterivewCandidateId = called.Id, InterviewerId = 1 });
+            Assert.True(results.AlreadyExist(applicant.Id));
         }
     }
 }

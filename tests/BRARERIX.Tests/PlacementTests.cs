@@ -86,7 +86,9 @@ namespace BRARERIX.Tests
             Place(Enrolments.Enrol(_b1, "T1"), true, "2024-01-10");
             Place(Enrolments.Enrol(_b1, "T2"), false, "2024-01-10");
             Withdraw(Enrolments.Enrol(_b1, "T3"), WithDrawnCauseEnum.Health);
-            Withdraw(Enrolments.Enrol(_b2, "T4"), WithDrawnCauseEnum.Trace);
+            var t4 = Enrolments.Enrol(_b2, "T4");
+            Withdraw(t4, WithDrawnCauseEnum.Trace);
+            Add(new TraineeCommunicated { TraineeId = t4.TraineeId, TraineeTraceCategory = new TraineeTraceCategory { Name = "Phone" }, Note = "Call" });
             Enrolments.Enrol(_b3, "T5");
             Withdraw(Enrolments.Enrol(_b2, "T6"), WithDrawnCauseEnum.Expelled, deleted: true);
             Enrolments.Enrol(_b1, "T7", deleted: true);
@@ -94,6 +96,7 @@ namespace BRARERIX.Tests
 
             Assert.Equal(new[] { "T2", "T4", "T6" }, service.YetToPlacement(_c1.Id).Select(x => x.TraineeNo).ToList());
             Assert.Equal(new[] { "T2", "T4", "T5", "T6" }, service.YetToPlacement().Select(x => x.TraineeNo).ToList());
+            Assert.Equal(t4.Id, service.TraineeCommunicatedSearch(x => x.Note == "Call").Single().Trainee.TraineeBatches.Single().Id);
         }
 
         [Fact]

@@ -196,10 +196,10 @@ namespace BRARERIX.Service.Intake
             {
                 if (data.ToList().Count > 0)
                 {
-                    return false;
+                    return true;
                 }
             }
-            return true;
+            return false;
         }
         #endregion
     }

@@ -265,9 +265,8 @@ namespace BRARERIX.Service.Participant
         {
             if (model == null)
                 throw new ArgumentNullException("TraineeBatch");
-            // Insert leaves the cache alone. A new enrolment stays out of the cached lookups until
-            // some later call clears the cache.
             traineeBatchRepository.Insert(model);
+            _cacheManager.RemoveByPattern(All_TRAINEE_KEY);
         }
 
         public void Update(TraineeBatch model)

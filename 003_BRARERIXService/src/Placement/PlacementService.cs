@@ -461,13 +461,12 @@ namespace BRARERIX.Service.Placement
         /// </summary>
         public List<TraineeCommunicated> TraineeCommunicatedSearch(Expression<Func<TraineeCommunicated, bool>> predicate, bool include = true)
         {
-            // Filtered Include with Where is not supported by EF6 and throws when the query runs.
-            // The include = false path avoids it.
+            // EF6 cannot filter an Include, so all of the trainee's enrolments come, not only the current one.
             if (include)
                 return _traineeCommunicatedRepository.Table
                         .Include(x=>x.Trainee)
                         .Include(x => x.Trainee.PersonalDetail)
-                        .Include(x => x.Trainee.TraineeBatches.Where(y=>y.CurrentBatch))
+                        .Include(x => x.Trainee.TraineeBatches)
                         .Include(x => x.TraineeTraceCategory)
                         .Where(predicate)
                         .ToList();

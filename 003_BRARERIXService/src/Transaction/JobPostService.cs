@@ -156,7 +156,8 @@ namespace BRARERIX.Service.Transaction
                 jobPostTraineeQuery = jobPostTraineeQuery.Where(predicate);
 
             // The page size passes through unchanged, with no fallback for 0.
-            return new PagedList<JobPostTrainee>(jobPostTraineeQuery, page, pageSize);
+            // Newest referrals come first; LINQ to Entities needs an ordering before paging.
+            return new PagedList<JobPostTrainee>(jobPostTraineeQuery.OrderByDescending(x => x.Id), page, pageSize);
         }
         #endregion Jobpost Trainee
     }
