@@ -138,7 +138,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                     facultyAttendance.BatchFacultyId = item.Id;
                     facultyAttendance.ClassScheduleId = cs.Id;
                     RawAttendance punch = rawAttendances.FirstOrDefault(x => x.BatchId == item.BatchId && x.ClassSchedule.CourseSchedule.Id == cs.CourseScheduleId && x.ClassSchedule.Day.Value == cs.Day.Value && x.TraineeNo == item.Faculty.TraineeNo);
-                    facultyAttendance.AttendaceOutTime = punch != null ? new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(punch.OutTime.Split(':')[0]), Convert.ToInt32(punch.OutTime.Split(':')[1]), 0) : (DateTime?)null;
+                    facultyAttendance.AttendaceOutTime = punch != null && punch.OutTime != null ? new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(punch.OutTime.Split(':')[0]), Convert.ToInt32(punch.OutTime.Split(':')[1]), 0) : (DateTime?)null;
                     facultyAttendance.AttendenceEntryTime = punch != null ? punch.InTime : null;
                     if (item.BatchFacultyShift != null)
                     {
