@@ -179,8 +179,7 @@ namespace BRARERIX.Tests
             var b = Enrolments.Enrol(second, "2001");
             foreach (var (batch, traineeBatch) in new[] { (first, a), (second, b) })
             {
-                var topic = Add(new CourseSchedule { RoundCourseId = batch.RoundCourseId, ScheduleDate = Day });
-                var cls = Add(new ClassSchedule { BatchId = batch.Id, ActualDate = Day, CourseScheduleId = topic.Id });
+                var cls = ScheduleTests.NewClass(batch, ScheduleTests.NewCourseSchedule(batch, new Module(), Day), actual: Day);
                 Add(new DailyAttendance { ClassScheduleId = cls.Id, TraineeBatchId = traineeBatch.Id, AttendanceStatus = 1 });
             }
             SignIn("admin");
