@@ -73,7 +73,7 @@ namespace BioAttendanceService
            
             string stringTraineeNo = traineeNo.ToString();
           
-            if (_traineeBatchRepository.GetAll().Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.CurrentBatch == true && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y=>y.ReaderId.Contains(ReaderId)).Count()>0).Any())
+            if (_traineeBatchRepository.GetAll().Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.CurrentBatch == true && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y=>y.ReaderId == ReaderId).Count()>0).Any())
             {
                 //Trainee Found
                 return true;

@@ -82,7 +82,7 @@ namespace BioAttendanceService
             {
                 BatchId = model.BatchId,
                 Approved = model.Approved,
-                ClassDate = model.ClassDate.Date,
+                ClassDate = TimeZoneInfo.ConvertTime(model.ClassDate, TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time")).Date,
                 ClassEndTime = model.ClassEndTime,
                 ClassStartTime = model.ClassStartTime,
                 Deleted = false
@@ -102,7 +102,7 @@ namespace BioAttendanceService
                 throw new ArgumentNullException("Class Time Assing");
             var timechange = classTimeAssignRepository.GetById(model.Id);
             timechange.BatchId = model.BatchId;
-            timechange.ClassDate = model.ClassDate.Date;
+            timechange.ClassDate = TimeZoneInfo.ConvertTime(model.ClassDate, TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time")).Date;
             timechange.ClassEndTime = model.ClassEndTime;
             timechange.ClassStartTime = model.ClassStartTime;
             classTimeAssignRepository.Update(timechange);
@@ -126,7 +126,7 @@ namespace BioAttendanceService
         }
         public List<BatchDataContract> GetTspBatches(string readerId)
         {
-            var tspId = tspBioReaderRepository.GetAll().Where(x => x.ReaderId == readerId).FirstOrDefault().TspId;
+            var tspId = tspBioReaderRepository.GetAll().Where(x => x.ReaderId == readerId).Select(x => (int?)x.TspId).FirstOrDefault();
 
             List<BatchDataContract> batchdt = batchRepository.Table.Where(x => x.TrainingServiceProviderId == tspId && !x.BatchEndDate.HasValue)
                         .Select(x => new BatchDataContract
@@ -199,6 +199,7 @@ namespace BioAttendanceService
             var actualDay = batch.ClassStartingNo;
             actualDay = actualDay > 0 ? (actualDay - 1) : actualDay;
             List<CourseClassScheduleDataContract> result = courseScheduleClassRepository.Table.Where(cs => cs.RoundCourseId == batch.RoundCourseId)
+                .OrderBy(cs => cs.Id)
                 .Select(x => new { x, module = x.Module, classSchedules = x.ClassSchedules.Where(y => y.BatchId == batchId) })
                 .ToList()
                 .Skip(actualDay)
@@ -211,7 +212,7 @@ namespace BioAttendanceService
                        ModuleName = cs.module.ModuleName,
                        CompetencyUnit = cs.x.CompetencyUnit,
                        CourseScheduleDate = cs.x.ScheduleDate,
-                       AcutalDateByTsp = cs.classSchedules.Any() ? cs.classSchedules.FirstOrDefault().AcutalDateByTsp.Value.ToString(BrarerixApplication.DateFromatInfo.ShortDatePattern) : "",
+                       AcutalDateByTsp = cs.classSchedules.Any() && cs.classSchedules.FirstOrDefault().AcutalDateByTsp.HasValue ? cs.classSchedules.FirstOrDefault().AcutalDateByTsp.Value.ToString(BrarerixApplication.DateFromatInfo.ShortDatePattern) : "",
                        ActualDate = cs.classSchedules.Any() ? (cs.classSchedules.FirstOrDefault().AcutalDateByTsp.HasValue ? cs.classSchedules.FirstOrDefault().AcutalDateByTsp.Value.ToString(BrarerixApplication.DateFromatInfo.ShortDatePattern) : "") : "",
                        ClassScheduleId = cs.classSchedules.Any() ? cs.classSchedules.FirstOrDefault().Id : 0,
                        ClassDate = null,

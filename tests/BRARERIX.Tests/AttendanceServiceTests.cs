@@ -140,6 +140,7 @@ namespace BRARERIX.Tests
             Assert.Equal(new[] { "B7", "B8" }, service.GetAllTspBatches().Select(b => b.BatchNo).OrderBy(n => n));
             Assert.Equal(new[] { open.Id }, service.GetTspBatches("R-07").Select(b => b.Id));
             Assert.Empty(service.GetTspBatches("R-09"));
+            Assert.Empty(service.GetTspBatches("R-00"));
         }
 
         [Fact]
@@ -172,6 +173,7 @@ namespace BRARERIX.Tests
             var topics = new[] { taught, taught, taught, untaught }.Select((m, i) =>
                 Add(new CourseSchedule { RoundCourseId = batch.RoundCourseId, ModuleId = m.Id, CompetencyUnit = "Unit " + i, ScheduleDate = new DateTime(2024, 1, 7 + i) })).ToList();
             var held = Add(new ClassSchedule { BatchId = batch.Id, CourseScheduleId = topics[2].Id, AcutalDateByTsp = new DateTime(2024, 1, 10) });
+            Add(new ClassSchedule { BatchId = batch.Id, CourseScheduleId = topics[3].Id });
 
             var rows = new ClassTimeChange().CourseClassSchedule(batch.Id);
 

@@ -6,6 +6,7 @@ using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Schedule;
 using BRARERIX.Entity.Transaction.Attendance;
+using BRARERIX.Service.ApplicationSetup;
 using BRARERIX.Service.Transaction.Attendance;
 using Xunit;
 
@@ -236,6 +237,12 @@ namespace BRARERIX.Tests
                 Assert.Equal(new object[] { "15:00", "19:00", 5, true, 200 }, new object[] { current.ShiftInTime, current.ShiftOutTime, current.GraceTime, current.CalculateTime, current.MinimumTime });
             }
             Assert.Equal(2, service.GetAllAttendanceSetups().Count());
+            var absentSetups = Resolve<IAbsentSetupService>();
+            var threshold = new AbsentSetup();
+            absentSetups.Insert(threshold);
+            absentSetups.Insert(new AbsentSetup());
+            absentSetups.Delete(threshold);
+            Assert.Single(absentSetups.GetAll());
         }
 
         private static Batch NewBatch()

@@ -27,6 +27,8 @@ namespace BRARERIX.Tests
             Assert.Equal(0, service.GetByEmail("none@example.com").Id);
             Assert.Null(service.GetByOrganizationName("None").CompanyName);
             Assert.Null(service.GetById(0));
+            service.Delete(beta);
+            Assert.Equal(0, service.GetByEmail("beta@example.com").Id);
         }
 
         [Theory]

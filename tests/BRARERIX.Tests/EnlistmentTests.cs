@@ -30,6 +30,7 @@ namespace BRARERIX.Tests
 
             Assert.Equal("Road 1", service.GetAllTspEnlistmentSiteByEmail(" INFO@acme.com").Single().SiteAddress);
             Assert.Equal("Road 2", service.GetTspEnlistmentSiteByUserNameOrEmail("mail@zen.com").Single().SiteAddress);
+            Assert.Equal("Road 2", service.GetTspEnlistmentSiteByUserNameOrEmail("zen").Single().SiteAddress);
             Assert.Equal(20, service.GetAllTspLabItemDetail(site.Id).Single().Quantity);
             Assert.Equal(lab.Id, service.GetAllTspLabMeasurement(site.Id).Single().Id);
             Assert.Equal("Java", service.GetAllProvidedCourse(zen.Id).Single().Title);

@@ -1,5 +1,7 @@
 using System.Linq;
+using Autofac;
 using BRARERIX.Data;
+using BRARERIX.Entity;
 using BRARERIX.Entity.Examination;
 using BRARERIX.Entity.Participant;
 using BRARERIX.Entity.RoundReference;
@@ -82,6 +84,17 @@ namespace BRARERIX.Tests
             Assert.Empty(service.GetTraineeByNoOrName("T-1006"));
             service.Insert(new TraineeBatch { BatchId = batch.Id, Trainee = new Trainee { TraineeNo = "T-1006", Name = "T-1006" }, CurrentBatch = true });
             Assert.Single(service.GetTraineeByNoOrName("T-1006"));
+        }
+
+        [Fact]
+        public void TheLookupsCacheTheEnrolmentsWithTheirBatchWhicheverFillsTheCache()
+        {
+            Enrolments.Enrol(Enrolments.Batch(Enrolments.Round("R1"), Enrolments.Course("C1"), "B1"), "T1");
+            var service = Resolve<ITraineeBatchService>();
+            using (var earlierRequest = EngineContext.Current.ContainerManager.Container.BeginLifetimeScope())
+                Assert.Null(earlierRequest.Resolve<ITraineeBatchService>().GetTraineeByEmail("none@training.example"));
+
+            Assert.Single(service.GetCfTraineeByNoOrName("T1"));
         }
     }
 }

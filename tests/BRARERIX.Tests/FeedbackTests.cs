@@ -1,6 +1,9 @@
+using System;
 using System.Linq;
 using BRARERIX.Entity.Participant;
+using BRARERIX.Entity.Transaction.Feedback;
 using BRARERIX.Service.Participant;
+using BRARERIX.Service.Transaction.Feedback;
 using Xunit;
 
 namespace BRARERIX.Tests
@@ -25,6 +28,22 @@ namespace BRARERIX.Tests
                 Assert.NotNull(stored[1].DeleteDate);
             }
             Assert.Equal(new[] { kept.Id }, service.Search(x => !x.Deleted).Select(x => x.Id));
+        }
+
+        [Fact]
+        public void TraineeFeedbackIsListedByBatchAndDeleted()
+        {
+            var batch = Enrolments.Batch(Enrolments.Round("R1"), Enrolments.Course("C1"), "B1");
+            var enrolment = Enrolments.Enrol(batch, "T1");
+            var status = Add(new FeedbackStatus());
+            var service = Resolve<IFeedbackService>();
+            var first = new FeedbackTrainee { TraineeBatchId = enrolment.Id, FeedbackStatusId = status.Id, Subject = "Lab", CreateDate = DateTime.Today };
+            service.Insert(first);
+            service.Insert(new FeedbackTrainee { TraineeBatchId = enrolment.Id, FeedbackStatusId = status.Id, Subject = "Fan", CreateDate = DateTime.Today });
+
+            service.Delete(first);
+
+            Assert.Equal(new[] { "Fan" }, service.GetAll(null, batch.Id, status.Id).Select(x => x.Subject));
         }
     }
 }

@@ -34,6 +34,8 @@ namespace BRARERIX.Tests
             Assert.Equal(2, service.GetAll().Count);
             Assert.Equal(first.Id, service.GetById(first.Id).Id);
             Assert.Null(service.GetById(0));
+            service.Delete(first);
+            Assert.Single(service.GetAll());
         }
     }
 }

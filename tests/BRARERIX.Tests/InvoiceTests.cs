@@ -184,6 +184,11 @@ namespace BRARERIX.Tests
 
             Assert.Equal(new[] { 0, 2 }, rows.GroupBy(x => x.TraineeNo).Select(g => g.Max(x => x.AdjustedInvoiceNo)));
             Assert.Equal(0M, service.GetInvoiceAdjustment(sums, Jan(3)).TotalAdjustmentAmount);
+
+            // A new withdrawal is deducted when every earlier invoice row is of an adjusted trainee.
+            Add(new InvoiceStatusDetail { InvoiceStatusId = AddInvoice(batch, 4, Jan(1)).Id, TraineeNo = "T2", AccruedCourseHours = 4, AmountPayableTsp = 36 });
+            sums.Add(new InvoiceTraineeSum { BatchId = batch.Id, TraineeNo = "T3", WithDrawnCause = 1, WithDrawnDate = Jan(2), LastAttendanceDate = Jan(2), AccruedCourseHour = 4, HourlyRate = 10 });
+            Assert.Equal(18M, service.GetInvoiceAdjustment(sums, Jan(3)).TotalAdjustmentAmount);
         }
 
         // J30: invoices of a round and course type over a period, and PC summaries numbered per round.

@@ -46,11 +46,15 @@ namespace BRARERIX.Tests
         public void TheRetrySendsFailedMailsOnceTheServerAnswers()
         {
             var failed = Add(new EmailLog { FromAddress = "office@training.example", ToAddress = "tsp@training.example", Subject = "Retry", MailBody = "b", CreateDate = DateTime.UtcNow, Viewed = true, SentNotSuccess = true, ErrorLog = "Failure sending mail." });
+            var bad = Add(new EmailLog { FromAddress = "office@training.example", ToAddress = "not an address", Subject = "Bad", MailBody = "b", CreateDate = DateTime.UtcNow, Viewed = true, SentNotSuccess = true, ErrorLog = "Failure sending mail." });
             var mail = Resolve<IMailService>();
 
             mail.SendErrorMail();
             using (var context = NewContext())
+            {
                 Assert.True(context.Set<EmailLog>().Find(failed.Id).SentNotSuccess);
+                Assert.False(string.IsNullOrEmpty(context.Set<EmailLog>().Find(bad.Id).ErrorLog));
+            }
 
             using (var smtp = LocalServer.Smtp())
             {

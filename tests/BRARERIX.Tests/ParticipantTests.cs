@@ -182,6 +182,8 @@ namespace BRARERIX.Tests
             Assert.Equal(new[] { "Main" }, banks.BankBranchSearch(b => b.BankInfoId == bank.Id && !b.Deleted).Select(b => b.Name));
             Assert.Equal("001", trainees.SearchBankAccount(a => a.BankBranch.BankInfoId == bank.Id).Single().AccountNo);
             Assert.Null(banks.BankBranchGetById(0));
+            trainees.DeleteBankAccount(trainees.GetByIdBankAccount(trainee.Id));
+            Assert.Empty(trainees.GetAllBankAccount());
         }
     }
 }

@@ -204,7 +204,8 @@ namespace BRARERIX.Tests
             batchFaculties.Insert(new BatchFaculty { BatchId = batch.Id, FacultyId = faculty.Id, ModuleId = module.Id, ClassStartDate = new DateTime(2024, 1, 10) });
             batchFaculties.Insert(new BatchFaculty { BatchId = batch.Id, FacultyId = Add(new Trainee { Name = "Karim" }).Id, ModuleId = module.Id, ClassStartDate = new DateTime(2024, 2, 10) });
 
-            Assert.Equal("Rahim", batchFaculties.GetFacultyByBatch(batch.Id, new DateTime(2024, 3, 1)).Faculty.Name);
+            Assert.Equal("Karim", batchFaculties.GetFacultyByBatch(batch.Id, new DateTime(2024, 3, 1)).Faculty.Name);
+            Assert.Equal("Rahim", batchFaculties.GetFacultyByBatch(batch.Id, new DateTime(2024, 2, 1)).Faculty.Name);
             Assert.Null(batchFaculties.GetFacultyByBatch(batch.Id, new DateTime(2024, 1, 9)));
             Assert.Equal("B1", batchFaculties.GetByFacultyId(faculty.Id).Single().Batch.BatchNo);
         }

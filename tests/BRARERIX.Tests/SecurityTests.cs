@@ -24,6 +24,8 @@ namespace BRARERIX.Tests
 
             Assert.Matches("^[A-Z0-9]{5}$", service.Search(x => x.UserId == first).Single().CodeNo);
             Assert.Equal(2, service.GetAll().Count(x => x.CodeNo.Length == 5));
+            service.Delete(service.Search(x => x.UserId == first).Single());
+            Assert.Empty(service.Search(x => x.UserId == first));
             var stored = service.SearchAccountVarification(x => x.AccountId == "a@example.com").Single();
             Assert.Equal(66, stored.Salt.Length);
             Assert.Equal(PWDTK.PasswordToHash(stored.Salt, code, 10002), stored.CodeNo);

@@ -58,7 +58,7 @@ namespace BRARERIX.Service.ApplicationSetup
             if (model == null)
                 throw new ArgumentNullException("AbsentSetup");
 
-			absentSetupRepository.Update(model);
+			absentSetupRepository.Delete(model);
         }
 	}
 }

@@ -56,7 +56,7 @@ namespace BRARERIX.Service.ApplicationSetup
         {
             if (model == null)
                 throw new ArgumentNullException("ApplicationPaths");
-			applicationPathsrepository.Update(model);
+			applicationPathsrepository.Delete(model);
         }
 	}
 }

@@ -147,8 +147,8 @@ namespace BRARERIX.Service.Enlistment
             // The query runs at once and the list is returned; null or empty input gives an empty
             // list rather than null.
             return _tspEnlistmentSiteRepository.Table.Where(x =>
-                userNameOrEmail.Contains(x.TspEnlistmentApplication.Name)
-                || userNameOrEmail.Contains(x.TspEnlistmentApplication.Email)).ToList();
+                x.TspEnlistmentApplication.Name.Contains(userNameOrEmail)
+                || x.TspEnlistmentApplication.Email.Contains(userNameOrEmail)).ToList();
         }
 
         public List<BRARERIX.Entity.Enlistment.TspEnlistmentSite> GetTspEnlistmentSiteByEnlistmentId(int tspEnlistmentApplicationId)

@@ -668,29 +668,31 @@ namespace BRARERIX.Service.Examination
             bodyBuilder.Append("IT Scholarship Programme").Append("<br />");
             // The SMTP host and credentials come from the application's mail settings in config,
             // not from this method.
-            SmtpClient smtp = new SmtpClient();
             // The sender and every To and Cc entry are parsed by MailAddress, so a badly formed
             // address throws before sending.
-            MailMessage mailMessage = new MailMessage { From = new MailAddress(sender) };
-            foreach (string t in to)
+            using (SmtpClient smtp = new SmtpClient())
+            using (MailMessage mailMessage = new MailMessage { From = new MailAddress(sender) })
             {
-                mailMessage.To.Add(t);
-            }
-            mailMessage.Subject = subject;
-            mailMessage.Body = bodyBuilder.ToString();
-            mailMessage.IsBodyHtml = true;
-            // Cc may be null, but To must not be: iterating a null array throws
-            // NullReferenceException.
-            if (cc != null)
-            {
-                foreach (string c in cc)
+                foreach (string t in to)
                 {
-                    mailMessage.CC.Add(c);
+                    mailMessage.To.Add(t);
                 }
+                mailMessage.Subject = subject;
+                mailMessage.Body = bodyBuilder.ToString();
+                mailMessage.IsBodyHtml = true;
+                // Cc may be null, but To must not be: iterating a null array throws
+                // NullReferenceException.
+                if (cc != null)
+                {
+                    foreach (string c in cc)
+                    {
+                        mailMessage.CC.Add(c);
+                    }
+                }
+                // The notice is sent at once and is not written to the email log, unlike the result
+                // mail below.
+                smtp.Send(mailMessage);
             }
-            // The notice is sent at once and is not written to the email log, unlike the result
-            // mail below.
-            smtp.Send(mailMessage);
         }
 
         /// <summary>

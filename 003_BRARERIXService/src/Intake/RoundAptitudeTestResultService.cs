@@ -112,9 +112,9 @@ namespace BRARERIX.Service.Intake
             // With no predicate, every result is returned unfiltered.
             if (predicate == null)
             {
-                return _roundAptitudeTestResult.GetAll();
+                return GetAll(include);
             }
-            return _roundAptitudeTestResult.GetAll().Where(predicate);
+            return GetAll(include).Where(predicate);
         }
 
         /// <summary>

@@ -6,6 +6,6 @@ namespace BRARERIX.Service.Intake
 
         public int ApplicantId { get; set; }
 
-        public int ApplicantName { get; set; }
+        public string ApplicantName { get; set; }
     }
 }

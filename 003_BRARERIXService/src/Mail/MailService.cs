@@ -75,26 +75,28 @@ namespace BRARERIX.Service.Mail
         /// </summary>
         public void SendMail(string sender, string[] to, string[] cc, string subject, string body)
         {
-            SmtpClient smptClient = new SmtpClient();
-            MailMessage message = new MailMessage { From = new MailAddress(sender) };
-            // "to" must not be null. Each entry must be an address MailAddressCollection.Add
-            // accepts, or the whole send throws before anything goes out.
-            foreach (var item in to)
+            using (SmtpClient smptClient = new SmtpClient())
+            using (MailMessage message = new MailMessage { From = new MailAddress(sender) })
             {
-                message.To.Add(item);
-            }
-            message.Subject = subject;
-            message.IsBodyHtml = true;
-            message.Body = body;
-
-            if (cc != null)
-            {
-                foreach (var item in cc)
+                // "to" must not be null. Each entry must be an address MailAddressCollection.Add
+                // accepts, or the whole send throws before anything goes out.
+                foreach (var item in to)
                 {
-                    message.CC.Add(item);
+                    message.To.Add(item);
                 }
+                message.Subject = subject;
+                message.IsBodyHtml = true;
+                message.Body = body;
+
+                if (cc != null)
+                {
+                    foreach (var item in cc)
+                    {
+                        message.CC.Add(item);
+                    }
+                }
+                smptClient.Send(message);
             }
-            smptClient.Send(message);
         }
 
         /// <summary>
@@ -168,10 +170,9 @@ namespace BRARERIX.Service.Mail
                     item.ViewedDate = DateTime.UtcNow;
                     item.SentNotSuccess = true;
                     item.SentDate = DateTime.UtcNow;
-                    // The outer message is used only when there is an inner exception whose
-                    // message is empty. With no inner exception, ErrorLog becomes empty. Such a
-                    // row then falls out of the retry filter for good.
-                    item.ErrorLog = ex.InnerException != null ? (!string.IsNullOrEmpty(ex.InnerException.Message) ? ex.InnerException.Message : !string.IsNullOrEmpty(ex.Message) ? ex.Message : string.Empty) : string.Empty;
+                    // Stores the inner exception's message when there is one, otherwise the
+                    // outer message, so the row stays in the retry filter.
+                    item.ErrorLog = ex.InnerException != null && !string.IsNullOrEmpty(ex.InnerException.Message) ? ex.InnerException.Message : !string.IsNullOrEmpty(ex.Message) ? ex.Message : string.Empty;
                     emailLogRepository.Update(item);
                 }
             }

@@ -131,8 +131,7 @@ namespace BRARERIX.Service.OnlineApplication
         /// </summary>
         public void AddCandidateSubject(CandidateSubject entity)
         {
-            // The lookup uses the trimmed name, but when the entity is inserted it keeps its
-            // Subject value unchanged.
+            // The lookup uses the trimmed name, and a new subject is inserted with it.
             var subject = entity.Subject.Trim();
             var subSet = _candidateSubjectRepository.Table.Where(x => x.Subject == subject);
             if (subSet.Any())
@@ -143,6 +142,7 @@ namespace BRARERIX.Service.OnlineApplication
                 entity.Id = tm.Id;
                 return;
             }
+            entity.Subject = subject;
             _candidateSubjectRepository.Insert(entity);
         }
 

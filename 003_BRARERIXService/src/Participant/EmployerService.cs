@@ -46,7 +46,7 @@ namespace BRARERIX.Service.Participant
         public void Delete(Organization model)
         {
             if (model == null) throw new ArgumentNullException("Employer");
-            _organizationRepository.Update(model);
+            _organizationRepository.Delete(model);
         }
         /// <summary>
         /// Materialises the results immediately, unlike the paged overload, which keeps the query

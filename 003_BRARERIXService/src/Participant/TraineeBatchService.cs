@@ -136,9 +136,9 @@ namespace BRARERIX.Service.Participant
                   .Include(x => x.Batch)
                   .Include(x => x.Batch.RoundCourse)
                   .Include(x => x.Batch.RoundCourse.Course);
-            // Every lookup method uses this key and caches the whole enrolment table. Whichever
-            // method fills the cache first decides the Includes that the cached rows carry. The
-            // later filters run in memory over that list.
+            // Every lookup method uses this key and caches the whole enrolment table, with the
+            // same Includes, so that the cached rows carry them whichever method fills the cache
+            // first. The later filters run in memory over that list.
             var result = _cacheManager.Get(All_TRAINEE_BATCH_IdORNAME_KEY, () =>
             {
                 return query.ToList();
@@ -210,7 +210,8 @@ namespace BRARERIX.Service.Participant
                 return null;
             var query = traineeBatchRepository.Table
                   .Include(x => x.Trainee)
-                  .Include(x => x.Trainee.PersonalDetail);
+                  .Include(x => x.Trainee.PersonalDetail)
+                  .Include(x => x.Batch.RoundCourse.Course);
             var result = _cacheManager.Get(All_TRAINEE_BATCH_IdORNAME_KEY, () =>
             {
                 return query.ToList();
@@ -226,8 +227,6 @@ namespace BRARERIX.Service.Participant
                         _userTrainingServiceProviderService.GetAll()
                         .Where(utsp => !utsp.Deleted && (utsp.UserId == (Guid)userList[0].ProviderUserKey))
                         .Select(utsp => utsp.TrainingServiceProviderId) : new int[1];
-                    // Batch is not in this method's Includes. It has to be available on the cached
-                    // entity for this provider check to work.
                     return result.Where(b => !b.Deleted && tspIds.Contains(b.Batch.TrainingServiceProviderId)).FirstOrDefault();
                 }
                 else
@@ -248,7 +247,8 @@ namespace BRARERIX.Service.Participant
 
             var query = traineeBatchRepository.Table
                   .Include(x => x.Trainee)
-                  .Include(x => x.Trainee.PersonalDetail);
+                  .Include(x => x.Trainee.PersonalDetail)
+                  .Include(x => x.Batch.RoundCourse.Course);
             var result = _cacheManager.Get(All_TRAINEE_BATCH_IdORNAME_KEY, () =>
             {
                 return query.ToList();

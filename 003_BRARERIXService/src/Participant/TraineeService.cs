@@ -1076,16 +1076,13 @@ namespace BRARERIX.Service.Participant
             traineeBankAccountRepository.Update(model);
         }
 
-        /// <summary>
-        /// The model is saved as given. No Deleted flag is set here.
-        /// </summary>
         public void DeleteBankAccount(TraineeBankAccount model)
         {
             if (model == null)
             {
                 throw new ArgumentNullException("TraineeBankAccount");
             }
-            traineeBankAccountRepository.Update(model);
+            traineeBankAccountRepository.Delete(model);
         }
 
         /// <summary>
@@ -1131,6 +1128,7 @@ namespace BRARERIX.Service.Participant
             }
             else
             {
+                entity.Name = designation;
                 designationRepository.Insert(entity);
             }
         } 

@@ -373,13 +373,13 @@ namespace BRARERIX.Service.Placement
             {
                 org = org.Where(x => x.CompanyTypeId == CompanyTypeId);
             }
-            // PatIndex returns 0 when there is no match and a positive position when there is one.
-            // A test of ">= 0" is true for every non-null value, so this branch drops only rows
-            // where both Email and OptionalEmail are null.
+            // PatIndex returns 0 when there is no match and a positive position when there is one,
+            // so this branch keeps rows where Email or OptionalEmail has no character outside the
+            // pattern's set.
             if (emailRequired)
             {
                 string emailPattern = "%[^a-z,0-9,@,.,_,\\-]%";
-                org = org.Where(x => SqlFunctions.PatIndex(emailPattern, x.Email) >= 0 || SqlFunctions.PatIndex(emailPattern, x.OptionalEmail) >= 0);
+                org = org.Where(x => SqlFunctions.PatIndex(emailPattern, x.Email) == 0 || SqlFunctions.PatIndex(emailPattern, x.OptionalEmail) == 0);
             }
             if (contactPersonRequired)
             {
@@ -623,8 +623,8 @@ namespace BRARERIX.Service.Placement
                     && !traceTrainees.Contains(b.TraineeId)
                     && !withdrawnTrainees.Contains(b.TraineeId)
                     && !alreadyPlaced.Contains(b.TraineeId))
-                .OrderBy(b => b.Trainee.TraineeNo)
                 .Distinct()
+                .OrderBy(b => b.Trainee.TraineeNo)
                 .ToList()
                 .Select(b => b.Trainee)
                 .ToList();

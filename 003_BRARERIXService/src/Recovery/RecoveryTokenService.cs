@@ -201,7 +201,7 @@ namespace BRARERIX.Service.Recovery
             if (model == null)
                 throw new ArgumentNullException("RecoveryToken");
             //delete 
-            _recoveryTokenRepository.Update(model);
+            _recoveryTokenRepository.Delete(model);
 
         }
 

@@ -14,9 +14,9 @@ namespace BRARERIX.Service.RoundReference
 	    }
         public BatchFaculty GetFacultyByBatch(int batchId,DateTime classDate)
         {
-            // Picks the assignment with the earliest start date among those starting on or before
-            // classDate; returns null when none has started by then.
-            return GetAll().Include(X =>X.Batch).Include(x => x.Faculty).Where(x => x.BatchId == batchId && x.ClassStartDate<=classDate).OrderBy(x => x.ClassStartDate).FirstOrDefault();
+            // Picks the assignment in effect on classDate: the latest start date among those
+            // starting on or before it; returns null when none has started by then.
+            return GetAll().Include(X =>X.Batch).Include(x => x.Faculty).Where(x => x.BatchId == batchId && x.ClassStartDate<=classDate).OrderByDescending(x => x.ClassStartDate).FirstOrDefault();
 
         }
         /// <summary>

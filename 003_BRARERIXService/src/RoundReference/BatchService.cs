@@ -120,7 +120,7 @@ namespace BRARERIX.Service.RoundReference
 
                 // A provider user asking for another provider's batch gets null rather than the
                 // batch.
-                if (tspIds.Contains(batch.TrainingServiceProviderId))
+                if (batch != null && tspIds.Contains(batch.TrainingServiceProviderId))
                     return batch;
                 else
                     return null;

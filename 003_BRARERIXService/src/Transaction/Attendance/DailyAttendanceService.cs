@@ -228,9 +228,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                 collection = collection.Where(da => da.ClassSchedule.ActualDate >= fromDate.Value);
                 isSearch = true;
             }
-            // The upper bound is applied only when fromDate is also given; a toDate on its own is
-            // ignored.
-            if (fromDate.HasValue && toDate.HasValue)
+            if (toDate.HasValue)
             {
                 collection = collection.Where(da => da.ClassSchedule.ActualDate <= toDate.Value);
                 isSearch = true;
@@ -338,8 +336,8 @@ namespace BRARERIX.Service.Transaction.Attendance
             {
                 if (attendanceCalculationMethodName.IsTimeRequired)
                 {
-                    // With "Any Time", time required and CalculateTime false, no branch returns
-                    // here, and evaluation falls through to the later name checks.
+                    // With CalculateTime false there is no time to judge, so an in-punch counts as
+                    // on time, as when no time is required.
                     if (CalculateTime)
                     {
                         if (!inTime.HasValue && !outTime.HasValue)
@@ -355,6 +353,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                             return 6; //6-> grace+leave       
                         }
                     }
+                    return 0; //0-> On time
                 }
                 else
                 {
@@ -847,13 +846,13 @@ namespace BRARERIX.Service.Transaction.Attendance
             if (actualDate != null)
                 t = t.Where(x => x.DateOnly == actualDate);
 
-            // When actualDate is set, toActualDate must also be set or .Value throws. The cross
-            // join with trainees, then Distinct, gives one key per trainee per punch day. The left
-            // join and grouping then take the earliest punch as in-time and the latest as
-            // out-time.
+            // With actualDate set and no toActualDate, every punch from actualDate on is taken.
+            // The cross join with trainees, then Distinct, gives one key per trainee per punch
+            // day. The left join and grouping then take the earliest punch as in-time and the
+            // latest as out-time.
             var g = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
-                .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && x.AttendanceDate <= toActualDate.Value && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
-                .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && x.AttendanceDate <= toActualDate.Value && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
+                .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
+                .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
                   trainee => new { TraineeId = trainee.Id, Day = trainee.Day, Month = trainee.Month, Year = trainee.Year },
                   rawAttendance => new { TraineeId = rawAttendance.TraineeId, Day = rawAttendance.AttendanceDate.Day, Month = rawAttendance.AttendanceDate.Month, Year = rawAttendance.AttendanceDate.Year },
                   (trainee, rawAttendance) => new { trainee, _rawAttendance = rawAttendance })
@@ -871,10 +870,10 @@ namespace BRARERIX.Service.Transaction.Attendance
                 dailyAttendanceLists.Add(new DailyAttendance
                 {
                     ClassDate = item.ClassDate,
-                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:hh:mm:ss}", item.AttendanceDateInTime) != "12:00:00" ? 0 : 1,
+                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00" ? 0 : 1,
                     Remark = string.Empty,
-                    AttendenceEntryTime = item.AttendanceDateInTime != null && (string.Format("{0:hh:mm:ss}", item.AttendanceDateInTime) != "12:00:00") ? item.AttendanceDateInTime : null,
-                    AttendaceOutTime = item.AttendanceDateOutTime != null && (string.Format("{0:hh:mm:ss}", item.AttendanceDateOutTime) != "12:00:00") ? item.AttendanceDateOutTime : null,
+                    AttendenceEntryTime = item.AttendanceDateInTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00") ? item.AttendanceDateInTime : null,
+                    AttendaceOutTime = item.AttendanceDateOutTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateOutTime) != "00:00:00") ? item.AttendanceDateOutTime : null,
                     ClassScheduleId = 0,
                     Deleted = false,
                     TraineeBatch = new TraineeBatch
@@ -1116,25 +1115,26 @@ namespace BRARERIX.Service.Transaction.Attendance
 
             // SmtpClient with no arguments takes host and credentials from configuration. to and
             // cc must be non-null; an empty array simply adds no recipients.
-            SmtpClient smtp = new SmtpClient();
-            MailMessage message = new MailMessage();
-
-            // An invalid sender or recipient address throws FormatException before anything is
-            // sent.
-            message.From = new MailAddress(sender);
-            foreach (string item in to)
+            using (SmtpClient smtp = new SmtpClient())
+            using (MailMessage message = new MailMessage())
             {
-                message.To.Add(item);
-            }
+                // An invalid sender or recipient address throws FormatException before anything is
+                // sent.
+                message.From = new MailAddress(sender);
+                foreach (string item in to)
+                {
+                    message.To.Add(item);
+                }
 
-            message.Subject = subject;
-            message.Body = body.ToString();
-            message.IsBodyHtml = true;
-            foreach (string item in cc)
-            {
-                message.CC.Add(item);
+                message.Subject = subject;
+                message.Body = body.ToString();
+                message.IsBodyHtml = true;
+                foreach (string item in cc)
+                {
+                    message.CC.Add(item);
+                }
+                smtp.Send(message);
             }
-            smtp.Send(message);
         }
 
         public IQueryable<ClassTimeAssign> GetAllClassTimeAsign()

@@ -90,7 +90,7 @@ namespace BRARERIX.Service.Transaction.Feedback
             if (model == null)
                 throw new ArgumentNullException("Feedback Trainee");
 
-            _feedbackTraineeRepository.Update(model);
+            _feedbackTraineeRepository.Delete(model);
         }
 
         /// <summary>

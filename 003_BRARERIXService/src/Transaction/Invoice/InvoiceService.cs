@@ -82,7 +82,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         /// </returns>
         private List<InvoiceStatus> GetInvoiceStatus(int batchId)
         {
-            return invoiceStatusRepository.Search(invs => invs.BatchId == batchId && invs.Deleted == false).ToList();
+            return invoiceStatusRepository.Search(invs => invs.BatchId == batchId && invs.Deleted == false).OrderBy(invs => invs.RaisedDate).ThenBy(invs => invs.Id).ToList();
         }
 
         /// <summary>
@@ -409,8 +409,8 @@ namespace BRARERIX.Service.Transaction.Invoice
                 });
 
             // Running total of invoiced hours, built by a side effect inside Select. It is correct
-            // only because ToList enumerates once and in the repository's order; a second
-            // enumeration or a reordering would change Cumilative. For example, invoices of 40, 40
+            // only because ToList enumerates once and in the order the invoices were raised; a
+            // second enumeration or a reordering would change Cumilative. For example, invoices of 40, 40
             // and 20 hours give 40, 80 and 100.
             decimal hoursCu = 0;
             var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (hoursCu += invh.CompletedHours) }).ToList();
@@ -670,7 +670,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                                                      AccruedAmount = Math.Round(x.Key.AccruedCourseHour * x.Key.HourlyRate * 0.9M, 2),
                                                      Deduction = Math.Round(x.Key.AccruedCourseHour * x.Key.HourlyRate * 0.9M, 2) * 0.5M,
                                                      WithdrawnDate = x.Key.WithDrawnDate.Value,
-                                                     InvoiceNo = invoiceDetails.Any() ? invoiceDetails.Where(y => y.Value == false).Max(y => y.Key.InvoiceStatus.InvoiceStatusExtend.InvoiceNo) + 1 : 1
+                                                     InvoiceNo = invoiceDetails.Any(y => y.Value == false) ? invoiceDetails.Where(y => y.Value == false).Max(y => y.Key.InvoiceStatus.InvoiceStatusExtend.InvoiceNo) + 1 : 1
                                                  }).ToList();
             var adjustment = new InvoiceAdjustment()
             {
@@ -731,7 +731,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                                                      AccruedAmount = Math.Round(x.Key.AccruedCourseHour * x.Key.HourlyRate, 2),
                                                      Deduction = Math.Round(x.Key.AccruedCourseHour * x.Key.HourlyRate, 2),
                                                      WithdrawnDate = x.Key.WithDrawnDate.Value,
-                                                     InvoiceNo = invoiceDetails.Any() ? invoiceDetails.Where(y => y.Value == false).Max(y => y.Key.InvoiceStatus.InvoiceStatusExtend.InvoiceNo) + 1 : 1
+                                                     InvoiceNo = invoiceDetails.Any(y => y.Value == false) ? invoiceDetails.Where(y => y.Value == false).Max(y => y.Key.InvoiceStatus.InvoiceStatusExtend.InvoiceNo) + 1 : 1
                                                  }).ToList();
             var adjustment = new InvoiceAdjustment()
             {
