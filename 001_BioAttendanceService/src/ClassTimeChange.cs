@@ -22,7 +22,7 @@ namespace BioAttendanceService
         IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository;
         IRepository<TspBioReader> tspBioReaderRepository;
         IRepository<ReviewClass> reviewClassRepository;
-        IRepository<CourseSchedule> courseScheduleClassRepository;
+        IRepository<CourseSchedule> courseScheduleRepository;
         IRepository<ClassSchedule> classScheduleRepository;
         IRepository<BatchFaculty> batchFacultyRepository;
         private BRARERIX.Data.DataContext _context = new BRARERIX.Data.DataContext();
@@ -38,7 +38,7 @@ namespace BioAttendanceService
             attendanceBatchSetupRepository = new BRARERIX.Data.RepositoryService<AttendanceBatchSetup>(_context);
             tspBioReaderRepository = new BRARERIX.Data.RepositoryService<TspBioReader>(_context);
             reviewClassRepository = new BRARERIX.Data.RepositoryService<ReviewClass>(_context);
-            courseScheduleClassRepository = new BRARERIX.Data.RepositoryService<CourseSchedule>(_context);
+            courseScheduleRepository = new BRARERIX.Data.RepositoryService<CourseSchedule>(_context);
             classScheduleRepository = new BRARERIX.Data.RepositoryService<ClassSchedule>(_context);
             batchFacultyRepository = new BRARERIX.Data.RepositoryService<BatchFaculty>(_context);
         }
@@ -57,9 +57,9 @@ namespace BioAttendanceService
             if (model == null)
                 throw new ArgumentNullException("Class Time Assing");
 
-            DateTime dates = model.ClassDate;
+            DateTime classDate = model.ClassDate;
             TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
-            DateTime convertedTime = TimeZoneInfo.ConvertTime(dates, tzi);
+            DateTime convertedTime = TimeZoneInfo.ConvertTime(classDate, tzi);
 
             var timeAssing = new ClassTimeAssign
             {
@@ -116,25 +116,25 @@ namespace BioAttendanceService
         }
         public List<BatchDataContract> GetAllTspBatches()
         {
-            List<BatchDataContract> batchdt = batchRepository.Table.Where(x => !x.BatchEndDate.HasValue)
+            List<BatchDataContract> batches = batchRepository.Table.Where(x => !x.BatchEndDate.HasValue)
                          .Select(x => new BatchDataContract
                          {
                              Id = x.Id,
                              BatchNo = x.BatchNo,
                          }).ToList();
-            return batchdt;
+            return batches;
         }
         public List<BatchDataContract> GetTspBatches(string readerId)
         {
             var tspId = tspBioReaderRepository.GetAll().Where(x => x.ReaderId == readerId).Select(x => (int?)x.TspId).FirstOrDefault();
 
-            List<BatchDataContract> batchdt = batchRepository.Table.Where(x => x.TrainingServiceProviderId == tspId && !x.BatchEndDate.HasValue)
+            List<BatchDataContract> batches = batchRepository.Table.Where(x => x.TrainingServiceProviderId == tspId && !x.BatchEndDate.HasValue)
                         .Select(x => new BatchDataContract
                         {
                             Id = x.Id,
                             BatchNo = x.BatchNo,
                         }).ToList();
-            return batchdt;
+            return batches;
         }
 
         public List<ClassTimeAssign> GetAll()
@@ -159,9 +159,9 @@ namespace BioAttendanceService
 
         public void InsertReviewClass(ReviewClassDataContract model)
         {
-            DateTime dates = DateTime.UtcNow;
+            DateTime utcNow = DateTime.UtcNow;
             TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
-            var convertedTime = TimeZoneInfo.ConvertTime(dates, tzi);
+            var convertedTime = TimeZoneInfo.ConvertTime(utcNow, tzi);
 
             var reviewClass = new ReviewClass
             {
@@ -176,9 +176,9 @@ namespace BioAttendanceService
 
         public bool IsExistReviewClass(ReviewClassDataContract model)
         {
-            DateTime dates = DateTime.UtcNow;
+            DateTime utcNow = DateTime.UtcNow;
             TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
-            var convertedTime = TimeZoneInfo.ConvertTime(dates, tzi);
+            var convertedTime = TimeZoneInfo.ConvertTime(utcNow, tzi);
             var date = convertedTime.Date;
 
             if (reviewClassRepository.Search(x =>
@@ -198,7 +198,7 @@ namespace BioAttendanceService
             var batch = batchRepository.GetById(batchId);
             var actualDay = batch.ClassStartingNo;
             actualDay = actualDay > 0 ? (actualDay - 1) : actualDay;
-            List<CourseClassScheduleDataContract> result = courseScheduleClassRepository.Table.Where(cs => cs.RoundCourseId == batch.RoundCourseId)
+            List<CourseClassScheduleDataContract> result = courseScheduleRepository.Table.Where(cs => cs.RoundCourseId == batch.RoundCourseId)
                 .OrderBy(cs => cs.Id)
                 .Select(x => new { x, module = x.Module, classSchedules = x.ClassSchedules.Where(y => y.BatchId == batchId) })
                 .ToList()
@@ -206,7 +206,7 @@ namespace BioAttendanceService
                 .Select(cs =>
                {
 
-                   var dt = new CourseClassScheduleDataContract
+                   return new CourseClassScheduleDataContract
                    {
                        Id = cs.x.Id,
                        ModuleName = cs.module.ModuleName,
@@ -218,7 +218,6 @@ namespace BioAttendanceService
                        ClassDate = null,
                        FacultyApproved = isModuleFacultyRecommended(cs.x.ModuleId, batchId)
                    };
-                   return dt;
                })
                .Where(x => x.FacultyApproved)
                .ToList();
@@ -229,7 +228,7 @@ namespace BioAttendanceService
         {
             try
             {
-                DateTime dates = DateTime.Now;
+                DateTime now = DateTime.Now;
                 var batch = batchRepository.GetById(model.BatchId);
                 var currentShift = attendanceBatchSetupRepository.GetAll().Where(x => x.BatchId == model.BatchId && x.IsCurrentShift).FirstOrDefault();
 
@@ -239,7 +238,7 @@ namespace BioAttendanceService
                 }
 
                 TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
-                DateTime convertedTime = TimeZoneInfo.ConvertTime(dates, tzi);
+                DateTime convertedTime = TimeZoneInfo.ConvertTime(now, tzi);
 
                 if (IsClassScheduleExist(model.BatchId, convertedTime))
                 {
@@ -283,7 +282,7 @@ namespace BioAttendanceService
 
         private bool IsScheduleDateAdvance(int courseScheduleId, DateTime actualDate)
         {
-            var schedule = courseScheduleClassRepository.GetById(courseScheduleId);
+            var schedule = courseScheduleRepository.GetById(courseScheduleId);
 
             if (schedule.ScheduleDate > actualDate)
             {
