@@ -16,7 +16,7 @@ namespace BioAttendanceService
 {
     public class AttendanceService : IAttendanceService
     {
-        IRepository<Round> _rouRepository;
+        IRepository<Round> _roundRepository;
         IRepository<Trainee> _traineeRepository;
         IRepository<TraineeBatch> _traineeBatchRepository;
         IRepository<Batch> _batchRepository;
@@ -30,7 +30,7 @@ namespace BioAttendanceService
 
         public AttendanceService()
         {
-            _rouRepository = new RepositoryService<Round>(_context);
+            _roundRepository = new RepositoryService<Round>(_context);
             _traineeRepository = new RepositoryService<Trainee>(_context);
             rawAttendanceRepository = new RepositoryService<RawAttendance>(_context);
             _batchRepository = new RepositoryService<Batch>(_context);
@@ -47,7 +47,7 @@ namespace BioAttendanceService
             // find in teiner transfer
             // find in batch faculty
             string stringTraineeNo = traineeNo.ToString();
-            if (stringTraineeNo.ToString().Length == 4)
+            if (stringTraineeNo.Length == 4)
             {
                 // batch faculty
                 var batchFaculty = _batchFacultyRepository.Table.Where(x => !x.Batch.BatchEndDate.HasValue && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y => y.ReaderId == ReaderId).Any() && x.Faculty.TraineeNo == stringTraineeNo).FirstOrDefault();
@@ -58,10 +58,10 @@ namespace BioAttendanceService
             }
             else
             {
-                var find = _traineeBatchRepository.Table.Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y => y.ReaderId == ReaderId).Any()).FirstOrDefault();
-                if (find != null)
+                var traineeBatch = _traineeBatchRepository.Table.Where(x => x.Trainee.TraineeNo == stringTraineeNo && x.Batch.TrainingServiceProvider.TspBioReaders.Where(y => y.ReaderId == ReaderId).Any()).FirstOrDefault();
+                if (traineeBatch != null)
                 {
-                    return find.Id;
+                    return traineeBatch.Id;
                 }
                
             }
@@ -104,7 +104,7 @@ namespace BioAttendanceService
             {
                 return new List<RoundDataContact>();
             }
-            var data = _rouRepository.GetAll().OrderByDescending(r => r.RoundNo).Select(x=>new RoundDataContact()
+            var data = _roundRepository.GetAll().OrderByDescending(r => r.RoundNo).Select(x=>new RoundDataContact()
             {
                 Id = x.Id,
                 RoundNo = x.RoundNo,

@@ -21,7 +21,7 @@ namespace BioAttendanceService
 {
     public class Notification : INotificationService
     {
-        IRepository<Round> _rouRepository;
+        IRepository<Round> _roundRepository;
         IRepository<Trainee> _traineeRepository;
         IRepository<TraineeBatch> _traineeBatchRepository;
         IRepository<Batch> _batchRepository;
@@ -33,13 +33,13 @@ namespace BioAttendanceService
         IRepository<InvoiceStatus> _invoiceStatusRepository;
         IRepository<TrainingServiceProvider> _trainingServiceProviderRepository;
         IRepository<EmailLog> _emailLogRepository;
-        IRepository<BatchRetaintionInvoice> _batchRetaintionInvoiceepository;
+        IRepository<BatchRetaintionInvoice> _batchRetaintionInvoiceRepository;
         IRepository<TspManager> tspManagerRepository;
         private DataContext _context = new DataContext();
 
         public Notification()
         {
-            _rouRepository = new RepositoryService<Round>(_context);
+            _roundRepository = new RepositoryService<Round>(_context);
             _traineeRepository = new RepositoryService<Trainee>(_context);
             rawAttendanceRepository = new RepositoryService<RawAttendance>(_context);
             _batchRepository = new RepositoryService<Batch>(_context);
@@ -51,7 +51,7 @@ namespace BioAttendanceService
             _invoiceStatusRepository = new RepositoryService<InvoiceStatus>(_context);
             _trainingServiceProviderRepository = new RepositoryService<TrainingServiceProvider>(_context);
             _emailLogRepository = new RepositoryService<EmailLog>(_context);
-            _batchRetaintionInvoiceepository = new RepositoryService<BatchRetaintionInvoice>(_context);
+            _batchRetaintionInvoiceRepository = new RepositoryService<BatchRetaintionInvoice>(_context);
             tspManagerRepository = new RepositoryService<TspManager>(_context);
         }
         private string TspTechnicalContactEmails(int TrainingServiceProviderId)
@@ -61,10 +61,10 @@ namespace BioAttendanceService
             {
                 throw new Exception("Tsp information not found.");
             }
-            TspManager tspMager = tspManagerRepository.GetAll().FirstOrDefault(x => x.TrainingServiceProviderId == TrainingServiceProviderId && x.Deleted == false && x.SortOrder == 0);
-            if (tspMager != null)
+            TspManager tspManager = tspManagerRepository.GetAll().FirstOrDefault(x => x.TrainingServiceProviderId == TrainingServiceProviderId && x.Deleted == false && x.SortOrder == 0);
+            if (tspManager != null)
             {
-                return string.Format("{0},{1}", tsp.BusinessEmail, tspMager.Trainee.Email);
+                return string.Format("{0},{1}", tsp.BusinessEmail, tspManager.Trainee.Email);
             }
             return string.Format("{0},{1}", tsp.BusinessEmail, tsp.TechnicalEmail);
         }
@@ -114,7 +114,7 @@ namespace BioAttendanceService
         private IQueryable<BatchRetaintionInvoice> RetentionsNotRaised()
         {
             var raised = _invoiceStatusRepository.Search(x => x.IsRetainment && !x.Deleted).Select(x => x.BatchId);
-            return _batchRetaintionInvoiceepository.Search(x => !x.Batch.Deleted && !raised.Contains(x.BatchId)).Include(x => x.Batch);
+            return _batchRetaintionInvoiceRepository.Search(x => !x.Batch.Deleted && !raised.Contains(x.BatchId)).Include(x => x.Batch);
         }
 
         /// <summary>
