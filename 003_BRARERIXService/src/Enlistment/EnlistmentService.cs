@@ -16,14 +16,14 @@ namespace BRARERIX.Service.Enlistment
     public class EnlistmentService : BRARERIX.Data.RepositoryService<TspEnlistmentApplication>, IEnlistmentService
     {
         readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.TspEnlistmentSite> _tspEnlistmentSiteRepository;
-        readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabMeasurement> _tspLabMeasurementSiteRepository;
+        readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabMeasurement> _tspLabMeasurementRepository;
         readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabItemDetail> _tspLabItemDetailRepository;
         readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.ProvidedCourse> _providedCourseRepository;
         readonly BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.TspEnlistmentFaculty> _tspEnlistmentFacultyRepository;
 
         public EnlistmentService(BRARERIX.Data.IDbContext dbContext, 
             BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.TspEnlistmentSite> tspEnlistmentSiteRepository,
-            BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabMeasurement> tspLabMeasurementSiteRepository,
+            BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabMeasurement> tspLabMeasurementRepository,
             BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.ProvidedCourse> providedCourseRepository,
             BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.TspEnlistmentFaculty> tspEnlistmentFacultyRepository,
             BRARERIX.Entity.IRepository<BRARERIX.Entity.Enlistment.LabItemDetail> tspLabItemDetailRepository
@@ -31,7 +31,7 @@ namespace BRARERIX.Service.Enlistment
             : base(dbContext)
         {
             this._tspEnlistmentSiteRepository = tspEnlistmentSiteRepository;
-            this._tspLabMeasurementSiteRepository = tspLabMeasurementSiteRepository;
+            this._tspLabMeasurementRepository = tspLabMeasurementRepository;
             this._providedCourseRepository = providedCourseRepository;
             this._tspEnlistmentFacultyRepository = tspEnlistmentFacultyRepository;
             this._tspLabItemDetailRepository = tspLabItemDetailRepository;
@@ -187,7 +187,7 @@ namespace BRARERIX.Service.Enlistment
                 return null;
             }
 
-            return _tspLabMeasurementSiteRepository.GetById(id);
+            return _tspLabMeasurementRepository.GetById(id);
         }
 
         /// <summary>
@@ -196,12 +196,12 @@ namespace BRARERIX.Service.Enlistment
         /// </summary>
         public IQueryable<LabMeasurement> GetAllTspLabMeasurement(int siteId)
         {
-            return _tspLabMeasurementSiteRepository.Table.Where(x=>x.TspEnlistmentSiteId == siteId);
+            return _tspLabMeasurementRepository.Table.Where(x=>x.TspEnlistmentSiteId == siteId);
         }
 
         public IQueryable<LabMeasurement> GetAllLabMeasurements()
         {
-            return _tspLabMeasurementSiteRepository.Table;
+            return _tspLabMeasurementRepository.Table;
         }
 
         public void InsertTspLabMeasurement(LabMeasurement model)
@@ -209,19 +209,19 @@ namespace BRARERIX.Service.Enlistment
             if (model == null)
                 throw new Exception("LabMeasurement");
 
-            _tspLabMeasurementSiteRepository.Insert(model);
+            _tspLabMeasurementRepository.Insert(model);
         }
 
         public void UpdateTspLabMeasurement(LabMeasurement model)
         {
             if (model == null) throw new Exception("TspEnlistment Faculty");
-            _tspLabMeasurementSiteRepository.Update(model);
+            _tspLabMeasurementRepository.Update(model);
         }
 
         public void DeleteTspLabMeasurement(LabMeasurement model)
         {
             if (model == null) throw new Exception("TspEnlistment Faculty");
-            _tspLabMeasurementSiteRepository.Delete(model);
+            _tspLabMeasurementRepository.Delete(model);
         }
 
         public LabItemDetail GetTspLabItemById(int id)

@@ -15,11 +15,11 @@ namespace BRARERIX.Service.Intake
     /// </summary>
     public class RoundAptitudeTestResultService : IRoundAptitudeTestResultService
     {
-        private IRepository<RoundAptitudeTestResult> _roundAptitudeTestResult;
+        private IRepository<RoundAptitudeTestResult> _roundAptitudeTestResultRepository;
         private IRepository<IntakeInterivewCandidate> _intakeInterivewCandidateRepository;
-        public RoundAptitudeTestResultService(IRepository<RoundAptitudeTestResult> roundAptitudeTestResult, IRepository<IntakeInterivewCandidate> intakeInterivewCandidateRepository)
+        public RoundAptitudeTestResultService(IRepository<RoundAptitudeTestResult> roundAptitudeTestResultRepository, IRepository<IntakeInterivewCandidate> intakeInterivewCandidateRepository)
         {
-            _roundAptitudeTestResult = roundAptitudeTestResult;
+            _roundAptitudeTestResultRepository = roundAptitudeTestResultRepository;
             _intakeInterivewCandidateRepository = intakeInterivewCandidateRepository;
         }
 
@@ -32,7 +32,7 @@ namespace BRARERIX.Service.Intake
         {
             // The query stays unexecuted; include adds CandidateInformation to what is loaded when
             // it runs.
-            var query = _roundAptitudeTestResult.Table;
+            var query = _roundAptitudeTestResultRepository.Table;
             if (include)
             {
                 query = query
@@ -49,7 +49,7 @@ namespace BRARERIX.Service.Intake
         {
             // Nothing is executed here; the caller's enumeration runs the whole filter in one
             // database query.
-            var query = _roundAptitudeTestResult.Table;
+            var query = _roundAptitudeTestResultRepository.Table;
             if (include)
             {
                 query = query
@@ -74,7 +74,7 @@ namespace BRARERIX.Service.Intake
             {
                 return null;
             }
-            return _roundAptitudeTestResult.GetById(id);
+            return _roundAptitudeTestResultRepository.GetById(id);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("RoundAptitudeTestResult");
             }
 
-            _roundAptitudeTestResult.Insert(model);
+            _roundAptitudeTestResultRepository.Insert(model);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("RoundAptitudeTestResult");
             }
 
-            _roundAptitudeTestResult.Insert(model);
+            _roundAptitudeTestResultRepository.Insert(model);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("RoundAptitudeTestResult");
             }
 
-            _roundAptitudeTestResult.Update(model);
+            _roundAptitudeTestResultRepository.Update(model);
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("RoundAptitudeTestResult");
             }
 
-            _roundAptitudeTestResult.Delete(model);
+            _roundAptitudeTestResultRepository.Delete(model);
         }
         #endregion
     }

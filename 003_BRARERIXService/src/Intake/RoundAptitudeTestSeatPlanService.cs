@@ -13,10 +13,10 @@ namespace BRARERIX.Service.Intake
     /// </summary>
     public class RoundAptitudeTestSeatPlanService : IRoundAptitudeTestSeatPlanService
     {
-        private IRepository<RoundAptitudeTestSeatPlan> _roundAptitudeTestSeatPlan;
-        public RoundAptitudeTestSeatPlanService(IRepository<RoundAptitudeTestSeatPlan> roundAptitudeTestSeatPlan)
+        private IRepository<RoundAptitudeTestSeatPlan> _roundAptitudeTestSeatPlanRepository;
+        public RoundAptitudeTestSeatPlanService(IRepository<RoundAptitudeTestSeatPlan> roundAptitudeTestSeatPlanRepository)
         {
-            _roundAptitudeTestSeatPlan = roundAptitudeTestSeatPlan;
+            _roundAptitudeTestSeatPlanRepository = roundAptitudeTestSeatPlanRepository;
         }
 
         #region IRoundAptitudeTestSeatPlan Members
@@ -28,7 +28,7 @@ namespace BRARERIX.Service.Intake
         {
             // The query stays unexecuted; include adds the building seat and the schedule to what
             // is loaded.
-            var query = _roundAptitudeTestSeatPlan.Table;
+            var query = _roundAptitudeTestSeatPlanRepository.Table;
             if (include)
             {
                 // Loading these related rows in the same query saves one query per seat plan when
@@ -51,7 +51,7 @@ namespace BRARERIX.Service.Intake
             {
                 return null;
             }
-            return _roundAptitudeTestSeatPlan.GetById(id);
+            return _roundAptitudeTestSeatPlanRepository.GetById(id);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("Round Aptitude TestSeat Plan");
             }
 
-            _roundAptitudeTestSeatPlan.Insert(model);
+            _roundAptitudeTestSeatPlanRepository.Insert(model);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("Round Aptitude TestSeat Plan");
             }
 
-            _roundAptitudeTestSeatPlan.Insert(model);
+            _roundAptitudeTestSeatPlanRepository.Insert(model);
         }
 
 
@@ -90,7 +90,7 @@ namespace BRARERIX.Service.Intake
         {
             // Unlike the other Search methods, this starts from Table, so the Include calls below
             // can apply before the filter.
-            var query = _roundAptitudeTestSeatPlan.Table;
+            var query = _roundAptitudeTestSeatPlanRepository.Table;
             if (include)
             {
                 query = query
@@ -113,7 +113,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("Round Aptitude TestSeat Plan");
             }
 
-            _roundAptitudeTestSeatPlan.Update(model);
+            _roundAptitudeTestSeatPlanRepository.Update(model);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace BRARERIX.Service.Intake
                 throw new ArgumentNullException("Round Aptitude TestSeat Plan");
             }
 
-            _roundAptitudeTestSeatPlan.Delete(model);
+            _roundAptitudeTestSeatPlanRepository.Delete(model);
         }
         #endregion
 
