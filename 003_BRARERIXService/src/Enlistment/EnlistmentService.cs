@@ -259,13 +259,9 @@ namespace BRARERIX.Service.Enlistment
             return _providedCourseRepository.GetById(id);
         }
 
-        /// <summary>
-        /// Despite the parameter name, the value is compared with TspEnlistmentApplicationId, so
-        /// callers pass an application id.
-        /// </summary>
-        public IQueryable<ProvidedCourse> GetAllProvidedCourse(int siteId)
+        public IQueryable<ProvidedCourse> GetAllProvidedCourse(int tspEnlistmentApplicationId)
         {
-            return _providedCourseRepository.Table.Where(x => x.TspEnlistmentApplicationId == siteId);
+            return _providedCourseRepository.Table.Where(x => x.TspEnlistmentApplicationId == tspEnlistmentApplicationId);
         }
 
         public void InsertProvidedCourse(ProvidedCourse model)
@@ -302,7 +298,7 @@ namespace BRARERIX.Service.Enlistment
         /// When include is true, the faculty's personal details and teaching engagement are loaded
         /// eagerly with each row, which avoids lazy loads per row.
         /// </summary>
-        public IQueryable<TspEnlistmentFaculty> GetAllTspEnlistmentFaculty(int siteId, bool include = false)
+        public IQueryable<TspEnlistmentFaculty> GetAllTspEnlistmentFaculty(int tspEnlistmentApplicationId, bool include = false)
         {
             var query = _tspEnlistmentFacultyRepository.Table;
 
@@ -313,9 +309,8 @@ namespace BRARERIX.Service.Enlistment
                              .Include(x => x.Faculty.TeachingEngagement); 
             }
 
-            // The filter is applied after the includes, so it keeps them; siteId is compared with
-            // the application id.
-            query = query.Where(x => x.TspEnlistmentApplicationId == siteId);
+            // The filter is applied after the includes, so it keeps them.
+            query = query.Where(x => x.TspEnlistmentApplicationId == tspEnlistmentApplicationId);
             return query;
         }
 

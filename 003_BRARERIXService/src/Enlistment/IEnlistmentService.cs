@@ -158,10 +158,10 @@ namespace BRARERIX.Service.Enlistment
         ProvidedCourse GetProvidedCourseById(int id);
 
         ///<summary>
-        /// get all Provided Courses by site id.
+        /// get all Provided Courses by enlistment application id.
         ///</summary>
         /// <returns>Provided Course Entity</returns>
-        IQueryable<ProvidedCourse> GetAllProvidedCourse(int siteId);
+        IQueryable<ProvidedCourse> GetAllProvidedCourse(int tspEnlistmentApplicationId);
 
         ///<summary>
         /// insert Provided Course
@@ -191,7 +191,7 @@ namespace BRARERIX.Service.Enlistment
         /// get all Tsp Enlistment Faculty
         ///</summary>
         /// <returns>TspEnlistmentFaculty Entity</returns>
-        IQueryable<TspEnlistmentFaculty> GetAllTspEnlistmentFaculty(int siteId, bool include = false);
+        IQueryable<TspEnlistmentFaculty> GetAllTspEnlistmentFaculty(int tspEnlistmentApplicationId, bool include = false);
 
         ///<summary>
         /// insert Tsp Enlistment Faculty
