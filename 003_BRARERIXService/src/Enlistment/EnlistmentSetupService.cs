@@ -34,18 +34,17 @@ namespace BRARERIX.Service.Enlistment
         /// </summary>
         public virtual TspEnlistmentSetup GetEnlistmentSetup()
         {
-            string key = All_EnlistmentSetup_All_KEY;
             // The cache holds the unexecuted Table query, so the date filter still runs against
             // the database on every call.
-            var query = _cacheManager.Get(key, () =>
+            var query = _cacheManager.Get(All_EnlistmentSetup_All_KEY, () =>
             {
                 return Table;
             });
 
             // Only the date part is compared, so a setup with ToDate equal to today's UTC date
             // still counts as current.
-            var getDate = DateTime.UtcNow.Date;
-            return query.Where(x => x.ToDate >= getDate).OrderByDescending(x => x.FromDate).Take(1).FirstOrDefault();
+            var today = DateTime.UtcNow.Date;
+            return query.Where(x => x.ToDate >= today).OrderByDescending(x => x.FromDate).Take(1).FirstOrDefault();
         }
 
         public IQueryable<TspLabItemSetup> GetTspLabItemSetupByEnlistmentSetupId(int tspEnlistmentSetupId)

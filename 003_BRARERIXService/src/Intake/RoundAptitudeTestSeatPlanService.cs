@@ -99,7 +99,7 @@ namespace BRARERIX.Service.Intake
 
             }
             // The predicate is applied as given, with no separate branch for null.
-            query = query.Where<RoundAptitudeTestSeatPlan>(predicate);
+            query = query.Where(predicate);
             return query;
         }
 

@@ -27,8 +27,7 @@ namespace BRARERIX.Service.Intake
 
         public IQueryable<RoundIntakeInterviewSchedule> GetAll(bool include = false)
         {
-            var query = _roundIntakeInterviewScheduleRepository.GetAll();
-            return query;
+            return _roundIntakeInterviewScheduleRepository.GetAll();
         }
 
         public IQueryable<BRARERIX.Entity.Intake.IntakeInterivewCandidate> GetAllIntakeInterivewCandidatea(bool include = false)

@@ -42,12 +42,12 @@ namespace BRARERIX.Service.Intake
 
         public IQueryable<TraineeAssign> GetAll(bool include = false)
         {
-            var qurey = _traineeAssignRepository.Table;
+            var query = _traineeAssignRepository.Table;
 
             if (include)
-                qurey = qurey.Include(x => x.ReplaceOrInterchanges);
+                query = query.Include(x => x.ReplaceOrInterchanges);
 
-            return qurey;
+            return query;
         }
 
         public TraineeAssign GetById(int id)
