@@ -51,16 +51,16 @@ namespace BRARERIX.Entity.Infrastructure
 
             //register dependencies provided by other assemblies
             builder = new ContainerBuilder();
-            var drInstances = typeFinder.FindClassesOfType<IDependencyRegistrar>();
-            var drInstances2 = new List<IDependencyRegistrar>();
+            var drTypes = typeFinder.FindClassesOfType<IDependencyRegistrar>();
+            var drInstances = new List<IDependencyRegistrar>();
             // Each registrar needs a public parameterless constructor, or Activator.CreateInstance
             // throws.
-            drInstances2.AddRange(drInstances.Select(drInstance => (IDependencyRegistrar)Activator.CreateInstance(drInstance)));
+            drInstances.AddRange(drTypes.Select(drType => (IDependencyRegistrar)Activator.CreateInstance(drType)));
             // Sorted by ascending Order. In Autofac the last registration of a service wins by
             // default, so a higher Order overrides a lower one.
-            drInstances2 = drInstances2.AsQueryable().OrderBy(t => t.Order).ToList();
+            drInstances = drInstances.AsQueryable().OrderBy(t => t.Order).ToList();
 
-            foreach (var dependencyRegistrar in drInstances2)
+            foreach (var dependencyRegistrar in drInstances)
                 dependencyRegistrar.Register(builder, typeFinder, config);
             // Commits every registrar's registrations in one update, after all of them have run.
             // MVC is then pointed at this same container.
