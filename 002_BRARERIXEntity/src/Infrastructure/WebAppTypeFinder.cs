@@ -55,9 +55,7 @@ namespace BRARERIX.Entity.Infrastructure
             }
 
             // The base lookup then also sees any assemblies just loaded from bin.
-            var assemblies = base.GetAssemblies();
-            
-            return assemblies;
+            return base.GetAssemblies();
         }
 
         #endregion
