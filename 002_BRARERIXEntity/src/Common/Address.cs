@@ -40,7 +40,7 @@ namespace BRARERIX.Entity.Common
             // be set again before saving if one is needed.
             return new Address
             {
-                Country = this.Country,
+                Country = Country,
                 CountryId = CountryId,
                 City = City,
                 Address1 = Address1,

@@ -20,7 +20,7 @@ namespace BRARERIX.Entity.OnlineApplication
         {
             get
             {
-                return (MaritalStatusEnum)this.MaritalStatusId;
+                return (MaritalStatusEnum)MaritalStatusId;
             }
         }
         public int PreferredCourseCityId { get; set; }
