@@ -55,10 +55,10 @@ namespace BRARERIX.Service.ExternalService
             var authToken = System.Convert.ToBase64String(authTokenByte);
             // The gateway's address is the setting SmsGatewayUrl when the config file has one.
             var gatewayUrl = System.Configuration.ConfigurationManager.AppSettings["SmsGatewayUrl"] ?? "http://203.0.113.10/BulkSMSAPI/BulkSMSExtAPI.php";
-            var _responce = HttpWebRequestHelper.HttpGet(string.Format("{5}?SendFrom={0}&SendTo={1}&InMSgID={2}&AuthToken={3}&Msg={4}", model.SendFrom, model.SendTo, model.InMsgID, authToken, Uri.EscapeDataString(model.Message ?? string.Empty), gatewayUrl));
-            var detail = XmlHelper.xmlDeserialize<BulkSMSResponce>(_responce.Replace("\r\n<?xml","<?xml"));
+            var response = HttpWebRequestHelper.HttpGet(string.Format("{5}?SendFrom={0}&SendTo={1}&InMSgID={2}&AuthToken={3}&Msg={4}", model.SendFrom, model.SendTo, model.InMsgID, authToken, Uri.EscapeDataString(model.Message ?? string.Empty), gatewayUrl));
+            var detail = XmlHelper.xmlDeserialize<BulkSMSResponce>(response.Replace("\r\n<?xml","<?xml"));
 
-            if (_responce!=null)
+            if (response!=null)
             {
                 model.sentDate = DateTime.UtcNow;
                 model.Status = detail.Status;
@@ -101,15 +101,15 @@ namespace BRARERIX.Service.ExternalService
 
         private static class XmlHelper
         {
-            public static T xmlDeserialize<T>(string json)
+            public static T xmlDeserialize<T>(string xml)
             {
-                T obj = Activator.CreateInstance<T>();
-                var ms = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(json));
-                var serialize = new XmlSerializer(obj.GetType());
+                T result = Activator.CreateInstance<T>();
+                var ms = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml));
+                var serializer = new XmlSerializer(result.GetType());
                 var reader = XmlReader.Create(ms, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-                obj = (T)serialize.Deserialize(reader);
+                result = (T)serializer.Deserialize(reader);
                 ms.Close();
-                return obj;
+                return result;
             }
         }
 

@@ -75,7 +75,7 @@ namespace BRARERIX.Service.Mail
         /// </summary>
         public void SendMail(string sender, string[] to, string[] cc, string subject, string body)
         {
-            using (SmtpClient smptClient = new SmtpClient())
+            using (SmtpClient smtpClient = new SmtpClient())
             using (MailMessage message = new MailMessage { From = new MailAddress(sender) })
             {
                 // "to" must not be null. Each entry must be an address MailAddressCollection.Add
@@ -95,7 +95,7 @@ namespace BRARERIX.Service.Mail
                         message.CC.Add(item);
                     }
                 }
-                smptClient.Send(message);
+                smtpClient.Send(message);
             }
         }
 

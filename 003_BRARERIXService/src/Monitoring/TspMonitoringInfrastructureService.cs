@@ -13,10 +13,10 @@ namespace BRARERIX.Service.Monitoring
     /// </summary>
     public class TspMonitoringInfrastructureService : ITspMonitoringInfrastructureService
     {
-        private IRepository<TspMonitoringInfrastructure> tspMonitoringCommonRepository;
-        public TspMonitoringInfrastructureService(IRepository<TspMonitoringInfrastructure> tspMonitoringCommonRepository)
+        private IRepository<TspMonitoringInfrastructure> tspMonitoringInfrastructureRepository;
+        public TspMonitoringInfrastructureService(IRepository<TspMonitoringInfrastructure> tspMonitoringInfrastructureRepository)
         {
-            this.tspMonitoringCommonRepository = tspMonitoringCommonRepository;
+            this.tspMonitoringInfrastructureRepository = tspMonitoringInfrastructureRepository;
         }
         /// <summary>
         /// A null model throws ArgumentNullException before the repository is called, as in Insert
@@ -28,12 +28,12 @@ namespace BRARERIX.Service.Monitoring
             {
                 throw new ArgumentNullException("Tsp Monitoring");
             }
-            tspMonitoringCommonRepository.Delete(model);
+            tspMonitoringInfrastructureRepository.Delete(model);
         }
 
         public IQueryable<TspMonitoringInfrastructure> GetAll()
         {
-            return tspMonitoringCommonRepository.GetAll();
+            return tspMonitoringInfrastructureRepository.GetAll();
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace BRARERIX.Service.Monitoring
             {
                 return null;
             }
-            return tspMonitoringCommonRepository.GetById(id);
+            return tspMonitoringInfrastructureRepository.GetById(id);
         }
 
         public void Insert(TspMonitoringInfrastructure model)
@@ -54,7 +54,7 @@ namespace BRARERIX.Service.Monitoring
             {
                 throw new ArgumentNullException("Tsp Monitoring Common");
             }
-            tspMonitoringCommonRepository.Insert(model);
+            tspMonitoringInfrastructureRepository.Insert(model);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace BRARERIX.Service.Monitoring
         /// </summary>
         public IQueryable<TspMonitoringInfrastructure> Search(Expression<Func<TspMonitoringInfrastructure, bool>> predicate)
         {
-            return tspMonitoringCommonRepository.Search(predicate);
+            return tspMonitoringInfrastructureRepository.Search(predicate);
         }
 
         public void Update(TspMonitoringInfrastructure model)
@@ -71,7 +71,7 @@ namespace BRARERIX.Service.Monitoring
             {
                 throw new ArgumentNullException("Tsp Monitoring Common");
             }
-            tspMonitoringCommonRepository.Update(model);
+            tspMonitoringInfrastructureRepository.Update(model);
         }
     }
 }

@@ -138,8 +138,8 @@ namespace BRARERIX.Service.OnlineApplication
             {
                 // Only the first match is used, even if earlier inserts left more than one row
                 // with that name.
-                var tm = subSet.FirstOrDefault();
-                entity.Id = tm.Id;
+                var existing = subSet.FirstOrDefault();
+                entity.Id = existing.Id;
                 return;
             }
             entity.Subject = subject;
