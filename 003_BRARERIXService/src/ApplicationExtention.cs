@@ -10,9 +10,8 @@ namespace BRARERIX.Service
         public static DateTime GetBdCurrentDateTime(this DateTime time)
         {
             DateTime dtNow = DateTime.UtcNow;
-            TimeZoneInfo infor = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
-            time = TimeZoneInfo.ConvertTime(dtNow, infor);
-            return time;
+            TimeZoneInfo bangladeshZone = TimeZoneInfo.FindSystemTimeZoneById("Bangladesh Standard Time");
+            return TimeZoneInfo.ConvertTime(dtNow, bangladeshZone);
         }
     }
 }

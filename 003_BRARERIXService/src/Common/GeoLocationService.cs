@@ -30,11 +30,10 @@ namespace BRARERIX.Service.Common
 
         public List<Division> GetAllDivision()
         {
-            string key = All_GEO_DIVISION_KEY;
             // Building the query runs nothing against the store; it executes only when the cache
             // misses and the factory calls ToList, so a cached list costs no database round trip.
             var query = _divisionRepository.Table;
-            return _cacheManager.Get(key, () =>
+            return _cacheManager.Get(All_GEO_DIVISION_KEY, () =>
             {
                 return query.ToList();
             });
@@ -42,9 +41,8 @@ namespace BRARERIX.Service.Common
 
         public List<District> GetAllDistrict()
         {
-            string key = All_GEO_DISTRICT_KEY;
             var query = _districtRepository.Table;
-            return _cacheManager.Get(key, () =>
+            return _cacheManager.Get(All_GEO_DISTRICT_KEY, () =>
             {
                 return query.ToList();
             });

@@ -67,7 +67,7 @@ namespace BRARERIX.Service.Recovery
         /// <summary>
         /// define maximum number of password length
         /// </summary>
-        private const int maxPwdLength = 2147483647;
+        private const int maxPwdLength = int.MaxValue;
 
         private const int iterations = 10002;
         /// <summary>
