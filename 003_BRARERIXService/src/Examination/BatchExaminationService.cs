@@ -39,8 +39,8 @@ namespace BRARERIX.Service.Examination
         /// Daily attendance statuses counted as absent, as DailyAttendanceService counts them: 1
         /// absent and 6 grace+leave (left before the minimum time); the 6s are also the leaves.
         /// </summary>
-        private static readonly int[] ABSENT_ATTENDANCE_STATUSES = { 1, 6 };
-        private const int LEAVE_ATTENDANCE_STATUS = 6;
+        private static readonly int[] ABSENT_ATTENDANCE_STATUSES = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
+        private const int LEAVE_ATTENDANCE_STATUS = (int)AttendanceStatus.Incomplete;
 
         #endregion
 

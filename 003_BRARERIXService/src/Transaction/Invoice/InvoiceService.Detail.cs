@@ -5,6 +5,7 @@ using BRARERIX.Entity.Transaction.Invoice;
 using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Schedule;
 using BRARERIX.Entity.Transaction;
+using BRARERIX.Entity.Transaction.Attendance;
 using System.Data.Entity;
 
 namespace BRARERIX.Service.Transaction.Invoice
@@ -19,8 +20,8 @@ namespace BRARERIX.Service.Transaction.Invoice
         /// Attendance codes counted as present (0 present, 5 grace) and as absent (1 absent,
         /// 6 grace and leave).
         /// </summary>
-        private static readonly int[] presentStatus = { 0, 5 };
-        private static readonly int[] absentStatus = { 1, 6 };
+        private static readonly int[] presentStatus = { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
+        private static readonly int[] absentStatus = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
 
         /// <summary>
         /// Detail rows of the classes held from fromDate to toDate (whole days; a null bound is
