@@ -254,7 +254,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                         };
                     }).ToList();
 
-                    invoiceDetailRepository.Insert(invoiceStatusDetails);
+                    invoiceStatusDetailRepository.Insert(invoiceStatusDetails);
                 }
 
                 fromHours = toHours;
@@ -266,7 +266,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         /// </summary>
         public List<InvoiceStatusDetail> GetIvoicesDetailByBatch(int batchId)
         {
-            return invoiceDetailRepository.Table.Include(x => x.InvoiceStatus)
+            return invoiceStatusDetailRepository.Table.Include(x => x.InvoiceStatus)
                 .Where(x => x.InvoiceStatus.BatchId == batchId && x.InvoiceStatus.Deleted == false)
                 .OrderBy(x => x.InvoiceStatusId).ThenBy(x => x.SerialNo)
                 .ToList();

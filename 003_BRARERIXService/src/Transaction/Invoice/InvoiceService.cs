@@ -29,7 +29,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         private readonly IRepository<InvoiceStatus> invoiceStatusRepository;
         private readonly IRepository<TrainingServiceProvider> trainingServiceProviderRepository;
         private readonly IRepository<InvoiceMonthlyParam> invoiceMonthlyParamRepository;
-        private readonly IRepository<InvoiceStatusDetail> invoiceDetailRepository;
+        private readonly IRepository<InvoiceStatusDetail> invoiceStatusDetailRepository;
         private readonly IRepository<InvoiceAdjustment> invoiceAdjustmentRepository;
         private readonly IRepository<InvoiceAdjustmentDetail> invoiceAdjustmentDetailRepository;
         private readonly IRepository<InvoiceStatusExtend> invoiceStatusExtendRepository;
@@ -42,7 +42,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             IRepository<Trainee> traineeRepositroy, IRepository<TraineeBatch> traineeBatchRepository,
             IRepository<TraineeWithdrawl> traineeWithdrawlRepository, IRepository<TraineeTransfer> traineeTransferRepository, IRepository<InvoiceStatus> invoiceStatusRepository,
             IRepository<TrainingServiceProvider> trainingServiceProviderRepository, IRepository<InvoiceMonthlyParam> invoiceMonthlyParamRepository,
-            IRepository<InvoiceStatusDetail> invoiceDetailRepository, IRepository<InvoiceAdjustment> invoiceAdjustmentRepository,
+            IRepository<InvoiceStatusDetail> invoiceStatusDetailRepository, IRepository<InvoiceAdjustment> invoiceAdjustmentRepository,
             IRepository<InvoiceAdjustmentDetail> invoiceAdjustmentDetailRepository, IRepository<InvoiceStatusExtend> invoiceStatusExtendRepository,
             IRepository<PcInvoiceSummary> pcInvoiceSummaryRepository, IRepository<PcInvoiceDetail> pcInvoiceDetailRepository,
             IRepository<InvoiceSetup> invoiceSetupRepository)
@@ -60,7 +60,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             this.invoiceStatusRepository = invoiceStatusRepository;
             this.trainingServiceProviderRepository = trainingServiceProviderRepository;
             this.invoiceMonthlyParamRepository = invoiceMonthlyParamRepository;
-            this.invoiceDetailRepository = invoiceDetailRepository;
+            this.invoiceStatusDetailRepository = invoiceStatusDetailRepository;
             this.invoiceAdjustmentRepository = invoiceAdjustmentRepository;
             this.invoiceAdjustmentDetailRepository = invoiceAdjustmentDetailRepository;
             this.invoiceStatusExtendRepository = invoiceStatusExtendRepository;
@@ -636,7 +636,7 @@ namespace BRARERIX.Service.Transaction.Invoice
 
             // Earlier invoice details of these trainees, restricted to courses with CourseType
             // above 0, each flagged by whether the trainee already has an adjustment.
-            var invoiceDetails = invoiceDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > 0)
+            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > 0)
                                                              .Select(t => t)
                                                              .ToDictionary(t => t, t =>
                                                                      {
@@ -699,7 +699,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                 .Where(x => x.WithDrawnDate != null
                 && (x.WithDrawnCause != 9 && x.WithDrawnCause != 10) && x.LastAttendanceDate <= invoiceLastDate).Select(x => x.TraineeNo);
 
-            var invoiceDetails = invoiceDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo))
+            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo))
                                                              .Select(t => t)
                                                              .ToDictionary(t => t, t =>
                                                              {
@@ -884,7 +884,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             // coordinator details. Lists are copied so that deletes do not disturb enumeration.
             foreach (var invoiceDetail in model.InvoiceStatusDetails.ToList())
             {
-                invoiceDetailRepository.Delete(invoiceDetail);
+                invoiceStatusDetailRepository.Delete(invoiceDetail);
             }
 
             if (model.InvoiceStatusExtend != null)
@@ -1033,23 +1033,23 @@ namespace BRARERIX.Service.Transaction.Invoice
             {
                 throw new ArgumentNullException("InvoiceStatusDetail");
             }
-            invoiceDetailRepository.Delete(model);
+            invoiceStatusDetailRepository.Delete(model);
         }
 
         public void DeleteInvoiceStatusDetailByInvoiceStatusId(int invoiceStatusId)
         {
             // Deletes while iterating a live query. Whether that works depends on the repository,
             // because nothing copies the results to a list first.
-            var invoiceStatusDetails = invoiceDetailRepository.GetAll().Where(x => x.InvoiceStatusId == invoiceStatusId);
+            var invoiceStatusDetails = invoiceStatusDetailRepository.GetAll().Where(x => x.InvoiceStatusId == invoiceStatusId);
             foreach (var invoiceStatusDetail in invoiceStatusDetails)
             {
-                invoiceDetailRepository.Delete(invoiceStatusDetail);
+                invoiceStatusDetailRepository.Delete(invoiceStatusDetail);
             }
         }
 
         public IQueryable<InvoiceStatusDetail> GetAllIvoicesDetail()
         {
-            return invoiceDetailRepository.Table.Select(invoiceDetail => invoiceDetail);
+            return invoiceStatusDetailRepository.Table.Select(invoiceDetail => invoiceDetail);
         }
 
         public void DeleteInvoiceStatusDetail(InvoiceStatusExtend model)
