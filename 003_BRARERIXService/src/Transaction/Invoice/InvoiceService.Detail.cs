@@ -218,7 +218,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         public void GetInvoiceTraineeSum(int batchId)
         {
             RoundCourse roundCourse = this.GetRoundCourse(batchId);
-            bool cf = roundCourse.Course.CourseType <= 0;
+            bool cf = roundCourse.Course.CourseType <= (int)CourseType.CF;
             decimal fromHours = 0;
             foreach (var invoice in GetInvoices(batchId))
             {

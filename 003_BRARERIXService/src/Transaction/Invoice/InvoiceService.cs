@@ -636,7 +636,7 @@ namespace BRARERIX.Service.Transaction.Invoice
 
             // Earlier invoice details of these trainees, restricted to courses with CourseType
             // above 0, each flagged by whether the trainee already has an adjustment.
-            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > 0)
+            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > (int)CourseType.CF)
                                                              .Select(t => t)
                                                              .ToDictionary(t => t, t =>
                                                                      {
