@@ -123,7 +123,7 @@ namespace BRARERIX.Service.Examination
                                  join courseExamination in courseExaminationRepository.Table
                                      on batchExamination.CourseExaminationId equals courseExamination.Id
 
-                                 where (batchExamination.BatchId == batchId && batchExamination.ExamType == 0
+                                 where (batchExamination.BatchId == batchId && batchExamination.ExamType == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL
                                         && batchExamination.ExamDate <= endDate)
                                  orderby batchExamination.ExamDate descending
                                  select new
@@ -705,7 +705,7 @@ namespace BRARERIX.Service.Examination
             // use Mid-Monthly or Monthly, and basic courses always use Computer Fundamentals. The
             // marker slot gets " [Re-take] " for 1, " [Absent] " for 2, and nothing for null, 0 or
             // any other value.
-            var subject = string.Format((courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF) ? (examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY ? "[exam] Mid-Monthly Assessment {0} Records of Batch: {1}, {2}-{3}" : "[exam] Monthly Assessment {0} Records of Batch: {1}, {2}-{3}") : "[exam] Computer Fundamentals Assessment {0} Records of Batch: {1}, {2}-{3}", (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", batchNo, examMonth, examYear);
+            var subject = string.Format((courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF) ? (examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY ? "[exam] Mid-Monthly Assessment {0} Records of Batch: {1}, {2}-{3}" : "[exam] Monthly Assessment {0} Records of Batch: {1}, {2}-{3}") : "[exam] Computer Fundamentals Assessment {0} Records of Batch: {1}, {2}-{3}", (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", batchNo, examMonth, examYear);
             var fromName = sender.Split(new char[] { '<' })[0];
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("Date: ").Append(publishDate).Append("<br />").Append("<br />");
@@ -714,19 +714,19 @@ namespace BRARERIX.Service.Examination
             // Monthly Assessment
             if (courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF && examType != (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY)
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
 
                 // Mid-Monthly Assessment
             else if (courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF &&
                      examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY)
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Mid-Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Mid-Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
                 // Computer Fundamentals Assessment
             else
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Computer Fundamentals Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Computer Fundamentals Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
 
             // The marks are inserted as given into the HTML body, so the caller supplies them
