@@ -119,7 +119,7 @@ namespace BRARERIX.Service.Examination
         /// </summary>
         private string FindExaminationNo(int batchId, DateTime startDate, DateTime endDate)
         {
-            var examinationNo = (from batchExamination in batchExaminationRepository.Table
+            var examinations = (from batchExamination in batchExaminationRepository.Table
                                  join courseExamination in courseExaminationRepository.Table
                                      on batchExamination.CourseExaminationId equals courseExamination.Id
 
@@ -132,24 +132,24 @@ namespace BRARERIX.Service.Examination
                                      batchExamination.ExamDate
                                  });
 
-            if (examinationNo.Any(x => x.ExamDate <= endDate))
+            if (examinations.Any(x => x.ExamDate <= endDate))
             {
                 // Holds only when an exam with type 0 falls on or before endDate: the latest such
                 // exam gives the number. Because the query already keeps only ExamDate <= endDate,
                 // this branch runs whenever the query returns any row.
-                return examinationNo.OrderByDescending(x => x.ExamDate).Where(x => x.ExamDate <= endDate).ToList().FirstOrDefault().Id.ToString();
+                return examinations.OrderByDescending(x => x.ExamDate).Where(x => x.ExamDate <= endDate).ToList().FirstOrDefault().Id.ToString();
             }
 
             // Reached only when no type 0 exam is dated on or before endDate. The query was
             // already cut at endDate, so this list is empty in that case and the method returns
             // "0".
-            var listVal = examinationNo.Where(x => x.ExamDate >= startDate).ToList();
+            var examinationsFromStart = examinations.Where(x => x.ExamDate >= startDate).ToList();
 
-            if (listVal.Any())
+            if (examinationsFromStart.Any())
             {
                 // The list keeps the query's order, newest first, so LastOrDefault picks the
                 // earliest exam on or after startDate.
-                return listVal.LastOrDefault().Id.ToString();
+                return examinationsFromStart.LastOrDefault().Id.ToString();
             }
             return "0";
         }
@@ -242,10 +242,10 @@ namespace BRARERIX.Service.Examination
         private List<ClassSchedule> GetClassSchedules(int batchId, decimal fromHours, decimal toHours)
         {
             Course course = GetRoundCourse(batchId).Course;
-            decimal contractHour = course.ContactSessionHours + course.HandSessionHours;
-            int fromClass = Convert.ToInt32(fromHours / contractHour);
+            decimal classSessionHours = course.ContactSessionHours + course.HandSessionHours;
+            int fromClass = Convert.ToInt32(fromHours / classSessionHours);
             return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate != null).OrderBy(css => css.ActualDate).ToList()
-                .Skip(fromClass).Take(Convert.ToInt32(toHours / contractHour) - fromClass).ToList();
+                .Skip(fromClass).Take(Convert.ToInt32(toHours / classSessionHours) - fromClass).ToList();
         }
 
         /// <summary>
@@ -626,13 +626,13 @@ namespace BRARERIX.Service.Examination
         public List<BRARERIX.Entity.Schedule.ClassSchedule> GetClassSchedules(int batchId, decimal completedHours)
         {
             BRARERIX.Entity.RoundReference.RoundCourse roundCourse = GetRoundCourse(batchId);
-            decimal contractHour = roundCourse.Course.ContactSessionHours + roundCourse.Course.HandSessionHours;
+            decimal classSessionHours = roundCourse.Course.ContactSessionHours + roundCourse.Course.HandSessionHours;
             // Completed hours are turned into a count of classes already held. For example, 10
             // contact hours plus 2 hands-on hours give 12 hours per class, and 30 completed hours
             // give 30 / 12 = 2.5. Convert.ToInt32 rounds half to even, so this becomes 2, and 42 /
             // 12 = 3.5 becomes 4. If both hour fields are zero, the division throws
             // DivideByZeroException.
-            int classCount = Convert.ToInt32(completedHours / contractHour);
+            int classCount = Convert.ToInt32(completedHours / classSessionHours);
             // Only schedules with an ActualDate count. They are ordered by that date so that Skip
             // drops the classes that were held first, and the rest are the classes still left.
             return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate != null).OrderBy(css => css.ActualDate).Skip(classCount).ToList();            
