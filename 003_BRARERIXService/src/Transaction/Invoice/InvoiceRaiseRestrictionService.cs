@@ -10,15 +10,15 @@ namespace BRARERIX.Service.Transaction.Invoice
 {
     public class InvoiceRaiseRestrictionService : IInvoiceRaiseRestrictionService
     {
-        private readonly IRepository<InvoiceRaiseRestriction> invoiceRepository;
+        private readonly IRepository<InvoiceRaiseRestriction> invoiceRaiseRestrictionRepository;
         private readonly IRepository<Batch> batchRepository;
-        private readonly IRepository<TrainingServiceProvider> trainingServiceProvider;
+        private readonly IRepository<TrainingServiceProvider> trainingServiceProviderRepository;
 
-        public InvoiceRaiseRestrictionService(IRepository<InvoiceRaiseRestriction> invoiceRepository, IRepository<Batch> batchRepository, IRepository<TrainingServiceProvider> trainingServiceProvider)
+        public InvoiceRaiseRestrictionService(IRepository<InvoiceRaiseRestriction> invoiceRaiseRestrictionRepository, IRepository<Batch> batchRepository, IRepository<TrainingServiceProvider> trainingServiceProviderRepository)
         {
-            this.invoiceRepository = invoiceRepository;
+            this.invoiceRaiseRestrictionRepository = invoiceRaiseRestrictionRepository;
             this.batchRepository = batchRepository;
-            this.trainingServiceProvider = trainingServiceProvider;
+            this.trainingServiceProviderRepository = trainingServiceProviderRepository;
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                 .OrderBy(b => b.BatchNo)
                 .ToList();
             var batchIds = batches.Select(b => b.Id).ToList();
-            var restrictions = invoiceRepository.Table.Where(x => batchIds.Contains(x.BatchId)).ToList();
+            var restrictions = invoiceRaiseRestrictionRepository.Table.Where(x => batchIds.Contains(x.BatchId)).ToList();
 
             return batches.Select(b => restrictions.FirstOrDefault(x => x.BatchId == b.Id) ?? new InvoiceRaiseRestriction { BatchId = b.Id, Batch = b })
                 .ToDictionary(x => x, x => x.Restriction);
@@ -43,7 +43,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         {
             if (id == 0)
                 return null;
-            return invoiceRepository.GetById(id);
+            return invoiceRaiseRestrictionRepository.GetById(id);
         }
 
         /// <summary>
@@ -54,11 +54,11 @@ namespace BRARERIX.Service.Transaction.Invoice
         {
             if (model.Id > 0)
             {
-                invoiceRepository.Update(model);
+                invoiceRaiseRestrictionRepository.Update(model);
             }
             else
             {
-                invoiceRepository.Insert(model);
+                invoiceRaiseRestrictionRepository.Insert(model);
             }
         }
 
@@ -67,13 +67,13 @@ namespace BRARERIX.Service.Transaction.Invoice
             // Only saves rows that already exist; a model with no Id is silently ignored.
             if (model.Id > 0)
             {
-                invoiceRepository.Update(model);
+                invoiceRaiseRestrictionRepository.Update(model);
             }
         }
 
         public InvoiceRaiseRestriction GetRaiseRestrictionByBatch(int batchId)
         {
-            var query = invoiceRepository.Table.Where(x => x.BatchId == batchId);
+            var query = invoiceRaiseRestrictionRepository.Table.Where(x => x.BatchId == batchId);
             // With no row for the batch, an unsaved default restriction is returned rather than
             // null, so callers can bind it directly; its Id stays 0 and RestrictInvoiceRaise will
             // insert it.
@@ -88,8 +88,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         {
             // True only if a row for the batch exists with Restriction set; a batch with no row is
             // unrestricted.
-            var data = invoiceRepository.Table.Where(x => x.BatchId == batchId && x.Restriction).Any();
-            return data ? true : false;
+            return invoiceRaiseRestrictionRepository.Table.Where(x => x.BatchId == batchId && x.Restriction).Any();
         }
 
 
