@@ -44,12 +44,12 @@ namespace BRARERIX.Service.Examination
 
         /// <summary>
         /// Lists exams without a schedule date for the batch's round course, ordered by short
-        /// number. The batch id must exist, because batches is dereferenced inside the filter.
+        /// number. The batch id must exist, because batch is dereferenced inside the filter.
         /// </summary>
         public IList<SelectListItem> GetCoursesExamination(int id)
         {
-            Batch batches = batchRepository.GetAll().Where(x => x.Id == id).FirstOrDefault();
-            return courseExaminationRepository.GetAll().Where(ce => !ce.Deleted && ce.RoundCourseId == batches.RoundCourseId && ce.ScheduleDate == null).OrderBy(ce=>ce.ExamShortNo).Select(ce => new SelectListItem() { Value = ce.Id.ToString(), Text = ce.ExamNo }).ToList();
+            Batch batch = batchRepository.GetAll().Where(x => x.Id == id).FirstOrDefault();
+            return courseExaminationRepository.GetAll().Where(ce => !ce.Deleted && ce.RoundCourseId == batch.RoundCourseId && ce.ScheduleDate == null).OrderBy(ce=>ce.ExamShortNo).Select(ce => new SelectListItem() { Value = ce.Id.ToString(), Text = ce.ExamNo }).ToList();
         }
 
         /// <summary>
@@ -58,10 +58,10 @@ namespace BRARERIX.Service.Examination
         /// </summary>
         public IList<SelectListItem> GetVceCoursesExamination(int id)
         {
-            Batch batches = batchRepository.GetAll().Where(x => x.Id == id).FirstOrDefault();
+            Batch batch = batchRepository.GetAll().Where(x => x.Id == id).FirstOrDefault();
             // ToList runs before Select so that the date formatting happens in memory rather than
             // inside the Entity Framework query.
-            return courseExaminationRepository.GetAll().Where(ce => !ce.Deleted && ce.RoundCourseId == batches.RoundCourseId && ce.ScheduleDate != null).OrderBy(ce=>ce.ExamShortNo).ToList().Select(ce => new SelectListItem() { Value = ce.Id.ToString(), Text = string.Format("{0} - {1}", ce.ExamNo, ce.ScheduleDate.Value.ToString("dd/MM/yyyy")) }).ToList();
+            return courseExaminationRepository.GetAll().Where(ce => !ce.Deleted && ce.RoundCourseId == batch.RoundCourseId && ce.ScheduleDate != null).OrderBy(ce=>ce.ExamShortNo).ToList().Select(ce => new SelectListItem() { Value = ce.Id.ToString(), Text = string.Format("{0} - {1}", ce.ExamNo, ce.ScheduleDate.Value.ToString("dd/MM/yyyy")) }).ToList();
         }
 
         /// <summary>
@@ -70,10 +70,8 @@ namespace BRARERIX.Service.Examination
         /// </summary>
         public List<ExaminationMarksEntry> GetAll()
         {
-            string all_BATCH_EXAMINATION_list_key = All_BATCH_EXAMINATION_KEY;
-
             IQueryable<ExaminationMarksEntry> examinationMarksEntry_list =
-                _cacheManager.Get(all_BATCH_EXAMINATION_list_key, () => this.examinationMarksEntryRepository.GetAll());
+                _cacheManager.Get(All_BATCH_EXAMINATION_KEY, () => this.examinationMarksEntryRepository.GetAll());
 
             // A TSP account sees only marks whose trainee batch belongs to one of its providers.
             // Other roles get the unfiltered list.
@@ -152,9 +150,7 @@ namespace BRARERIX.Service.Examination
             }
 
             //Get all records
-            string all_BATCH_EXAMINATION_list_key = All_BATCH_EXAMINATION_PRELOADED_KEY;
-
-            _cacheManager.Get(all_BATCH_EXAMINATION_list_key,
+            _cacheManager.Get(All_BATCH_EXAMINATION_PRELOADED_KEY,
                 () => query);
 
             // The caller's predicate is applied to the query before the provider restriction, and
