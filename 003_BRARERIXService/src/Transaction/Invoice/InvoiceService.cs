@@ -99,8 +99,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         private RoundCourse GetRoundCourse(int id)
         {
             Batch batch = this.batchRepository.GetById(id);
-            RoundCourse roundCourse = batch.RoundCourse;
-            return roundCourse;
+            return batch.RoundCourse;
         }
 
         public IQueryable<InvoiceSetup> GetInvoiceSetups()
@@ -148,8 +147,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             int completedClass = completedHours == decimal.Zero ? 0 : Convert.ToInt32(completedHours == decimal.Zero ? 0 : (completedHours / classSessionHours));
             // Only schedules with an actual date count, taken in date order, so the result is the
             // first completedClass classes that were actually held.
-            var schedule = classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate.HasValue).OrderBy(css => css.ActualDate).Take(completedClass).ToList();
-            return schedule;
+            return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate.HasValue).OrderBy(css => css.ActualDate).Take(completedClass).ToList();
         }
 
         /// <summary>
@@ -263,7 +261,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     LastAttendanceDate = x.LastAttendanceDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     AmountPayable = (x.HourlyRate * x.AccruedCourseHour) * 0.9M,
                     AmountPayablePc = x.AccruedCourseHour * x.HourlyRate * Convert.ToDecimal(0.1002),
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount + previousInvoiceDetails.Where(pid => pid.TraineeNo == x.TraineeNo)
@@ -349,7 +347,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     LastAttendanceDate = x.LastAttendanceDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount,
                     CourseName = string.Format("{0} ({1})", roundCourse.Course.CourseName, roundCourse.Course.CourseId),
                     InvoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => invh.CompletedHours).ToArray(),
@@ -412,8 +410,8 @@ namespace BRARERIX.Service.Transaction.Invoice
             // only because ToList enumerates once and in the order the invoices were raised; a
             // second enumeration or a reordering would change Cumilative. For example, invoices of 40, 40
             // and 20 hours give 40, 80 and 100.
-            decimal hoursCu = 0;
-            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (hoursCu += invh.CompletedHours) }).ToList();
+            decimal cumulativeHours = 0;
+            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (cumulativeHours += invh.CompletedHours) }).ToList();
 
 
             // Detail rows limited to the attendance falling between fromHours and toHours.
@@ -478,7 +476,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     TransferDate = x.TransferDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount + previousInvoiceDetails.Where(pid => pid.TraineeNo == x.TraineeNo)
                     .Select(pid => pid.CumulativeRetentionAmount).FirstOrDefault(),
                     CourseName = string.Format("{0} ({1})", roundCourse.Course.CourseName, roundCourse.Course.CourseId),
@@ -498,8 +496,8 @@ namespace BRARERIX.Service.Transaction.Invoice
         {
             decimal classSessionHours = GetClassSessionHours(batchId.FirstOrDefault());
             RoundCourse roundCourse = this.GetRoundCourse(batchId.FirstOrDefault());
-            decimal hoursCu = 0;
-            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (hoursCu += invh.CompletedHours) }).ToList();
+            decimal cumulativeHours = 0;
+            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (cumulativeHours += invh.CompletedHours) }).ToList();
 
             List<InvoiceDetail> invoiceDetails = GetCfInvoiceDetail(batchId, fromHours, toHours);
 
@@ -562,7 +560,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     TransferDate = x.TransferDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = 0,
                     CourseName = roundCourse.Course.CourseName,
                     InvoiceHours = invoiceHours.Where(invoice => invoice.Cumilative <= toHours).Select(invh => invh.CompletedHours).ToArray(),
