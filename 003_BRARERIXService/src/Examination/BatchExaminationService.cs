@@ -39,8 +39,8 @@ namespace BRARERIX.Service.Examination
         /// Daily attendance statuses counted as absent, as DailyAttendanceService counts them: 1
         /// absent and 6 grace+leave (left before the minimum time); the 6s are also the leaves.
         /// </summary>
-        private static readonly int[] ABSENT_ATTENDANCE_STATUSES = { 1, 6 };
-        private const int LEAVE_ATTENDANCE_STATUS = 6;
+        private static readonly int[] ABSENT_ATTENDANCE_STATUSES = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
+        private const int LEAVE_ATTENDANCE_STATUS = (int)AttendanceStatus.Incomplete;
 
         #endregion
 
@@ -119,11 +119,11 @@ namespace BRARERIX.Service.Examination
         /// </summary>
         private string FindExaminationNo(int batchId, DateTime startDate, DateTime endDate)
         {
-            var examinationNo = (from batchExamination in batchExaminationRepository.Table
+            var examinations = (from batchExamination in batchExaminationRepository.Table
                                  join courseExamination in courseExaminationRepository.Table
                                      on batchExamination.CourseExaminationId equals courseExamination.Id
 
-                                 where (batchExamination.BatchId == batchId && batchExamination.ExamType == 0
+                                 where (batchExamination.BatchId == batchId && batchExamination.ExamType == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL
                                         && batchExamination.ExamDate <= endDate)
                                  orderby batchExamination.ExamDate descending
                                  select new
@@ -132,24 +132,24 @@ namespace BRARERIX.Service.Examination
                                      batchExamination.ExamDate
                                  });
 
-            if (examinationNo.Any(x => x.ExamDate <= endDate))
+            if (examinations.Any(x => x.ExamDate <= endDate))
             {
                 // Holds only when an exam with type 0 falls on or before endDate: the latest such
                 // exam gives the number. Because the query already keeps only ExamDate <= endDate,
                 // this branch runs whenever the query returns any row.
-                return examinationNo.OrderByDescending(x => x.ExamDate).Where(x => x.ExamDate <= endDate).ToList().FirstOrDefault().Id.ToString();
+                return examinations.OrderByDescending(x => x.ExamDate).Where(x => x.ExamDate <= endDate).ToList().FirstOrDefault().Id.ToString();
             }
 
             // Reached only when no type 0 exam is dated on or before endDate. The query was
             // already cut at endDate, so this list is empty in that case and the method returns
             // "0".
-            var listVal = examinationNo.Where(x => x.ExamDate >= startDate).ToList();
+            var examinationsFromStart = examinations.Where(x => x.ExamDate >= startDate).ToList();
 
-            if (listVal.Any())
+            if (examinationsFromStart.Any())
             {
                 // The list keeps the query's order, newest first, so LastOrDefault picks the
                 // earliest exam on or after startDate.
-                return listVal.LastOrDefault().Id.ToString();
+                return examinationsFromStart.LastOrDefault().Id.ToString();
             }
             return "0";
         }
@@ -242,10 +242,10 @@ namespace BRARERIX.Service.Examination
         private List<ClassSchedule> GetClassSchedules(int batchId, decimal fromHours, decimal toHours)
         {
             Course course = GetRoundCourse(batchId).Course;
-            decimal contractHour = course.ContactSessionHours + course.HandSessionHours;
-            int fromClass = Convert.ToInt32(fromHours / contractHour);
+            decimal classSessionHours = course.ContactSessionHours + course.HandSessionHours;
+            int fromClass = Convert.ToInt32(fromHours / classSessionHours);
             return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate != null).OrderBy(css => css.ActualDate).ToList()
-                .Skip(fromClass).Take(Convert.ToInt32(toHours / contractHour) - fromClass).ToList();
+                .Skip(fromClass).Take(Convert.ToInt32(toHours / classSessionHours) - fromClass).ToList();
         }
 
         /// <summary>
@@ -626,13 +626,13 @@ namespace BRARERIX.Service.Examination
         public List<BRARERIX.Entity.Schedule.ClassSchedule> GetClassSchedules(int batchId, decimal completedHours)
         {
             BRARERIX.Entity.RoundReference.RoundCourse roundCourse = GetRoundCourse(batchId);
-            decimal contractHour = roundCourse.Course.ContactSessionHours + roundCourse.Course.HandSessionHours;
+            decimal classSessionHours = roundCourse.Course.ContactSessionHours + roundCourse.Course.HandSessionHours;
             // Completed hours are turned into a count of classes already held. For example, 10
             // contact hours plus 2 hands-on hours give 12 hours per class, and 30 completed hours
             // give 30 / 12 = 2.5. Convert.ToInt32 rounds half to even, so this becomes 2, and 42 /
             // 12 = 3.5 becomes 4. If both hour fields are zero, the division throws
             // DivideByZeroException.
-            int classCount = Convert.ToInt32(completedHours / contractHour);
+            int classCount = Convert.ToInt32(completedHours / classSessionHours);
             // Only schedules with an ActualDate count. They are ordered by that date so that Skip
             // drops the classes that were held first, and the rest are the classes still left.
             return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate != null).OrderBy(css => css.ActualDate).Skip(classCount).ToList();            
@@ -705,7 +705,7 @@ namespace BRARERIX.Service.Examination
             // use Mid-Monthly or Monthly, and basic courses always use Computer Fundamentals. The
             // marker slot gets " [Re-take] " for 1, " [Absent] " for 2, and nothing for null, 0 or
             // any other value.
-            var subject = string.Format((courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF) ? (examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY ? "[exam] Mid-Monthly Assessment {0} Records of Batch: {1}, {2}-{3}" : "[exam] Monthly Assessment {0} Records of Batch: {1}, {2}-{3}") : "[exam] Computer Fundamentals Assessment {0} Records of Batch: {1}, {2}-{3}", (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", batchNo, examMonth, examYear);
+            var subject = string.Format((courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF) ? (examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY ? "[exam] Mid-Monthly Assessment {0} Records of Batch: {1}, {2}-{3}" : "[exam] Monthly Assessment {0} Records of Batch: {1}, {2}-{3}") : "[exam] Computer Fundamentals Assessment {0} Records of Batch: {1}, {2}-{3}", (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", batchNo, examMonth, examYear);
             var fromName = sender.Split(new char[] { '<' })[0];
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("Date: ").Append(publishDate).Append("<br />").Append("<br />");
@@ -714,19 +714,19 @@ namespace BRARERIX.Service.Examination
             // Monthly Assessment
             if (courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF && examType != (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY)
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
 
                 // Mid-Monthly Assessment
             else if (courseType != (int)BRARERIX.Entity.RoundReference.CourseType.CF &&
                      examType == (int)BRARERIX.Entity.Examination.ExaminationMarksEntry.ExaminationTypeE.MID_MONTHLY)
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Mid-Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Mid-Monthly Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
                 // Computer Fundamentals Assessment
             else
             {
-                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Computer Fundamentals Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == 0) ? "" : (examType.Value == 1) ? " [Re-take] " : (examType.Value == 2) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
+                bodyBuilder.AppendLine().AppendFormat("Please find the performance records of the batch <b>{0}</b> in the Computer Fundamentals Assessment {1}: {2}-{3}, held on <b>{4}</b> as stated below. You are requested to communicate the results to the trainees.", batchNo, (examType == null || examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ORIGINAL) ? "" : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.RETAKE) ? " [Re-take] " : (examType.Value == (int)ExaminationMarksEntry.ExaminationTypeE.ABSENT) ? " [Absent] " : "", examMonth, examYear, ExamDate).Append("<br />").Append("<br />");
             }
 
             // The marks are inserted as given into the HTML body, so the caller supplies them

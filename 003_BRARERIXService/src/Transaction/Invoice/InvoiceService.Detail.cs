@@ -5,6 +5,7 @@ using BRARERIX.Entity.Transaction.Invoice;
 using BRARERIX.Entity.RoundReference;
 using BRARERIX.Entity.Schedule;
 using BRARERIX.Entity.Transaction;
+using BRARERIX.Entity.Transaction.Attendance;
 using System.Data.Entity;
 
 namespace BRARERIX.Service.Transaction.Invoice
@@ -19,8 +20,8 @@ namespace BRARERIX.Service.Transaction.Invoice
         /// Attendance codes counted as present (0 present, 5 grace) and as absent (1 absent,
         /// 6 grace and leave).
         /// </summary>
-        private static readonly int[] presentStatus = { 0, 5 };
-        private static readonly int[] absentStatus = { 1, 6 };
+        private static readonly int[] presentStatus = { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
+        private static readonly int[] absentStatus = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
 
         /// <summary>
         /// Detail rows of the classes held from fromDate to toDate (whole days; a null bound is
@@ -217,7 +218,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         public void GetInvoiceTraineeSum(int batchId)
         {
             RoundCourse roundCourse = this.GetRoundCourse(batchId);
-            bool cf = roundCourse.Course.CourseType <= 0;
+            bool cf = roundCourse.Course.CourseType <= (int)CourseType.CF;
             decimal fromHours = 0;
             foreach (var invoice in GetInvoices(batchId))
             {
@@ -253,7 +254,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                         };
                     }).ToList();
 
-                    invoiceDetailRepository.Insert(invoiceStatusDetails);
+                    invoiceStatusDetailRepository.Insert(invoiceStatusDetails);
                 }
 
                 fromHours = toHours;
@@ -265,7 +266,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         /// </summary>
         public List<InvoiceStatusDetail> GetIvoicesDetailByBatch(int batchId)
         {
-            return invoiceDetailRepository.Table.Include(x => x.InvoiceStatus)
+            return invoiceStatusDetailRepository.Table.Include(x => x.InvoiceStatus)
                 .Where(x => x.InvoiceStatus.BatchId == batchId && x.InvoiceStatus.Deleted == false)
                 .OrderBy(x => x.InvoiceStatusId).ThenBy(x => x.SerialNo)
                 .ToList();

@@ -29,7 +29,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         private readonly IRepository<InvoiceStatus> invoiceStatusRepository;
         private readonly IRepository<TrainingServiceProvider> trainingServiceProviderRepository;
         private readonly IRepository<InvoiceMonthlyParam> invoiceMonthlyParamRepository;
-        private readonly IRepository<InvoiceStatusDetail> invoiceDetailRepository;
+        private readonly IRepository<InvoiceStatusDetail> invoiceStatusDetailRepository;
         private readonly IRepository<InvoiceAdjustment> invoiceAdjustmentRepository;
         private readonly IRepository<InvoiceAdjustmentDetail> invoiceAdjustmentDetailRepository;
         private readonly IRepository<InvoiceStatusExtend> invoiceStatusExtendRepository;
@@ -42,7 +42,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             IRepository<Trainee> traineeRepositroy, IRepository<TraineeBatch> traineeBatchRepository,
             IRepository<TraineeWithdrawl> traineeWithdrawlRepository, IRepository<TraineeTransfer> traineeTransferRepository, IRepository<InvoiceStatus> invoiceStatusRepository,
             IRepository<TrainingServiceProvider> trainingServiceProviderRepository, IRepository<InvoiceMonthlyParam> invoiceMonthlyParamRepository,
-            IRepository<InvoiceStatusDetail> invoiceDetailRepository, IRepository<InvoiceAdjustment> invoiceAdjustmentRepository,
+            IRepository<InvoiceStatusDetail> invoiceStatusDetailRepository, IRepository<InvoiceAdjustment> invoiceAdjustmentRepository,
             IRepository<InvoiceAdjustmentDetail> invoiceAdjustmentDetailRepository, IRepository<InvoiceStatusExtend> invoiceStatusExtendRepository,
             IRepository<PcInvoiceSummary> pcInvoiceSummaryRepository, IRepository<PcInvoiceDetail> pcInvoiceDetailRepository,
             IRepository<InvoiceSetup> invoiceSetupRepository)
@@ -60,7 +60,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             this.invoiceStatusRepository = invoiceStatusRepository;
             this.trainingServiceProviderRepository = trainingServiceProviderRepository;
             this.invoiceMonthlyParamRepository = invoiceMonthlyParamRepository;
-            this.invoiceDetailRepository = invoiceDetailRepository;
+            this.invoiceStatusDetailRepository = invoiceStatusDetailRepository;
             this.invoiceAdjustmentRepository = invoiceAdjustmentRepository;
             this.invoiceAdjustmentDetailRepository = invoiceAdjustmentDetailRepository;
             this.invoiceStatusExtendRepository = invoiceStatusExtendRepository;
@@ -99,8 +99,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         private RoundCourse GetRoundCourse(int id)
         {
             Batch batch = this.batchRepository.GetById(id);
-            RoundCourse roundCourse = batch.RoundCourse;
-            return roundCourse;
+            return batch.RoundCourse;
         }
 
         public IQueryable<InvoiceSetup> GetInvoiceSetups()
@@ -148,8 +147,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             int completedClass = completedHours == decimal.Zero ? 0 : Convert.ToInt32(completedHours == decimal.Zero ? 0 : (completedHours / classSessionHours));
             // Only schedules with an actual date count, taken in date order, so the result is the
             // first completedClass classes that were actually held.
-            var schedule = classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate.HasValue).OrderBy(css => css.ActualDate).Take(completedClass).ToList();
-            return schedule;
+            return classScheduleRepository.Search(css => css.BatchId == batchId && css.ActualDate.HasValue).OrderBy(css => css.ActualDate).Take(completedClass).ToList();
         }
 
         /// <summary>
@@ -263,7 +261,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     LastAttendanceDate = x.LastAttendanceDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     AmountPayable = (x.HourlyRate * x.AccruedCourseHour) * 0.9M,
                     AmountPayablePc = x.AccruedCourseHour * x.HourlyRate * Convert.ToDecimal(0.1002),
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount + previousInvoiceDetails.Where(pid => pid.TraineeNo == x.TraineeNo)
@@ -349,7 +347,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     LastAttendanceDate = x.LastAttendanceDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount,
                     CourseName = string.Format("{0} ({1})", roundCourse.Course.CourseName, roundCourse.Course.CourseId),
                     InvoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => invh.CompletedHours).ToArray(),
@@ -412,8 +410,8 @@ namespace BRARERIX.Service.Transaction.Invoice
             // only because ToList enumerates once and in the order the invoices were raised; a
             // second enumeration or a reordering would change Cumilative. For example, invoices of 40, 40
             // and 20 hours give 40, 80 and 100.
-            decimal hoursCu = 0;
-            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (hoursCu += invh.CompletedHours) }).ToList();
+            decimal cumulativeHours = 0;
+            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (cumulativeHours += invh.CompletedHours) }).ToList();
 
 
             // Detail rows limited to the attendance falling between fromHours and toHours.
@@ -478,7 +476,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     TransferDate = x.TransferDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = x.CumulativeRetentionAmount + previousInvoiceDetails.Where(pid => pid.TraineeNo == x.TraineeNo)
                     .Select(pid => pid.CumulativeRetentionAmount).FirstOrDefault(),
                     CourseName = string.Format("{0} ({1})", roundCourse.Course.CourseName, roundCourse.Course.CourseId),
@@ -498,8 +496,8 @@ namespace BRARERIX.Service.Transaction.Invoice
         {
             decimal classSessionHours = GetClassSessionHours(batchId.FirstOrDefault());
             RoundCourse roundCourse = this.GetRoundCourse(batchId.FirstOrDefault());
-            decimal hoursCu = 0;
-            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (hoursCu += invh.CompletedHours) }).ToList();
+            decimal cumulativeHours = 0;
+            var invoiceHours = GetInvoiceStatus(batchId.FirstOrDefault()).Select(invh => new { invh.CompletedHours, Cumilative = (cumulativeHours += invh.CompletedHours) }).ToList();
 
             List<InvoiceDetail> invoiceDetails = GetCfInvoiceDetail(batchId, fromHours, toHours);
 
@@ -562,7 +560,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                     WithDrawnCause = x.WithDrawnCause,
                     TransferDate = x.TransferDate,
                     AccruedCourseHour = x.AccruedCourseHour,
-                    AccruedDays = (int)x.AccruedDays,
+                    AccruedDays = x.AccruedDays,
                     CumulativeRetentionAmount = 0,
                     CourseName = roundCourse.Course.CourseName,
                     InvoiceHours = invoiceHours.Where(invoice => invoice.Cumilative <= toHours).Select(invh => invh.CompletedHours).ToArray(),
@@ -636,7 +634,7 @@ namespace BRARERIX.Service.Transaction.Invoice
 
             // Earlier invoice details of these trainees, restricted to courses with CourseType
             // above 0, each flagged by whether the trainee already has an adjustment.
-            var invoiceDetails = invoiceDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > 0)
+            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo) && x.InvoiceStatus.Batch.RoundCourse.Course.CourseType > (int)CourseType.CF)
                                                              .Select(t => t)
                                                              .ToDictionary(t => t, t =>
                                                                      {
@@ -699,7 +697,7 @@ namespace BRARERIX.Service.Transaction.Invoice
                 .Where(x => x.WithDrawnDate != null
                 && (x.WithDrawnCause != 9 && x.WithDrawnCause != 10) && x.LastAttendanceDate <= invoiceLastDate).Select(x => x.TraineeNo);
 
-            var invoiceDetails = invoiceDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo))
+            var invoiceDetails = invoiceStatusDetailRepository.Table.Where(x => traineeNos.Contains(x.TraineeNo))
                                                              .Select(t => t)
                                                              .ToDictionary(t => t, t =>
                                                              {
@@ -884,7 +882,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             // coordinator details. Lists are copied so that deletes do not disturb enumeration.
             foreach (var invoiceDetail in model.InvoiceStatusDetails.ToList())
             {
-                invoiceDetailRepository.Delete(invoiceDetail);
+                invoiceStatusDetailRepository.Delete(invoiceDetail);
             }
 
             if (model.InvoiceStatusExtend != null)
@@ -1033,23 +1031,23 @@ namespace BRARERIX.Service.Transaction.Invoice
             {
                 throw new ArgumentNullException("InvoiceStatusDetail");
             }
-            invoiceDetailRepository.Delete(model);
+            invoiceStatusDetailRepository.Delete(model);
         }
 
         public void DeleteInvoiceStatusDetailByInvoiceStatusId(int invoiceStatusId)
         {
             // Deletes while iterating a live query. Whether that works depends on the repository,
             // because nothing copies the results to a list first.
-            var invoiceStatusDetails = invoiceDetailRepository.GetAll().Where(x => x.InvoiceStatusId == invoiceStatusId);
+            var invoiceStatusDetails = invoiceStatusDetailRepository.GetAll().Where(x => x.InvoiceStatusId == invoiceStatusId);
             foreach (var invoiceStatusDetail in invoiceStatusDetails)
             {
-                invoiceDetailRepository.Delete(invoiceStatusDetail);
+                invoiceStatusDetailRepository.Delete(invoiceStatusDetail);
             }
         }
 
         public IQueryable<InvoiceStatusDetail> GetAllIvoicesDetail()
         {
-            return invoiceDetailRepository.Table.Select(invoiceDetail => invoiceDetail);
+            return invoiceStatusDetailRepository.Table.Select(invoiceDetail => invoiceDetail);
         }
 
         public void DeleteInvoiceStatusDetail(InvoiceStatusExtend model)
