@@ -11,36 +11,33 @@ namespace BRARERIX.Service.Transaction.Career
     /// </summary>
     public class TraineesSkillKeywordService : ITraineesSkillKeywordService
     {
-        /// <summary>
-        /// Despite its name, this repository holds SkillKeyword records.
-        /// </summary>
-        private IRepository<SkillKeyword> roundRepository;
+        private IRepository<SkillKeyword> skillKeywordRepository;
         private IRepository<TraineeKeySkill> traineeKeySkillRepository;
 
-        public TraineesSkillKeywordService(IRepository<SkillKeyword> roundRepository,
+        public TraineesSkillKeywordService(IRepository<SkillKeyword> skillKeywordRepository,
                                     IRepository<TraineeKeySkill> traineeKeySkillRepository)
         {
-            this.roundRepository = roundRepository;
+            this.skillKeywordRepository = skillKeywordRepository;
             this.traineeKeySkillRepository = traineeKeySkillRepository;
         }
 
         public IQueryable<SkillKeyword> GetAll()
         {
-            return roundRepository.GetAll();
+            return skillKeywordRepository.GetAll();
         }
         public SkillKeyword GetById(int id)
         {
             if (id == 0)
                 return null;
 
-            return roundRepository.GetById(id);
+            return skillKeywordRepository.GetById(id);
         }
         public void Insert(SkillKeyword model)
         {
             if (model == null)
                 throw new ArgumentNullException("SkillKeyword");
 
-            roundRepository.Insert(model);
+            skillKeywordRepository.Insert(model);
         }
         /// <summary>
         /// Bulk insert that keeps keywords unique by text: new ones are stored and existing ones
@@ -57,16 +54,16 @@ namespace BRARERIX.Service.Transaction.Career
                 // throws here.
                 item.KeyWord = item.KeyWord.Trim();
                 // The lookup runs once per item, so a list of n keywords issues n queries.
-                var validate = roundRepository.GetAll().Where(x => x.KeyWord == item.KeyWord).FirstOrDefault();
-                if (validate == null)
+                var existing = skillKeywordRepository.GetAll().Where(x => x.KeyWord == item.KeyWord).FirstOrDefault();
+                if (existing == null)
                 {
-                    roundRepository.Insert(item);
+                    skillKeywordRepository.Insert(item);
                 }
                 else 
                 {
                     // Copies the stored Id onto the item instead of inserting it again, so callers
                     // can link trainees to the existing keyword.
-                    item.Id = validate.Id;
+                    item.Id = existing.Id;
                 }
             }
         }
@@ -76,7 +73,7 @@ namespace BRARERIX.Service.Transaction.Career
             if (model == null)
                 throw new ArgumentNullException("SkillKeyword");
 
-            roundRepository.Update(model);
+            skillKeywordRepository.Update(model);
         }
 
         public void Delete(SkillKeyword model)
@@ -84,7 +81,7 @@ namespace BRARERIX.Service.Transaction.Career
             if (model == null)
                 throw new ArgumentNullException("SkillKeyword");
 
-            roundRepository.Delete(model);
+            skillKeywordRepository.Delete(model);
         }
 
         #region TraineeKeySkill
