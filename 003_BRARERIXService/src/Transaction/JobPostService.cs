@@ -18,9 +18,9 @@ namespace BRARERIX.Service.Transaction
         private IRepository<JobPost> jobPostRepository;
         private IRepository<JobPostTrainee> jobPostTraineeRepository;
 
-        public JobPostService(IRepository<JobPost> traineeRepository, IRepository<JobPostTrainee> jobPostTraineeRepository)
+        public JobPostService(IRepository<JobPost> jobPostRepository, IRepository<JobPostTrainee> jobPostTraineeRepository)
         {
-            this.jobPostRepository = traineeRepository;
+            this.jobPostRepository = jobPostRepository;
             this.jobPostTraineeRepository = jobPostTraineeRepository;
         }
 
