@@ -39,8 +39,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             {
                 return data;
             }
-            var time = data.Where(b => !b.Deleted && tspIds.Contains(b.Batch.TrainingServiceProviderId));
-            return time;
+            return data.Where(b => !b.Deleted && tspIds.Contains(b.Batch.TrainingServiceProviderId));
 
         }
         public ReviewClass GetById(long id)
