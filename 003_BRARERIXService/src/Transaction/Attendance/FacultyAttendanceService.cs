@@ -92,8 +92,8 @@ namespace BRARERIX.Service.Transaction.Attendance
         public List<FacultyAttendance> CalculateFacultyAttendance(DateTime date, int batchId, List<BatchFacultyAttendance> batchFacultyAttendances)
         {
             List<RawAttendance> rawAttendances = rawAttendanceRepository.Table.Where(x => x.AttendanceDate == date && x.BatchId == batchId).ToList();
-            var _processedraw=(from _facultyAttendances in rawAttendances
-                               select new { _facultyAttendances.Id, _facultyAttendances.TraineeNo, _facultyAttendances.Name,_facultyAttendances.FacultyId, _facultyAttendances.classScheduleId, _facultyAttendances.InTime, _facultyAttendances.OutTime ,_facultyAttendances.GraceInTime,_facultyAttendances.DateOnly, AttendanceDate = _facultyAttendances.AttendanceDate, }).GroupBy(x => new { x.Id,x.TraineeNo, x.Name,x.FacultyId, x.classScheduleId, x.InTime, x.OutTime,x.GraceInTime, x.DateOnly }, (key, attendances) => new
+            var processedRaw=(from rawAttendance in rawAttendances
+                               select new { rawAttendance.Id, rawAttendance.TraineeNo, rawAttendance.Name,rawAttendance.FacultyId, rawAttendance.classScheduleId, rawAttendance.InTime, rawAttendance.OutTime ,rawAttendance.GraceInTime,rawAttendance.DateOnly, AttendanceDate = rawAttendance.AttendanceDate, }).GroupBy(x => new { x.Id,x.TraineeNo, x.Name,x.FacultyId, x.classScheduleId, x.InTime, x.OutTime,x.GraceInTime, x.DateOnly }, (key, attendances) => new
                                {
                                    key.Id,
                                    key.TraineeNo,
@@ -105,7 +105,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                                    outTime = attendances.Where(x => x.AttendanceDate <= (new DateTime(x.AttendanceDate.Year, x.AttendanceDate.Month, x.AttendanceDate.Day, Convert.ToInt32(key.OutTime.Split(':')[0]), Convert.ToInt32(key.OutTime.Split(':')[1]), 0)).AddHours(1)).Max(ax => (DateTime?)ax.AttendanceDate),
                                }).Select(x=>new{x.Id,x.TraineeNo,x.Name,x.FacultyId,x.classScheduleId,x.inTime ,x.outTime});
 
-            List<FacultyAttendance> faculties = _processedraw.Select(x => new FacultyAttendance { ClassScheduleId = x.classScheduleId,  AttendenceEntryTime = (x.inTime), AttendaceOutTime = x.outTime,BatchFacultyId = x.Id, BatchFaculty = new BatchFaculty { Faculty = new Trainee {TraineeNo=x.TraineeNo, Name = x.Name, Id = x.FacultyId } }, AttendanceStatus = 0}).ToList();
+            List<FacultyAttendance> faculties = processedRaw.Select(x => new FacultyAttendance { ClassScheduleId = x.classScheduleId,  AttendenceEntryTime = x.inTime, AttendaceOutTime = x.outTime,BatchFacultyId = x.Id, BatchFaculty = new BatchFaculty { Faculty = new Trainee {TraineeNo=x.TraineeNo, Name = x.Name, Id = x.FacultyId } }, AttendanceStatus = (int)AttendanceStatus.Present}).ToList();
 
             List<BatchFaculty> batchFacultys = batchFacultyRepository.Table.Include(x => x.Faculty).Include(x => x.BatchFacultyShift).Include(x => x.Faculty.ApplicationUser).Where(x => x.BatchId == batchId).ToList();
 
@@ -161,17 +161,17 @@ namespace BRARERIX.Service.Transaction.Attendance
                 return (int)AttendanceStatus.Absent;
             }
 
-            var temp = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01).AddMinutes(Convert.ToInt32(graceTime));
-            var temp1 = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 00);
+            var inTimeGrace = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01).AddMinutes(graceTime);
+            var outTimeGrace = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 00);
 
-            if (DateTime.Now > temp1)
+            if (DateTime.Now > outTimeGrace)
             {
-                return inTime != null && outTime != null ? (inTime < temp && outTime >= temp1) ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent : (int)AttendanceStatus.Absent;
+                return inTime != null && outTime != null ? (inTime < inTimeGrace && outTime >= outTimeGrace) ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent : (int)AttendanceStatus.Absent;
 
             }
             else
             {
-                return inTime == null ? (int)AttendanceStatus.Absent : inTime < temp ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent;
+                return inTime == null ? (int)AttendanceStatus.Absent : inTime < inTimeGrace ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent;
 
             }
 
