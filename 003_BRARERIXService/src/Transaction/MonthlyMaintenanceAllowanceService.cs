@@ -202,7 +202,7 @@ namespace BRARERIX.Service.Transaction
         {
             DateTime from = fromDate.Date;
             DateTime to = toDate.Date.AddDays(1);
-            int[] presentStatus = { 0, 5 };
+            int[] presentStatus = { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
             var running = traineeBatches.Where(tb => !tb.Deleted && tb.CurrentBatch
                     && tb.Batch.ClassSchedules.Any(cs => !cs.Deleted && cs.ActualDate >= from && cs.ActualDate < to))
                 .Include(tb => tb.Trainee)
@@ -235,7 +235,7 @@ namespace BRARERIX.Service.Transaction
             int prevMonthDifference = 0;
             // The walk is driven by trainees found on the mmaDate invoice, not by the traineeIds
             // argument.
-            foreach (int trainee in alreadyIds)
+            foreach (int traineeId in alreadyIds)
             {
                 bool doRun = true;
                 // The walk goes back one month per pass and stops at the first month with no line
@@ -250,12 +250,12 @@ namespace BRARERIX.Service.Transaction
                     int prevYear = mmaDate.Date.AddMonths(prevMonthDifference).Year;
                     // The match uses month and year only, so any invoice day within that month
                     // counts.
-                    var mmasss = mmaTraineeRepository.Search(x => x.MmaInvoice.MmaDate.Month == prevMonth && x.MmaInvoice.MmaDate.Year == prevYear && x.TraineeId == trainee).ToList();
-                    if (mmasss.Any())
+                    var prevMonthLines = mmaTraineeRepository.Search(x => x.MmaInvoice.MmaDate.Month == prevMonth && x.MmaInvoice.MmaDate.Year == prevYear && x.TraineeId == traineeId).ToList();
+                    if (prevMonthLines.Any())
                     {
                         // If a month has several lines for the trainee, only the first one
                         // returned is copied.
-                        MmaTrainee prevMmaTrainee = mmasss.FirstOrDefault();
+                        MmaTrainee prevMmaTrainee = prevMonthLines.FirstOrDefault();
                         var insertFreshMmaTrainee = new MmaTrainee
                         {
                             RoundId = prevMmaTrainee.RoundId,
