@@ -14,6 +14,7 @@ namespace BRARERIX.Service.Transaction
     using BRARERIX.Service.Participant;
     using System.Web;
     using BRARERIX.Entity.ApplicationSetup;
+    using BRARERIX.Entity.Transaction.Attendance;
 
     public class TraineeWithdrawlService : ITraineeWithdrawlService
     {
@@ -51,7 +52,7 @@ namespace BRARERIX.Service.Transaction
                        .Include(x => x.TraineeBatch.Batch.RoundCourse.Course)
                        .Where(x => !x.Deleted);
             else
-                return traineeWithdrawlRepository.Table.Where(x=>!x.Deleted); ;
+                return traineeWithdrawlRepository.Table.Where(x=>!x.Deleted);
 
         }
         /// <summary>
@@ -106,9 +107,9 @@ namespace BRARERIX.Service.Transaction
             var traineeBatch = traineeBatchService.GetById(model.TraineeBatchId);
             // These causes are worded as "Withheld" and every other cause as "Withdrawn"; the set
             // matches what Withheld() returns.
-            int[] smstypes = new int[] { 6, 12, 13, 15 };
+            int[] withheldCauses = new int[] { 6, 12, 13, 15 };
             var message = string.Format("Trainee Id: {0} and Name : {1}. {2} on {3} due to {4}."
-               , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name, smstypes.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
+               , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name, withheldCauses.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
             // Only the first number of a comma-separated list is used, and a leading plus sign is
             // dropped so the result can be parsed as a whole number.
             var mobileNumber = traineeBatch.Trainee.MobilNo.Replace("+", "").Split(',')[0];
@@ -138,9 +139,9 @@ namespace BRARERIX.Service.Transaction
             if (!model.Deleted)
             {
                 var traineeBatch = traineeBatchService.GetById(model.TraineeBatchId);
-                int[] smstypes = new int[] { 6, 12, 13, 15 };
+                int[] withheldCauses = new int[] { 6, 12, 13, 15 };
                 var message = string.Format("Trainee Id: {0} and Name : {1}. {2} on {3} due to {4}."
-                   , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name.Trim(), smstypes.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
+                   , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name.Trim(), withheldCauses.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
                 var mobileNumber = traineeBatch.Trainee.MobilNo.Replace("+", "").Split(',')[0];
                 mobileNumber = mobileNumber.Length == 11 ? "88" + mobileNumber : mobileNumber.Length == 10 ? "880" + mobileNumber : mobileNumber;
                 SmsTransaction smsModel = new SmsTransaction
@@ -173,9 +174,9 @@ namespace BRARERIX.Service.Transaction
                 var traineeBatch = traineeBatchService.GetById(model.TraineeBatchId);
                 var mobileNumber = traineeBatch.Trainee.MobilNo.Replace("+", "").Split(',')[0];
                 mobileNumber = mobileNumber.Length == 11 ? "88" + mobileNumber : mobileNumber.Length == 10 ? "880" + mobileNumber : mobileNumber;
-                int[] smstypes = new int[] { 6, 12, 13, 15 };
+                int[] withheldCauses = new int[] { 6, 12, 13, 15 };
                 var message = string.Format("Trainee Id: {0} and Name : {1}. {2} on {3} due to {4}."
-                   , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name.Trim(), smstypes.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
+                   , traineeBatch.Trainee.TraineeNo, traineeBatch.Trainee.Name.Trim(), withheldCauses.Contains(model.WithDrawlCause) ? "Withheld" : "Withdrawn", model.WithDrawlDate.ToString("dd/MM/yyyy"), model.Note.ToLower().Replace("due to", ""));
 
                 SmsTransaction smsModel = new SmsTransaction
                 {
@@ -290,7 +291,7 @@ namespace BRARERIX.Service.Transaction
             //The table of Daily attendance is used to mark it as continuing.
             //If No trainee  have  daily attendance to search or present after WithDrawlDate then it should not be shown on this page
             //Only available trainee based on daily attendance and withdrawn cause for continued trainee are shown.
-            var attendanceStatus = new int[] { 0,5 };
+            var attendanceStatus = new int[] { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
             // Counts only attendance rows whose status is 0 or 5 and whose class was actually held
             // on or after the withdrawal date.
             query = query.Where(x => x.TraineeBatch.DailyAttendances.Where(y => attendanceStatus.Contains(y.AttendanceStatus) && y.ClassSchedule.AcutalDateByTsp >= x.WithDrawlDate).Any());
