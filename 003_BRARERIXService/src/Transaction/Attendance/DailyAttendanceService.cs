@@ -132,7 +132,7 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public List<DailyAttendance> GetAbsentTraineeByBatch(int BatchId)
         {
-            int[] absentIds = { 1, 6 };
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
             // Status 2 rows are kept whatever their Deleted flag.
             return GetAll().Where(abs => abs.ClassSchedule.BatchId == BatchId).ToList().Where(abs => (!abs.Deleted && absentIds.Contains(abs.AttendanceStatus)) || abs.AttendanceStatus == 2).ToList();
 
@@ -247,7 +247,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             {
                 collection = collection.Where(da => da.TraineeBatch.Batch.TrainingServiceProviderId == tspId);
             }
-            int[] absentIds = { 1, 6 };
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
             // Statuses 1 (absent) and 6 (grace+leave) count as absent here; status 5 (grace) does
             // not.
             collection = collection.Where(da => absentIds.Contains(da.AttendanceStatus));
@@ -324,7 +324,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             // makes a punch at exactly shift start plus grace still count as on time. Example:
             // shift "09:00" with grace 10 gives 09:10:01.
             DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
-                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(graceTime);
 
             // The out-time threshold uses the in-punch's date, so a shift that ends after midnight
             // compares against the wrong day.
@@ -535,7 +535,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             // Seconds set to 1 lets a punch at exactly shift start plus grace count as on time.
             // Example: "08:30" with grace 15 gives 08:45:01.
             DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
-                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(graceTime);
 
             DateTime outTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
                 Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
@@ -725,7 +725,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         private string CalculateRemarks(int attendanceStatus)
         {
             string remarkText = string.Empty;
-            if (attendanceStatus == 5)
+            if (attendanceStatus == (int)AttendanceStatus.Late)
                 remarkText = "Late";
 
             return remarkText;
@@ -870,7 +870,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                 dailyAttendanceLists.Add(new DailyAttendance
                 {
                     ClassDate = item.ClassDate,
-                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00" ? 0 : 1,
+                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00" ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent,
                     Remark = string.Empty,
                     AttendenceEntryTime = item.AttendanceDateInTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00") ? item.AttendanceDateInTime : null,
                     AttendaceOutTime = item.AttendanceDateOutTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateOutTime) != "00:00:00") ? item.AttendanceDateOutTime : null,
@@ -958,7 +958,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                     dailyAttendanceLists.Add(new DailyAttendance
                     {
                         ClassDate = day,
-                        AttendanceStatus = own.Any() ? 0 : 1,
+                        AttendanceStatus = own.Any() ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent,
                         Remark = string.Empty,
                         AttendenceEntryTime = own.Any() ? own.Min(x => x.AttendanceDate) : (DateTime?)null,
                         AttendaceOutTime = own.Any() ? own.Max(x => x.AttendanceDate) : (DateTime?)null,
