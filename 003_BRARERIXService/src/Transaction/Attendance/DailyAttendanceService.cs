@@ -840,32 +840,26 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public List<DailyAttendance> ViewRawAttendance(HashSet<int> traineeIds, DateTime? actualDate, DateTime? toActualDate)
         {
-            // This query is never read afterwards; the grouping below queries the repository
-            // again.
-            var t = rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId));
-            if (actualDate != null)
-                t = t.Where(x => x.DateOnly == actualDate);
-
             // With actualDate set and no toActualDate, every punch from actualDate on is taken.
             // The cross join with trainees, then Distinct, gives one key per trainee per punch
             // day. The left join and grouping then take the earliest punch as in-time and the
             // latest as out-time.
-            var g = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
+            var traineeDays = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
                 .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
                 .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
                   trainee => new { TraineeId = trainee.Id, Day = trainee.Day, Month = trainee.Month, Year = trainee.Year },
                   rawAttendance => new { TraineeId = rawAttendance.TraineeId, Day = rawAttendance.AttendanceDate.Day, Month = rawAttendance.AttendanceDate.Month, Year = rawAttendance.AttendanceDate.Year },
-                  (trainee, rawAttendance) => new { trainee, _rawAttendance = rawAttendance })
-                .SelectMany(b => b._rawAttendance.DefaultIfEmpty(),
-                  (b, rawAttendance) => new { b, rawAttendance })
-                .Select(b2 => new { b2, attendanceDateTime = b2.rawAttendance == null ? new DateTime(b2.b.trainee.Year, b2.b.trainee.Month, b2.b.trainee.Day) : b2.rawAttendance.AttendanceDate })
-                .Where(b3 => traineeIds.Contains(b3.b2.b.trainee.Id))
-                .GroupBy(b4 => new { TraineeId = b4.b2.b.trainee.Id, b4.b2.b.trainee.Day, b4.b2.b.trainee.Month, b4.b2.b.trainee.Year, cday = b4.attendanceDateTime.Day, cmonth = b4.attendanceDateTime.Month, cyear = b4.attendanceDateTime.Year },
-                  b5 => new { AttendanceDate = b5.b2.rawAttendance == null ? new DateTime(b5.b2.b.trainee.Year, b5.b2.b.trainee.Month, b5.b2.b.trainee.Day) : b5.b2.rawAttendance.AttendanceDate })
-                .Select(ii => new { TraineeId = ii.Key.TraineeId, AttendanceDateInTime = ii.Min(x => (DateTime?)x.AttendanceDate), AttendanceDateOutTime = ii.Max(x => (DateTime?)x.AttendanceDate), ClassDate = (new DateTime(ii.Key.cyear, ii.Key.cmonth, ii.Key.cday)) });
+                  (trainee, rawAttendances) => new { trainee, rawAttendances })
+                .SelectMany(joined => joined.rawAttendances.DefaultIfEmpty(),
+                  (joined, rawAttendance) => new { joined, rawAttendance })
+                .Select(row => new { row, attendanceDateTime = row.rawAttendance == null ? new DateTime(row.joined.trainee.Year, row.joined.trainee.Month, row.joined.trainee.Day) : row.rawAttendance.AttendanceDate })
+                .Where(x => traineeIds.Contains(x.row.joined.trainee.Id))
+                .GroupBy(x => new { TraineeId = x.row.joined.trainee.Id, x.row.joined.trainee.Day, x.row.joined.trainee.Month, x.row.joined.trainee.Year, cday = x.attendanceDateTime.Day, cmonth = x.attendanceDateTime.Month, cyear = x.attendanceDateTime.Year },
+                  x => new { AttendanceDate = x.row.rawAttendance == null ? new DateTime(x.row.joined.trainee.Year, x.row.joined.trainee.Month, x.row.joined.trainee.Day) : x.row.rawAttendance.AttendanceDate })
+                .Select(day => new { TraineeId = day.Key.TraineeId, AttendanceDateInTime = day.Min(x => (DateTime?)x.AttendanceDate), AttendanceDateOutTime = day.Max(x => (DateTime?)x.AttendanceDate), ClassDate = (new DateTime(day.Key.cyear, day.Key.cmonth, day.Key.cday)) });
 
             List<DailyAttendance> dailyAttendanceLists = new List<DailyAttendance>();
-            foreach (var item in g.ToList())
+            foreach (var item in traineeDays.ToList())
             {
                 dailyAttendanceLists.Add(new DailyAttendance
                 {
