@@ -313,7 +313,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         /// </summary>
         private int CalculateStatusDisplay(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
         {
-            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+            var attendanceCalculationMethod = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
 
             if (!inTime.HasValue)
             {
@@ -332,9 +332,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
 
 
-            if (attendanceCalculationMethodName.Name == "Any Time")
+            if (attendanceCalculationMethod.Name == "Any Time")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
                     // With CalculateTime false there is no time to judge, so an in-punch counts as
                     // on time, as when no time is required.
@@ -361,9 +361,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 }
             }
 
-            if (attendanceCalculationMethodName.Name == "Required Both")
+            if (attendanceCalculationMethod.Name == "Required Both")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
 
                     // Before the shift end on the current clock, only the in-punch is judged, so a
@@ -438,7 +438,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                 // time.
                 return 0; //0-> On time
             }
-            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            else if (attendanceCalculationMethod.Name == "Required InTime" && attendanceCalculationMethod.IsTimeRequired)
             {
                 if (CalculateTime)
                 {
@@ -525,7 +525,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         /// </summary>
         private int CalculateStatus(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
         {
-            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+            var attendanceCalculationMethod = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
 
             if (!inTime.HasValue)
             {
@@ -541,9 +541,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
 
 
-            if (attendanceCalculationMethodName.Name == "Any Time")
+            if (attendanceCalculationMethod.Name == "Any Time")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
                     if (CalculateTime)
                     {
@@ -567,9 +567,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 }
             }
 
-            if (attendanceCalculationMethodName.Name == "Required Both")
+            if (attendanceCalculationMethod.Name == "Required Both")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
 
                     // The outcome depends on DateTime.Now. The same punches give 0 or 5 before the
@@ -641,7 +641,7 @@ namespace BRARERIX.Service.Transaction.Attendance
 
                 return 0; //0-> On time
             }
-            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            else if (attendanceCalculationMethod.Name == "Required InTime" && attendanceCalculationMethod.IsTimeRequired)
             {
                 if (CalculateTime)
                 {
