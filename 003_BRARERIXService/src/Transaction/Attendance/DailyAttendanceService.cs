@@ -132,7 +132,7 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public List<DailyAttendance> GetAbsentTraineeByBatch(int BatchId)
         {
-            int[] absentIds = { 1, 6 };
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
             // Status 2 rows are kept whatever their Deleted flag.
             return GetAll().Where(abs => abs.ClassSchedule.BatchId == BatchId).ToList().Where(abs => (!abs.Deleted && absentIds.Contains(abs.AttendanceStatus)) || abs.AttendanceStatus == 2).ToList();
 
@@ -247,7 +247,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             {
                 collection = collection.Where(da => da.TraineeBatch.Batch.TrainingServiceProviderId == tspId);
             }
-            int[] absentIds = { 1, 6 };
+            int[] absentIds = { (int)AttendanceStatus.Absent, (int)AttendanceStatus.Incomplete };
             // Statuses 1 (absent) and 6 (grace+leave) count as absent here; status 5 (grace) does
             // not.
             collection = collection.Where(da => absentIds.Contains(da.AttendanceStatus));
@@ -313,7 +313,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         /// </summary>
         private int CalculateStatusDisplay(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
         {
-            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+            var attendanceCalculationMethod = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
 
             if (!inTime.HasValue)
             {
@@ -324,7 +324,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             // makes a punch at exactly shift start plus grace still count as on time. Example:
             // shift "09:00" with grace 10 gives 09:10:01.
             DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
-                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(graceTime);
 
             // The out-time threshold uses the in-punch's date, so a shift that ends after midnight
             // compares against the wrong day.
@@ -332,9 +332,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
 
 
-            if (attendanceCalculationMethodName.Name == "Any Time")
+            if (attendanceCalculationMethod.Name == "Any Time")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
                     // With CalculateTime false there is no time to judge, so an in-punch counts as
                     // on time, as when no time is required.
@@ -361,9 +361,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 }
             }
 
-            if (attendanceCalculationMethodName.Name == "Required Both")
+            if (attendanceCalculationMethod.Name == "Required Both")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
 
                     // Before the shift end on the current clock, only the in-punch is judged, so a
@@ -438,7 +438,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                 // time.
                 return 0; //0-> On time
             }
-            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            else if (attendanceCalculationMethod.Name == "Required InTime" && attendanceCalculationMethod.IsTimeRequired)
             {
                 if (CalculateTime)
                 {
@@ -525,7 +525,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         /// </summary>
         private int CalculateStatus(int calculationMethod, bool CalculateTime, int? MinimumTime, int TotalTime, string shiftInTime, string shiftOutTime, int graceTime, DateTime? inTime, DateTime? outTime)
         {
-            var attendanceCalculationMethodName = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
+            var attendanceCalculationMethod = GetAllAttendanceCalculationMethods().Where(x => x.Id == calculationMethod).FirstOrDefault();
 
             if (!inTime.HasValue)
             {
@@ -535,15 +535,15 @@ namespace BRARERIX.Service.Transaction.Attendance
             // Seconds set to 1 lets a punch at exactly shift start plus grace count as on time.
             // Example: "08:30" with grace 15 gives 08:45:01.
             DateTime inTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
-                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(Convert.ToInt32(graceTime));
+                Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 1).AddMinutes(graceTime);
 
             DateTime outTimeGrace = new DateTime(inTime.Value.Year, inTime.Value.Month, inTime.Value.Day,
                 Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0);
 
 
-            if (attendanceCalculationMethodName.Name == "Any Time")
+            if (attendanceCalculationMethod.Name == "Any Time")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
                     if (CalculateTime)
                     {
@@ -567,9 +567,9 @@ namespace BRARERIX.Service.Transaction.Attendance
                 }
             }
 
-            if (attendanceCalculationMethodName.Name == "Required Both")
+            if (attendanceCalculationMethod.Name == "Required Both")
             {
-                if (attendanceCalculationMethodName.IsTimeRequired)
+                if (attendanceCalculationMethod.IsTimeRequired)
                 {
 
                     // The outcome depends on DateTime.Now. The same punches give 0 or 5 before the
@@ -641,7 +641,7 @@ namespace BRARERIX.Service.Transaction.Attendance
 
                 return 0; //0-> On time
             }
-            else if (attendanceCalculationMethodName.Name == "Required InTime" && attendanceCalculationMethodName.IsTimeRequired)
+            else if (attendanceCalculationMethod.Name == "Required InTime" && attendanceCalculationMethod.IsTimeRequired)
             {
                 if (CalculateTime)
                 {
@@ -725,7 +725,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         private string CalculateRemarks(int attendanceStatus)
         {
             string remarkText = string.Empty;
-            if (attendanceStatus == 5)
+            if (attendanceStatus == (int)AttendanceStatus.Late)
                 remarkText = "Late";
 
             return remarkText;
@@ -840,37 +840,31 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public List<DailyAttendance> ViewRawAttendance(HashSet<int> traineeIds, DateTime? actualDate, DateTime? toActualDate)
         {
-            // This query is never read afterwards; the grouping below queries the repository
-            // again.
-            var t = rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId));
-            if (actualDate != null)
-                t = t.Where(x => x.DateOnly == actualDate);
-
             // With actualDate set and no toActualDate, every punch from actualDate on is taken.
             // The cross join with trainees, then Distinct, gives one key per trainee per punch
             // day. The left join and grouping then take the earliest punch as in-time and the
             // latest as out-time.
-            var g = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
+            var traineeDays = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
                 .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
                 .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
                   trainee => new { TraineeId = trainee.Id, Day = trainee.Day, Month = trainee.Month, Year = trainee.Year },
                   rawAttendance => new { TraineeId = rawAttendance.TraineeId, Day = rawAttendance.AttendanceDate.Day, Month = rawAttendance.AttendanceDate.Month, Year = rawAttendance.AttendanceDate.Year },
-                  (trainee, rawAttendance) => new { trainee, _rawAttendance = rawAttendance })
-                .SelectMany(b => b._rawAttendance.DefaultIfEmpty(),
-                  (b, rawAttendance) => new { b, rawAttendance })
-                .Select(b2 => new { b2, attendanceDateTime = b2.rawAttendance == null ? new DateTime(b2.b.trainee.Year, b2.b.trainee.Month, b2.b.trainee.Day) : b2.rawAttendance.AttendanceDate })
-                .Where(b3 => traineeIds.Contains(b3.b2.b.trainee.Id))
-                .GroupBy(b4 => new { TraineeId = b4.b2.b.trainee.Id, b4.b2.b.trainee.Day, b4.b2.b.trainee.Month, b4.b2.b.trainee.Year, cday = b4.attendanceDateTime.Day, cmonth = b4.attendanceDateTime.Month, cyear = b4.attendanceDateTime.Year },
-                  b5 => new { AttendanceDate = b5.b2.rawAttendance == null ? new DateTime(b5.b2.b.trainee.Year, b5.b2.b.trainee.Month, b5.b2.b.trainee.Day) : b5.b2.rawAttendance.AttendanceDate })
-                .Select(ii => new { TraineeId = ii.Key.TraineeId, AttendanceDateInTime = ii.Min(x => (DateTime?)x.AttendanceDate), AttendanceDateOutTime = ii.Max(x => (DateTime?)x.AttendanceDate), ClassDate = (new DateTime(ii.Key.cyear, ii.Key.cmonth, ii.Key.cday)) });
+                  (trainee, rawAttendances) => new { trainee, rawAttendances })
+                .SelectMany(joined => joined.rawAttendances.DefaultIfEmpty(),
+                  (joined, rawAttendance) => new { joined, rawAttendance })
+                .Select(row => new { row, attendanceDateTime = row.rawAttendance == null ? new DateTime(row.joined.trainee.Year, row.joined.trainee.Month, row.joined.trainee.Day) : row.rawAttendance.AttendanceDate })
+                .Where(x => traineeIds.Contains(x.row.joined.trainee.Id))
+                .GroupBy(x => new { TraineeId = x.row.joined.trainee.Id, x.row.joined.trainee.Day, x.row.joined.trainee.Month, x.row.joined.trainee.Year, cday = x.attendanceDateTime.Day, cmonth = x.attendanceDateTime.Month, cyear = x.attendanceDateTime.Year },
+                  x => new { AttendanceDate = x.row.rawAttendance == null ? new DateTime(x.row.joined.trainee.Year, x.row.joined.trainee.Month, x.row.joined.trainee.Day) : x.row.rawAttendance.AttendanceDate })
+                .Select(day => new { TraineeId = day.Key.TraineeId, AttendanceDateInTime = day.Min(x => (DateTime?)x.AttendanceDate), AttendanceDateOutTime = day.Max(x => (DateTime?)x.AttendanceDate), ClassDate = (new DateTime(day.Key.cyear, day.Key.cmonth, day.Key.cday)) });
 
             List<DailyAttendance> dailyAttendanceLists = new List<DailyAttendance>();
-            foreach (var item in g.ToList())
+            foreach (var item in traineeDays.ToList())
             {
                 dailyAttendanceLists.Add(new DailyAttendance
                 {
                     ClassDate = item.ClassDate,
-                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00" ? 0 : 1,
+                    AttendanceStatus = item.AttendanceDateInTime != null && string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00" ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent,
                     Remark = string.Empty,
                     AttendenceEntryTime = item.AttendanceDateInTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateInTime) != "00:00:00") ? item.AttendanceDateInTime : null,
                     AttendaceOutTime = item.AttendanceDateOutTime != null && (string.Format("{0:HH:mm:ss}", item.AttendanceDateOutTime) != "00:00:00") ? item.AttendanceDateOutTime : null,
@@ -958,7 +952,7 @@ namespace BRARERIX.Service.Transaction.Attendance
                     dailyAttendanceLists.Add(new DailyAttendance
                     {
                         ClassDate = day,
-                        AttendanceStatus = own.Any() ? 0 : 1,
+                        AttendanceStatus = own.Any() ? (int)AttendanceStatus.Present : (int)AttendanceStatus.Absent,
                         Remark = string.Empty,
                         AttendenceEntryTime = own.Any() ? own.Min(x => x.AttendanceDate) : (DateTime?)null,
                         AttendaceOutTime = own.Any() ? own.Max(x => x.AttendanceDate) : (DateTime?)null,
