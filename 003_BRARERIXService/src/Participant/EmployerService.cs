@@ -30,8 +30,7 @@ namespace BRARERIX.Service.Participant
         public Organization GetById(int id)
         {
             if (id == 0) return null;
-            var organization = _organizationRepository.GetById(id);
-            return organization;
+            return _organizationRepository.GetById(id);
         }
         public void Insert(Organization model)
         {
@@ -64,8 +63,8 @@ namespace BRARERIX.Service.Participant
             // The ordering is required, because Entity Framework rejects Skip on an unordered
             // query and PagedList pages with Skip/Take. Sorting by CompanyName also keeps pages
             // stable between requests.
-            IQueryable<Organization> queryableCourses = (predicate != null ? _organizationRepository.Search(predicate) : _organizationRepository.Table).OrderBy(x => x.CompanyName);
-            return new PagedList<Organization>(queryableCourses, pageNo, pageSize);
+            IQueryable<Organization> organizations = (predicate != null ? _organizationRepository.Search(predicate) : _organizationRepository.Table).OrderBy(x => x.CompanyName);
+            return new PagedList<Organization>(organizations, pageNo, pageSize);
         }
         /// <summary>
         /// Never returns null: no match gives an empty new Organization, so callers must check its
@@ -73,11 +72,11 @@ namespace BRARERIX.Service.Participant
         /// </summary>
         public Organization GetByEmail(string email)
         {
-            var users = _organizationRepository.Table.Where(x => x.Email == email);
+            var organizations = _organizationRepository.Table.Where(x => x.Email == email);
             // Any and FirstOrDefault each run a separate query against the store.
-            if (users.Any())
+            if (organizations.Any())
             {
-                return users.FirstOrDefault();
+                return organizations.FirstOrDefault();
             }
 
             return new Organization();
@@ -88,10 +87,10 @@ namespace BRARERIX.Service.Participant
         /// </summary>
         public Organization GetByOrganizationName(string companyName)
         {
-            var users = _organizationRepository.Table.Where(x => x.CompanyName == companyName);
-            if (users.Any())
+            var organizations = _organizationRepository.Table.Where(x => x.CompanyName == companyName);
+            if (organizations.Any())
             {
-                return users.FirstOrDefault();
+                return organizations.FirstOrDefault();
             }
 
             return new Organization();
