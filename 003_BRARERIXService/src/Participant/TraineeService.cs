@@ -192,15 +192,15 @@ namespace BRARERIX.Service.Participant
                 return null;
             }
             // First check if the user is faculty or other. If it is not trainee check for all CM and course and Consultant in DB using query
-            var q = traineeRepository.GetById(id);
-            if (q == null)
+            var trainee = traineeRepository.GetById(id);
+            if (trainee == null)
             {
                 return null;
             }
             // This check reads the TraineeRoles navigation collection on the loaded entity.
-            if(q.TraineeRoles.Where(x=>traineeRoles.Contains(x.RoleName)).Any())
+            if(trainee.TraineeRoles.Where(x=>traineeRoles.Contains(x.RoleName)).Any())
             {
-                return q;
+                return trainee;
             }
             // Provider users get the trainee only if it has a current batch (CurrentBatch == true)
             // under one of their providers. Otherwise they get null, the same as for a missing
@@ -212,15 +212,15 @@ namespace BRARERIX.Service.Participant
                 // Get the trainees of the training provider
                 var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                 // Check that the batch of the trainee in his TrainityServiceProvider 
-                if (q.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch==true).Any())
+                if (trainee.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch==true).Any())
                 {
-                    return q;
+                    return trainee;
                 }
                 return null;
             }
             else
             {
-                return q;
+                return trainee;
             }
         }
 
@@ -235,16 +235,16 @@ namespace BRARERIX.Service.Participant
             // linked membership user id.
             string[] traineeRoles = new string[] { "Faculty", "Consultant", "Center Manager", "Project Authority" };
             // First check if the user is faculty or other. If it is not trainee check for all CM and course and Consultant in DB using query
-             var q = traineeRepository.GetAll().Where(x => x.UserId == id).FirstOrDefault();
-            if(q == null)
+             var trainee = traineeRepository.GetAll().Where(x => x.UserId == id).FirstOrDefault();
+            if(trainee == null)
             {
                 return null;
             }
 
             // Staff roles bypass the provider restriction.
-            if (q.TraineeRoles.Where(x => traineeRoles.Contains(x.RoleName)).Any())
+            if (trainee.TraineeRoles.Where(x => traineeRoles.Contains(x.RoleName)).Any())
             {
-                return q;
+                return trainee;
             }
 
             // Provider users need a current batch under one of their providers. Otherwise the
@@ -256,15 +256,15 @@ namespace BRARERIX.Service.Participant
                 // Get the trainees of the training provider
                 var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                 // Check that the batch of the trainee in his TrainityServiceProvider 
-                if (q.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
+                if (trainee.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
                 {
-                    return q;
+                    return trainee;
                 }
                 return null;
             }
             else
             {
-                return q;
+                return trainee;
             }
         }
 
@@ -320,9 +320,7 @@ namespace BRARERIX.Service.Participant
         {
             // The caller's predicate is applied after the includes and is translated to SQL
             // together with them.
-            var tq = traineeRepository.Table;
-
-            var tb = tq.Include(x => x.PersonalDetail).Include(x => x.Designation).Where(predicate);
+            var trainees = traineeRepository.Table.Include(x => x.PersonalDetail).Include(x => x.Designation).Where(predicate);
             // With checkTsp false, provider users see all trainees matching the predicate.
             if (HttpContext.Current.User.IsInRole("TSP") && checkTsp)
             {
@@ -332,11 +330,11 @@ namespace BRARERIX.Service.Participant
                 var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                 // As in GetAll: non-deleted trainees with any batch, current or not, under the
                 // user's providers.
-                return tb.Where(b => !b.Deleted && b.TraineeBatches.Where(y => tspIds.Contains(y.Batch.TrainingServiceProviderId)).Count() > 0);
+                return trainees.Where(b => !b.Deleted && b.TraineeBatches.Where(y => tspIds.Contains(y.Batch.TrainingServiceProviderId)).Count() > 0);
             }
             else
             {
-                return tb;
+                return trainees;
             }
         }
 
@@ -376,12 +374,12 @@ namespace BRARERIX.Service.Participant
                 .Include(x => x.PersonalDetail.PresentAddressRef).Include(x => x.Designation);
             // Matching runs in memory over the cached trainee list, not in SQL. Trainees with no
             // email are skipped.
-            var trainee = _cacheManager.Get(key, () =>
+            var trainees = _cacheManager.Get(key, () =>
             {
                 return query.ToList();
             }).Where(x => !string.IsNullOrEmpty(x.Email) && x.Email.ToLower() == email);
             // When more than one trainee has the email, the first in the cached list is used.
-            if (trainee.Any())
+            if (trainees.Any())
             {
                 // Provider users get the trainee only if it has a current batch under one of their
                 // providers.
@@ -390,17 +388,17 @@ namespace BRARERIX.Service.Participant
                     var userList = _userService.FindByUserName(HttpContext.Current.User.Identity.Name, 1, 100).ToList();
                     var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                     // Check that the batch of the trainee in his TrainityServiceProvider 
-                    var t = trainee.FirstOrDefault();
-                    if (t.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
+                    var trainee = trainees.FirstOrDefault();
+                    if (trainee.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
                     {
-                        return t;
+                        return trainee;
                     }
                     return null;
 
                 }
                 else
                 {
-                    return trainee.FirstOrDefault();
+                    return trainees.FirstOrDefault();
                 }
             }
 
@@ -429,8 +427,7 @@ namespace BRARERIX.Service.Participant
                         .Include(x => x.PersonalDetail.PresentAddressRef);
                     // A trainee is found only when both the birth date and the trainee number
                     // match.
-                    var t = query.Where(x => x.PersonalDetail.DateofBirth == dateOfBirth && x.TraineeNo == traineeNo).FirstOrDefault();
-                    return t;
+                    return query.Where(x => x.PersonalDetail.DateofBirth == dateOfBirth && x.TraineeNo == traineeNo).FirstOrDefault();
                 });
 
             // The provider check runs on every call, so a cached trainee is still filtered by the
@@ -444,10 +441,9 @@ namespace BRARERIX.Service.Participant
                     var userList = _userService.FindByUserName(HttpContext.Current.User.Identity.Name, 1, 100).ToList();
                     var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                     // Check that the batch of the trainee in his TrainityServiceProvider 
-                    var t = trainee;
-                    if (t.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
+                    if (trainee.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
                     {
-                        return t;
+                        return trainee;
                     }
                     return null;
 
@@ -482,8 +478,7 @@ namespace BRARERIX.Service.Participant
                 query = query.Include(x => x.PersonalDetail)
                     .Include(x => x.PersonalDetail.ParmanentAddressRef)
                     .Include(x => x.PersonalDetail.PresentAddressRef);
-                var t = query.Where(x => x.TraineeNo == traineeNo).FirstOrDefault();
-                return t;
+                return query.Where(x => x.TraineeNo == traineeNo).FirstOrDefault();
             });
 
            
@@ -495,10 +490,9 @@ namespace BRARERIX.Service.Participant
                     var userList = _userService.FindByUserName(HttpContext.Current.User.Identity.Name, 1, 100).ToList();
                     var tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().Where(utsp => utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[] { 0 };
                     // Check that the batch of the trainee in his TrainityServiceProvider 
-                    var t = trainee;
-                    if (t.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
+                    if (trainee.TraineeBatches.Where(x => tspIds.Contains(x.Batch.TrainingServiceProviderId) && x.CurrentBatch == true).Any())
                     {
-                        return t;
+                        return trainee;
                     }
                     return null;
 
@@ -1123,8 +1117,8 @@ namespace BRARERIX.Service.Participant
             var designations = designationRepository.Table.Where(x => x.Name == designation);
             if (designations.Any())
             {
-                var db = designations.FirstOrDefault();
-                entity.Id = db.Id; //set to the Id saved in database
+                var existing = designations.FirstOrDefault();
+                entity.Id = existing.Id; //set to the Id saved in database
             }
             else
             {
@@ -1176,8 +1170,7 @@ namespace BRARERIX.Service.Participant
         public IQueryable<Contact> ContactGetAll()
         {
             var contacts = contactRepository.GetAll();
-            var t = contacts.Include(x => x.ContactType);
-            return t;
+            return contacts.Include(x => x.ContactType);
         }
 
         public void ContactInsert(Contact model)
@@ -1196,8 +1189,7 @@ namespace BRARERIX.Service.Participant
             var contacts = traineeContactRepository.GetAll();
             // Contact and its ContactType are eager-loaded so callers can read the type without
             // further queries.
-            var t = contacts.Include(x => x.Contact).Include(x => x.Contact.ContactType);
-            return t;
+            return contacts.Include(x => x.Contact).Include(x => x.Contact.ContactType);
         }
 
         public void TraineeContactInsert(TraineeContact model)
