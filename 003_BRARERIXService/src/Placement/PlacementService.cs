@@ -218,7 +218,7 @@ namespace BRARERIX.Service.Placement
         public IEnumerable<PlacementSummary> PlacementSummary()
         {
             var roundIds = _roundRepository.Table.Select(r => r.Id).OrderBy(id => id).ToList();
-            var batches = _batchRepository.Table
+            var batchRoundIds = _batchRepository.Table
                 .Where(b => !b.Deleted)
                 .Select(b => b.RoundCourse.RoundId)
                 .ToList();
@@ -237,18 +237,18 @@ namespace BRARERIX.Service.Placement
 
             return roundIds.Select(roundId =>
             {
-                var round = enrolments.Where(e => e.RoundId == roundId).ToList();
-                var withdrawn = round.Where(e => e.Withdrawn).Select(e => e.TraineeId).Distinct().ToList();
+                var roundEnrolments = enrolments.Where(e => e.RoundId == roundId).ToList();
+                var withdrawn = roundEnrolments.Where(e => e.Withdrawn).Select(e => e.TraineeId).Distinct().ToList();
                 return new PlacementSummary
                 {
                     RoundId = roundId,
-                    BatchCount = batches.Count(id => id == roundId),
-                    AssignedTraineeCount = round.Select(e => e.TraineeId).Distinct().Count(),
+                    BatchCount = batchRoundIds.Count(id => id == roundId),
+                    AssignedTraineeCount = roundEnrolments.Select(e => e.TraineeId).Distinct().Count(),
                     WithdrawnTraineeCount = withdrawn.Count,
-                    CompletedTraineeCount = round.Select(e => e.TraineeId).Distinct().Count(id => !withdrawn.Contains(id)),
-                    PlacedTraineeCount = round.Where(e => e.Placed).Select(e => e.TraineeId).Distinct().Count(),
-                    NotPlacedTraineeCount = round.Where(e => e.NotPlaced).Select(e => e.TraineeId).Distinct().Count(),
-                    AppointmentLatterCount = round.Where(e => e.AppointmentLetter).Select(e => e.TraineeId).Distinct().Count()
+                    CompletedTraineeCount = roundEnrolments.Select(e => e.TraineeId).Distinct().Count(id => !withdrawn.Contains(id)),
+                    PlacedTraineeCount = roundEnrolments.Where(e => e.Placed).Select(e => e.TraineeId).Distinct().Count(),
+                    NotPlacedTraineeCount = roundEnrolments.Where(e => e.NotPlaced).Select(e => e.TraineeId).Distinct().Count(),
+                    AppointmentLatterCount = roundEnrolments.Where(e => e.AppointmentLetter).Select(e => e.TraineeId).Distinct().Count()
                 };
             }).ToList();
         }
@@ -401,8 +401,7 @@ namespace BRARERIX.Service.Placement
             if (email == "") return false; // string is not valid email
             var emailPattern = "^[\\w-\\.]+@([\\w-]+\\.)+[\\w-]{2,6}$";
             Regex regex = new Regex(emailPattern);
-            bool valid = regex.IsMatch(email);
-            return valid;
+            return regex.IsMatch(email);
         }
 
         #endregion
