@@ -82,11 +82,11 @@ namespace BRARERIX.Service.Schedule
             // Shift start is pinned to the in-punch's calendar day with one extra second, so a
             // punch at exactly hh:mm:00 counts as on or before start. Example: shift "09:00",
             // grace 10, punch 09:10:01 is on time, 09:10:02 is late.
-            DateTime de = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01);
-            var lateTime = de.AddMinutes(Convert.ToInt32(graceTime));
+            DateTime shiftStart = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01);
+            var lateTime = shiftStart.AddMinutes(graceTime);
             // Shift end is also built on the in-punch's day, so a shift that crosses midnight gets
             // an end earlier than its start and out-punches compare against the wrong day.
-            DateTime sw = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day,Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]),0);
+            DateTime shiftEnd = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day,Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]),0);
             // Methods are told apart by their exact Name text. Renaming a method row changes which
             // branch runs, and any unknown name falls into the final else.
             if (calculation.Name == "Any Time")
@@ -118,15 +118,15 @@ namespace BRARERIX.Service.Schedule
                 {
                     // Before shift end the out-punch is not expected yet, so only arrival is
                     // rated. After shift end both punches and the out time are checked.
-                    if (DateTime.Now > sw)
+                    if (DateTime.Now > shiftEnd)
                     {
                         if (CalculateTime)
                         {
                             if (inTime == null || outTime == null)
                                  return (int)AttendanceStatus.Absent;
-                            else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= sw) && TotalTime > MinimumTime)
+                            else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= shiftEnd) && TotalTime > MinimumTime)
                                 return (int)AttendanceStatus.Present;
-                            else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= sw) && TotalTime > MinimumTime)
+                            else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= shiftEnd) && TotalTime > MinimumTime)
                                 return (int)AttendanceStatus.Late;
                             else if (TotalTime < MinimumTime)
                                 return (int)AttendanceStatus.Incomplete;
@@ -138,9 +138,9 @@ namespace BRARERIX.Service.Schedule
                         {
                             if (inTime == null || outTime == null)
                                 return (int)AttendanceStatus.Absent;
-                            else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= sw))
+                            else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= shiftEnd))
                                 return (int)AttendanceStatus.Present;
-                            else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= sw))
+                            else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= shiftEnd))
                                 return (int)AttendanceStatus.Late;
                             else
                                 return (int)AttendanceStatus.Absent;
@@ -168,13 +168,13 @@ namespace BRARERIX.Service.Schedule
                 // Methods other than "Any Time" and "Required Both" apply the same in/out and
                 // grace rules as "Required Both" without a time check. "Any Time" also reaches
                 // here when it needs time but CalculateTime is false.
-                if (DateTime.Now > sw)
+                if (DateTime.Now > shiftEnd)
                 {
                     if (inTime == null || outTime == null)
                         return (int)AttendanceStatus.Absent;
-                    else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= sw))
+                    else if (((DateTime)inTime <= lateTime) && ((DateTime)outTime >= shiftEnd))
                         return (int)AttendanceStatus.Present;
-                    else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= sw))
+                    else if (((DateTime)inTime > lateTime) && ((DateTime)outTime >= shiftEnd))
                         return (int)AttendanceStatus.Late;
                     else
                         return (int)AttendanceStatus.Absent;
@@ -203,11 +203,11 @@ namespace BRARERIX.Service.Schedule
             if (inTime == null)
                 return null;
 
-            DateTime de = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01);
+            DateTime shiftStart = new DateTime(((DateTime)inTime).Year, ((DateTime)inTime).Month, ((DateTime)inTime).Day, Convert.ToInt32(shiftInTime.Split(':')[0]), Convert.ToInt32(shiftInTime.Split(':')[1]), 01);
 
             // The end bound uses the out-punch's date, but the start bound uses the in-punch's
             // date.
-            if (inTime > de.AddMinutes(Convert.ToInt32(graceTime)) && inTime <= new DateTime(((DateTime)outTime).Year, ((DateTime)outTime).Month, ((DateTime)outTime).Day, Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0))
+            if (inTime > shiftStart.AddMinutes(graceTime) && inTime <= new DateTime(((DateTime)outTime).Year, ((DateTime)outTime).Month, ((DateTime)outTime).Day, Convert.ToInt32(shiftOutTime.Split(':')[0]), Convert.ToInt32(shiftOutTime.Split(':')[1]), 0))
             { 
                 return "Late";
             }
