@@ -287,7 +287,7 @@ namespace BRARERIX.Service.Schedule
         /// </summary>
         public IQueryable<ClassSchedule> Search(Expression<Func<ClassSchedule, bool>> predicate)
         {
-            var classSchedule = classScheduleRepository.Table
+            var classSchedules = classScheduleRepository.Table
                                                     .Include(x => x.Batch)
                                                     .Include(x => x.Batch.RoundCourse)
                                                     .Include(x => x.Batch.RoundCourse.Round)
@@ -307,10 +307,10 @@ namespace BRARERIX.Service.Schedule
 
                 if (HttpContext.Current.User.IsInRole("TSP"))
                 {
-                    return classSchedule.Where(b => !b.Deleted && tspIds.Contains(b.Batch.TrainingServiceProviderId));
+                    return classSchedules.Where(b => !b.Deleted && tspIds.Contains(b.Batch.TrainingServiceProviderId));
                 }
             }
-            return classSchedule;
+            return classSchedules;
         }
         /// <summary>
         /// One row per batch among held classes, that is, non-null ActualDate. Id, CourseScheduleId
@@ -323,12 +323,12 @@ namespace BRARERIX.Service.Schedule
                 .GroupBy(classSchedule => new
                 {
                     classSchedule.BatchId
-                }).Select(ii => new
+                }).Select(batchClasses => new
                 {
-                    ii.Key.BatchId,
-                    Id = ii.Max(x => x.Id),
-                    CourseScheduleId = ii.Max(x => x.CourseScheduleId),
-                    maxScheduleDate = ii.Max(x => x.ActualDate),
+                    batchClasses.Key.BatchId,
+                    Id = batchClasses.Max(x => x.Id),
+                    CourseScheduleId = batchClasses.Max(x => x.CourseScheduleId),
+                    maxScheduleDate = batchClasses.Max(x => x.ActualDate),
                 }).ToList().Select(x => new LastClass
                 {
                     Id = x.Id,
@@ -485,22 +485,22 @@ namespace BRARERIX.Service.Schedule
         /// </summary>
         public List<IncompleteClass> ImcompleteClass(int diffrent)
         {
-            var query = batchRepository.Table.Join(classScheduleRepository.Table.Where(x => !x.Deleted), batch => batch.Id, classScheduleImcomplete => classScheduleImcomplete.BatchId, (batch, classScheduleImcomplete) => new { batch, classScheduleImcomplete }).Where(h => h.classScheduleImcomplete.ActualDate != null && h.batch.BatchEndDate == null).GroupBy(h => new
+            var query = batchRepository.Table.Join(classScheduleRepository.Table.Where(x => !x.Deleted), batch => batch.Id, classSchedule => classSchedule.BatchId, (batch, classSchedule) => new { batch, classSchedule }).Where(h => h.classSchedule.ActualDate != null && h.batch.BatchEndDate == null).GroupBy(h => new
             {
                 h.batch
             }, h => new
             {
-                ActualDate = h.classScheduleImcomplete.ActualDate,
-                h.classScheduleImcomplete.TopicCompleted
+                ActualDate = h.classSchedule.ActualDate,
+                h.classSchedule.TopicCompleted
             })
                                                         .Select(
-                                    classAssess => new
+                                    batchClasses => new
                                     {
-                                        classAssess.Key.batch,
-                                        IncompleteDate = classAssess.Max(x => x.ActualDate),
-                                        CompleteDate = classAssess.Where(x => x.TopicCompleted).Max(x => x.ActualDate),
-                                        TotalClass = classAssess.Count(),
-                                        TotalCompletedClass = classAssess.Count(x => x.TopicCompleted),
+                                        batchClasses.Key.batch,
+                                        IncompleteDate = batchClasses.Max(x => x.ActualDate),
+                                        CompleteDate = batchClasses.Where(x => x.TopicCompleted).Max(x => x.ActualDate),
+                                        TotalClass = batchClasses.Count(),
+                                        TotalCompletedClass = batchClasses.Count(x => x.TopicCompleted),
                                     });
             // A positive diffrent keeps batches with at least that many unfinished classes. For
             // example, 10 classes with 7 completed has 3 unfinished, which passes for 3 but not
