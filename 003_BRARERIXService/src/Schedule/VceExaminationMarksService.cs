@@ -89,7 +89,7 @@ namespace BRARERIX.Service.Schedule
             // The array Contains call becomes an SQL IN list, and the whole filter runs in the
             // database before ToList.
             return vceExaminationMarksRepository.Table.Where(x => batchId.Contains(x.VceExaminationSchedule.BatchId)  && x.ResultStatus != 0 && !x.RetakeResultStatus.HasValue &&
-                x.TraineeBatch.TraineeWithdrawls.Where(zy => zy.Deleted == false).Count() == 0).ToList<VceExaminationMarks>();
+                x.TraineeBatch.TraineeWithdrawls.Where(tw => tw.Deleted == false).Count() == 0).ToList<VceExaminationMarks>();
         }
     }
 }

@@ -43,9 +43,9 @@ namespace BRARERIX.Service.Schedule
         {
             // Batch is loaded because the TSP filter and callers read
             // Batch.TrainingServiceProviderId.
-            IQueryable<ZoomClassLink> cc = _zoomClassLinkRepository.Table;
+            IQueryable<ZoomClassLink> links = _zoomClassLinkRepository.Table;
 
-            cc = cc.Include(x => x.Batch);
+            links = links.Include(x => x.Batch);
 
             // Relies on HttpContext.Current, so this only works inside a web request with a
             // signed-in user.
@@ -60,10 +60,10 @@ namespace BRARERIX.Service.Schedule
                 IEnumerable<int> tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().AsEnumerable().Where(utsp => !utsp.Deleted && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[1];
                 // A user with no provider links gets an empty list of ids and so sees no links at
                 // all.
-                return cc.Where(b => tspIds.Contains(b.Batch.TrainingServiceProviderId));
+                return links.Where(b => tspIds.Contains(b.Batch.TrainingServiceProviderId));
             }
 
-            return cc;
+            return links;
         }
 
         public ZoomClassLink GetById(int id)
@@ -91,16 +91,16 @@ namespace BRARERIX.Service.Schedule
         /// </summary>
         public IQueryable<ZoomClassLink> Search(Expression<Func<ZoomClassLink, bool>> predicate)
         {
-            IQueryable<ZoomClassLink> by = _zoomClassLinkRepository.Search(predicate);
+            IQueryable<ZoomClassLink> links = _zoomClassLinkRepository.Search(predicate);
 
             if (HttpContext.Current.User.IsInRole("TSP"))
             {
                 var userList = _userService.FindByUserName(HttpContext.Current.User.Identity.Name, 1, 100).ToList();
                 IEnumerable<int> tspIds = HttpContext.Current.User.IsInRole("TSP") ? _userTrainingServiceProviderService.GetAll().AsEnumerable().Where(utsp => !utsp.Deleted && utsp.UserId == (Guid)userList[0].ProviderUserKey).Select(utsp => utsp.TrainingServiceProviderId) : new int[1];
-                return by.Where(b => tspIds.Contains(b.Batch.TrainingServiceProviderId));
+                return links.Where(b => tspIds.Contains(b.Batch.TrainingServiceProviderId));
             }
 
-            return by;
+            return links;
         }
 
         public void Update(ZoomClassLink model)
