@@ -40,7 +40,7 @@ namespace BRARERIX.Service.RoundReference
 
             // The cache fills once per key; later calls filter the stored list in memory, not in
             // the database.
-            List<Batch> _list = _cacheManager.Get(key, () =>
+            List<Batch> batches = _cacheManager.Get(key, () =>
             {
                 return batchRepository.Table.Include(x => x.RoundCourse)
                 .Include(x => x.RoundCourse.Round)
@@ -66,18 +66,18 @@ namespace BRARERIX.Service.RoundReference
                                  where utsp.Deleted == false && utsp.UserId == (Guid)userList[0].ProviderUserKey
                                  select utsp.TrainingServiceProviderId;
 
-                    return from b in _list.AsQueryable()
+                    return from b in batches.AsQueryable()
                            where !b.Deleted && tspIds.Contains(b.TrainingServiceProviderId)
                            select b;
                 }
                 else
                 {
-                    return _list.AsQueryable();
+                    return batches.AsQueryable();
                 }
 
             }
 
-            return _list.AsQueryable();
+            return batches.AsQueryable();
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace BRARERIX.Service.RoundReference
         public IQueryable<Batch> GetAllWithoutLogin(bool Include = false)
         {
             var key = Include ? All_BATCH_PRELOADED_KEY : All_BATCH_KEY;
-            var query = _cacheManager.Get(key, () =>
+            var batches = _cacheManager.Get(key, () =>
             {
                 return batchRepository.Table.Include(x => x.RoundCourse)
                 .Include(x => x.RoundCourse.Round)
@@ -95,7 +95,7 @@ namespace BRARERIX.Service.RoundReference
                 .Include(x => x.TrainingServiceProvider)
                 .Where(b => !b.Deleted).ToList();
             });
-            return query.AsQueryable();
+            return batches.AsQueryable();
         }
 
         public virtual Batch PreviousBatchGetById(object id)
@@ -184,8 +184,7 @@ namespace BRARERIX.Service.RoundReference
         /// </summary>
         public List<Batch> Search(System.Linq.Expressions.Expression<Func<Batch, bool>> predicate)
         {
-            var key = All_BATCH_KEY;
-            var queryTemp = _cacheManager.Get(key, () =>
+            var batches = _cacheManager.Get(All_BATCH_KEY, () =>
             {
                 return batchRepository.Table.Include(b => b.RoundCourse)
                     .Include(b => b.RoundCourse.Round)
@@ -196,7 +195,7 @@ namespace BRARERIX.Service.RoundReference
                     .Where(b => !b.Deleted).ToList();
             }).AsQueryable();
 
-            var query = queryTemp.Where(predicate);
+            var query = batches.Where(predicate);
 
             // Provider scoping is applied after the caller's predicate, so a predicate cannot
             // widen what a provider user sees.

@@ -46,9 +46,7 @@ namespace BRARERIX.Service.RoundReference
         public List<Course> GetAll()
         {
             //caching
-            string key = All_COURSE_KEY;
-
-            return _cacheManager.Get(key, () =>
+            return _cacheManager.Get(All_COURSE_KEY, () =>
                 {
                     return courseRepository.GetAll().ToList();
                 });
@@ -119,7 +117,7 @@ namespace BRARERIX.Service.RoundReference
         /// </summary>
         public List<SelectListItem> CourseTypes(int[] CourseTypeIds)
         {
-            var temp= new List<SelectListItem>() { 
+            var courseTypes= new List<SelectListItem>() { 
                     new SelectListItem { Value="0",Text="Computer Fundamentals"},
                     new SelectListItem { Value="1",Text="Long Course"},
                     new SelectListItem { Value="2",Text="Fast Track"},
@@ -127,8 +125,8 @@ namespace BRARERIX.Service.RoundReference
             // A null array returns all four options. An empty array returns an empty list. Ids
             // outside 0 to 3 match nothing.
             if(CourseTypeIds!=null)
-         return temp.Where(x => CourseTypeIds.Contains(Convert.ToInt32(x.Value))).ToList();
-            return temp;
+         return courseTypes.Where(x => CourseTypeIds.Contains(Convert.ToInt32(x.Value))).ToList();
+            return courseTypes;
 
         }
         #endregion

@@ -45,9 +45,7 @@ namespace BRARERIX.Service.RoundReference
         public List<RoundCourse> GetAll()
         {
             //caching
-            string key = All_ROUNDCOURSE_KEY;
-
-            return _cacheManager.Get(key, () =>
+            return _cacheManager.Get(All_ROUNDCOURSE_KEY, () =>
                 {
                     // The Include calls must stay in this query because the list is built once and
                     // then served from the cache.

@@ -37,9 +37,7 @@ namespace BRARERIX.Service.RoundReference
         public List<Round> GetAll()
         {
             //caching
-            string key = All_ROUND_KEY;
-
-            return _cacheManager.Get(key, () =>
+            return _cacheManager.Get(All_ROUND_KEY, () =>
                 {
                     return roundRepository.GetAll().ToList();
                 });
