@@ -66,7 +66,7 @@ namespace BRARERIX.Tests
             return Add(new InvoiceStatus { BatchId = batch.Id, CompletedHours = hours, RaisedDate = raised, InvoiceStatusExtend = new InvoiceStatusExtend { InvoiceNo = invoiceNo } });
         }
 
-        // J28: the trainee rows of a raised invoice are stored with the fixed shares.
+        // The trainee rows of a raised invoice are stored with the fixed shares.
         [Theory]
         [InlineData(1, 12, 108, 12, 8)]
         [InlineData(0, 6, 60, 0, 4)]
@@ -157,7 +157,7 @@ namespace BRARERIX.Tests
             Assert.Equal(expected, string.Join(" ", matured.Select(x => x.Key.CompetencyUnit + ":" + x.Value)));
         }
 
-        // J29: a withdrawn trainee loses half of what was paid and of the current period.
+        // A withdrawn trainee loses half of what was paid and of the current period.
         [Fact]
         public void WithdrawnTraineeIsDeductedHalfOfWhatWasPaid()
         {
@@ -191,7 +191,7 @@ namespace BRARERIX.Tests
             Assert.Equal(18M, service.GetInvoiceAdjustment(sums, Jan(3)).TotalAdjustmentAmount);
         }
 
-        // J30: invoices of a round and course type over a period, and PC summaries numbered per round.
+        // Invoices of a round and course type over a period, and PC summaries numbered per round.
         [Fact]
         public void PcSummariesNumberTheRoundsInvoices()
         {
@@ -209,7 +209,7 @@ namespace BRARERIX.Tests
             Assert.Equal(new[] { "STC/R33/26", "STC/R33/27" }, service.GetAllPcInvoiceSummary().OrderBy(x => x.Id).Select(x => x.InvoiceNo));
         }
 
-        // J31: each batch of a round with whether its invoice raising is blocked.
+        // Each batch of a round with whether its invoice raising is blocked.
         [Fact]
         public void RoundRestrictionsMapEachBatchToItsState()
         {

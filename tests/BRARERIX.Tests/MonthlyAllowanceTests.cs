@@ -40,7 +40,7 @@ namespace BRARERIX.Tests
             return traineeBatch;
         }
 
-        // J26: trainees present in the month and not withdrawn before it get a line of the amount.
+        // Trainees present in the month and not withdrawn before it get a line of the amount.
         [Fact]
         public void EligibleTraineesAttendedInTheRangeAndWereNotWithdrawnBefore()
         {
