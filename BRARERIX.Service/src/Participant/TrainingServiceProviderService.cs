@@ -20,14 +20,14 @@ namespace BRARERIX.Service.Participant
     {
         private IRepository<TrainingServiceProvider> tspRepository;
         private IRepository<TspBioReader> tspBioReaderRepository;
-        private IRepository<FacultyInTsp> facultyInTspRepostiory;
+        private IRepository<FacultyInTsp> facultyInTspRepository;
         private IUserService userService;
         private BRARERIX.Service.ApplicationSetup.IUserTrainingServiceProviderService userTrainingServiceProviderService;
-        public TrainingServiceProviderService(IRepository<TrainingServiceProvider> tspRepository, IRepository<TspBioReader> tspBioReaderRepository, IRepository<FacultyInTsp> facultyInTspRepostiory, IUserService userService, BRARERIX.Service.ApplicationSetup.IUserTrainingServiceProviderService userTrainingServiceProviderService)
+        public TrainingServiceProviderService(IRepository<TrainingServiceProvider> tspRepository, IRepository<TspBioReader> tspBioReaderRepository, IRepository<FacultyInTsp> facultyInTspRepository, IUserService userService, BRARERIX.Service.ApplicationSetup.IUserTrainingServiceProviderService userTrainingServiceProviderService)
         {
             this.tspRepository = tspRepository;
             this.tspBioReaderRepository = tspBioReaderRepository;
-            this.facultyInTspRepostiory = facultyInTspRepostiory;
+            this.facultyInTspRepository = facultyInTspRepository;
             this.userService = userService;
             this.userTrainingServiceProviderService = userTrainingServiceProviderService;
         }
@@ -146,29 +146,29 @@ namespace BRARERIX.Service.Participant
             // The Includes load Faculty, its PersonalDetail and the provider with each row, so
             // callers can read them without further queries.
             if (HttpContext.Current.User.IsInRole("TSP"))
-                return facultyInTspRepostiory.GetAll().Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Include(x => x.TrainingServiceProvider).Where(x=>tspIds.Contains(x.TrainingServiceProviderId));
-            return facultyInTspRepostiory.GetAll().Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Include(x => x.TrainingServiceProvider);
+                return facultyInTspRepository.GetAll().Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Include(x => x.TrainingServiceProvider).Where(x=>tspIds.Contains(x.TrainingServiceProviderId));
+            return facultyInTspRepository.GetAll().Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Include(x => x.TrainingServiceProvider);
         }
 
         public FacultyInTsp GetByIdFacultyInTsp(int id)
         {
             if (id == default(int))
                 return null;
-            return facultyInTspRepostiory.GetById(id);
+            return facultyInTspRepository.GetById(id);
         }
 
         public void InsertFacultyInTsp(FacultyInTsp model)
         {
             if (model == null)
                 throw new ArgumentNullException("TrainingServiceProvider");
-            facultyInTspRepostiory.Insert(model);
+            facultyInTspRepository.Insert(model);
         }
 
         public void UpdateFacultyInTsp(FacultyInTsp model)
         {
             if (model == null)
                 throw new ArgumentNullException("TrainingServiceProvider");
-            facultyInTspRepostiory.Update(model);
+            facultyInTspRepository.Update(model);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace BRARERIX.Service.Participant
         {
             if (model == null)
                 throw new ArgumentNullException("TrainingServiceProvider");
-            facultyInTspRepostiory.Update(model);
+            facultyInTspRepository.Update(model);
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace BRARERIX.Service.Participant
         /// </summary>
         public IQueryable<FacultyInTsp> SearchFacultyInTsp(Expression<Func<FacultyInTsp, bool>> predicate)
         {
-            return facultyInTspRepostiory.Table.Include(x => x.TrainingServiceProvider).Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Where(predicate);
+            return facultyInTspRepository.Table.Include(x => x.TrainingServiceProvider).Include(x => x.Faculty).Include(x => x.Faculty.PersonalDetail).Where(predicate);
         }
     }
 }

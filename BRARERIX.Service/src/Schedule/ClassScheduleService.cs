@@ -26,11 +26,11 @@ namespace BRARERIX.Service.Schedule
         private readonly IRepository<Batch> batchRepository;
         private readonly IRepository<CourseSchedule> courseScheduleRepository;
         private readonly IRepository<TraineeBatch> traineeBatchRepository;
-        private readonly IRepository<Trainee> traineeRepositroy;
+        private readonly IRepository<Trainee> traineeRepository;
         private readonly IRepository<RawAttendance> rawAttendanceRepository;
         private readonly IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository;
         private readonly IRepository<AttendanceSetup> attendanceSetupRepository;
-        private readonly IRepository<ClassTimeAssign> classTimeAssignRepositroy;
+        private readonly IRepository<ClassTimeAssign> classTimeAssignRepository;
         private readonly IRepository<TraineeWithdrawl> traineeWithdrawlRepository;
         private readonly MvcMembership.IUserService userService;
         private readonly ICacheManager _cacheManager;
@@ -43,10 +43,10 @@ namespace BRARERIX.Service.Schedule
                                 IRepository<CourseSchedule> courseScheduleRepository,
                                 IRepository<TraineeBatch> traineeBatchRepository,
                                 IRepository<RawAttendance> rawAttendanceRepository,
-                                IRepository<Trainee> traineeRepositroy,
+                                IRepository<Trainee> traineeRepository,
                                 IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository,
                                 IRepository<AttendanceSetup> attendanceSetupRepository,
-                                IRepository<ClassTimeAssign> classTimeAssignRepositroy,
+                                IRepository<ClassTimeAssign> classTimeAssignRepository,
                                 IRepository<TraineeWithdrawl> traineeWithdrawlRepository,
                                 IUserService userService,
                                 IUserTrainingServiceProviderService userTrainingServiceProviderService,
@@ -58,10 +58,10 @@ namespace BRARERIX.Service.Schedule
             this.batchRepository = batchRepository;
             this.traineeBatchRepository = traineeBatchRepository;
             this.rawAttendanceRepository = rawAttendanceRepository;
-            this.traineeRepositroy = traineeRepositroy;
+            this.traineeRepository = traineeRepository;
             this.attendanceBatchSetupRepository = attendanceBatchSetupRepository;
             this.attendanceSetupRepository = attendanceSetupRepository;
-            this.classTimeAssignRepositroy = classTimeAssignRepositroy;
+            this.classTimeAssignRepository = classTimeAssignRepository;
             this.traineeWithdrawlRepository = traineeWithdrawlRepository;
             this.userService = userService;
             this.userTrainingServiceProviderService = userTrainingServiceProviderService;
@@ -401,12 +401,12 @@ namespace BRARERIX.Service.Schedule
                 int batchId = cs.BatchId;
                 int moduleId = cs.CourseSchedule.ModuleId;
                 var setup = cs.AttendanceBatchSetup.AttendanceSetup;
-                var classTime = classTimeAssignRepositroy.Table.Where(x => x.BatchId == batchId && x.ClassDate == classDate && x.Approved && !x.Deleted).FirstOrDefault();
+                var classTime = classTimeAssignRepository.Table.Where(x => x.BatchId == batchId && x.ClassDate == classDate && x.Approved && !x.Deleted).FirstOrDefault();
                 string shiftInTime = classTime != null ? classTime.ClassStartTime : setup.ShiftInTime;
                 string shiftOutTime = classTime != null ? classTime.ClassEndTime : setup.ShiftOutTime;
 
                 var traineeBatches = traineeBatchRepository.Table.Include(x => x.Trainee).Where(x => x.BatchId == batchId && !x.Deleted).ToList();
-                var facultyIds = traineeRepositroy.Table.Where(x => x.BatchFaculties.Any(bf => bf.BatchId == batchId && bf.ModuleId == moduleId && !bf.Deleted)).Select(x => x.Id).ToList();
+                var facultyIds = traineeRepository.Table.Where(x => x.BatchFaculties.Any(bf => bf.BatchId == batchId && bf.ModuleId == moduleId && !bf.Deleted)).Select(x => x.Id).ToList();
                 var personIds = traineeBatches.Select(x => x.TraineeId).Concat(facultyIds).ToList();
                 var punches = rawAttendanceRepository.Table.Where(x => personIds.Contains(x.TraineeId) && x.AttendanceDate >= classDate && x.AttendanceDate < nextDate).ToList();
 

@@ -32,11 +32,11 @@ namespace BRARERIX.Service.Transaction.Attendance
         private IRepository<AttendanceSetup> attendanceSetupRepository = null;
         private IRepository<AttendanceCalculationMethod> attendanceCalculationMethodRepository = null;
         private IRepository<TraineeBatch> traineeBatchRepository = null;
-        private IRepository<Trainee> traineeRepositroy = null;
+        private IRepository<Trainee> traineeRepository = null;
         private IRepository<Batch> batchRepository = null;
-        private IRepository<ClassTimeAssign> classTimeAssignRepositroy = null;
+        private IRepository<ClassTimeAssign> classTimeAssignRepository = null;
 
-        private IRepository<ClassSchedule> classScheduleRepositroy = null;
+        private IRepository<ClassSchedule> classScheduleRepository = null;
         private IRepository<TraineeWithdrawl> traineeWithDrawlRepository = null;
         private IRepository<RoundCourse> roundCourseRepository = null;
         private IRepository<TraineeTransfer> traineeTransferRepository = null;
@@ -55,8 +55,8 @@ namespace BRARERIX.Service.Transaction.Attendance
         private IDbContext _dbContext;
 
         public DailyAttendanceService(IRepository<DailyAttendance> dailyAttendanceRepository, IRepository<RawAttendance> rawAttendanceRepository, IRepository<AttendanceBatchSetup> attendanceBatchSetupRepository, IRepository<AttendanceSetup> attendanceSetupRepository, IRepository<AttendanceCalculationMethod> attendanceCalculationMethodRepository,
-            IRepository<TraineeBatch> traineeBatchRepository, IRepository<Trainee> traineeRepositroy, IRepository<Batch> batchRepository, IRepository<ClassTimeAssign> classTimeAssignRepositroy,
-            IRepository<ClassSchedule> classScheduleRepositroy, IRepository<TraineeWithdrawl> traineeWithDrawlRepository,
+            IRepository<TraineeBatch> traineeBatchRepository, IRepository<Trainee> traineeRepository, IRepository<Batch> batchRepository, IRepository<ClassTimeAssign> classTimeAssignRepository,
+            IRepository<ClassSchedule> classScheduleRepository, IRepository<TraineeWithdrawl> traineeWithDrawlRepository,
             IRepository<RoundCourse> roundCourseRepository, IRepository<TraineeTransfer> traineeTransferRepository, IRepository<Course> courseRepository, IRepository<AbsentSetup> absentSetupRepository, IUserService userService, IUserTrainingServiceProviderService userTrainingServiceProviderService, IDbContext dbContext, ICacheManager cacheManager, IRepository<OnlineTraineeAttendance> OnlineTraineeAttendanceRepository)
         {
             this.dailyAttendanceRepository = dailyAttendanceRepository;
@@ -65,10 +65,10 @@ namespace BRARERIX.Service.Transaction.Attendance
             this.attendanceSetupRepository = attendanceSetupRepository;
             this.attendanceCalculationMethodRepository = attendanceCalculationMethodRepository;
             this.traineeBatchRepository = traineeBatchRepository;
-            this.traineeRepositroy = traineeRepositroy;
+            this.traineeRepository = traineeRepository;
             this.batchRepository = batchRepository;
-            this.classTimeAssignRepositroy = classTimeAssignRepositroy;
-            this.classScheduleRepositroy = classScheduleRepositroy;
+            this.classTimeAssignRepository = classTimeAssignRepository;
+            this.classScheduleRepository = classScheduleRepository;
             this.traineeWithDrawlRepository = traineeWithDrawlRepository;
             this.roundCourseRepository = roundCourseRepository;
             this.traineeTransferRepository = traineeTransferRepository;
@@ -769,7 +769,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         {
             var traineeBatches = FindTraineeBatches(0, batchId);
             var dailyAttendances = SetTraineeBatch(ViewRawAttendance(new HashSet<int>(traineeBatches.Select(x => x.TraineeId)), actualDate), traineeBatches);
-            var classSchedules = classScheduleRepositroy.Table
+            var classSchedules = classScheduleRepository.Table
                                                         .Include(x => x.AttendanceBatchSetup)
                                                         .Include(x => x.AttendanceBatchSetup.AttendanceSetup)
                                                         .Where(x => x.BatchId == batchId && !x.Deleted && x.AcutalDateByTsp != null)
@@ -844,7 +844,7 @@ namespace BRARERIX.Service.Transaction.Attendance
             // The cross join with trainees, then Distinct, gives one key per trainee per punch
             // day. The left join and grouping then take the earliest punch as in-time and the
             // latest as out-time.
-            var traineeDays = traineeRepositroy.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
+            var traineeDays = traineeRepository.Table.Where(x => traineeIds.Contains(x.Id)).ToList()
                 .SelectMany(trainee => actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)).ToList() : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)).ToList(), (trainee, rawAttendance) => new { trainee.Id, rawAttendance.AttendanceDate.Day, rawAttendance.AttendanceDate.Month, rawAttendance.AttendanceDate.Year }).Distinct()
                 .GroupJoin(actualDate != null ? rawAttendanceRepository.Table.Where(x => x.AttendanceDate >= actualDate.Value && (toActualDate == null || x.AttendanceDate <= toActualDate) && traineeIds.Contains(x.TraineeId)) : rawAttendanceRepository.Table.Where(x => traineeIds.Contains(x.TraineeId)),
                   trainee => new { TraineeId = trainee.Id, Day = trainee.Day, Month = trainee.Month, Year = trainee.Year },
@@ -976,7 +976,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         public List<DailyAttendance> AttendanceProcess(int batchId, int[] traineeIds, DateTime attendaceDate, int classScheduleId)
         {
             long id = classScheduleId;
-            var classSchedule = classScheduleRepositroy.Table
+            var classSchedule = classScheduleRepository.Table
                                                         .Include(x => x.AttendanceBatchSetup)
                                                         .Include(x => x.AttendanceBatchSetup.AttendanceSetup)
                                                         .FirstOrDefault(x => x.Id == id);
@@ -1075,7 +1075,7 @@ namespace BRARERIX.Service.Transaction.Attendance
         public List<AttendanceSummary> ShowAttendanceSummary(int type, DateTime fromDate, DateTime toDate)
         {
             int[] presentIds = { (int)AttendanceStatus.Present, (int)AttendanceStatus.Late };
-            var classSchedules = classScheduleRepositroy.Table
+            var classSchedules = classScheduleRepository.Table
                                                         .Include(x => x.Batch)
                                                         .Include(x => x.Batch.RoundCourse)
                                                         .Include(x => x.Batch.RoundCourse.Course)
@@ -1133,19 +1133,19 @@ namespace BRARERIX.Service.Transaction.Attendance
 
         public IQueryable<ClassTimeAssign> GetAllClassTimeAsign()
         {
-            return classTimeAssignRepositroy.GetAll();
+            return classTimeAssignRepository.GetAll();
         }
 
         public IQueryable<ClassTimeAssign> SearchAllClassTimeAsign(Expression<Func<ClassTimeAssign, bool>> predicate)
         {
-            return classTimeAssignRepositroy.Search(predicate);
+            return classTimeAssignRepository.Search(predicate);
         }
 
         public ClassTimeAssign GetByIdClassTimeAsign(int id)
         {
             if (id == 0)
                 return null;
-            return classTimeAssignRepositroy.GetById(id);
+            return classTimeAssignRepository.GetById(id);
         }
 
         public void InsertClassTimeAsign(ClassTimeAssign model)
@@ -1153,21 +1153,21 @@ namespace BRARERIX.Service.Transaction.Attendance
             if (model == null)
                 throw new ArgumentNullException("Class Time Assign");
             // A null repository silently skips the insert, unlike the update and delete methods.
-            if (classTimeAssignRepositroy != null)
-                classTimeAssignRepositroy.Insert(model);
+            if (classTimeAssignRepository != null)
+                classTimeAssignRepository.Insert(model);
         }
 
         public void UpdateClassTimeAsign(ClassTimeAssign model)
         {
             if (model == null)
                 throw new ArgumentNullException("Class Time Assign");
-            classTimeAssignRepositroy.Update(model);
+            classTimeAssignRepository.Update(model);
         }
         public void DeleteClassTimeAsign(ClassTimeAssign model)
         {
             if (model == null)
                 throw new ArgumentNullException("Class Time Assign");
-            classTimeAssignRepositroy.Delete(model);
+            classTimeAssignRepository.Delete(model);
         }
         public List<AttendanceCalculationMethod> GetAllAttendanceCalculationMethods()
         {

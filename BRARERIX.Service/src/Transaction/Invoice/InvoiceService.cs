@@ -22,7 +22,7 @@ namespace BRARERIX.Service.Transaction.Invoice
         private readonly IRepository<CourseSchedule> courseScheduleRepository;
         private readonly IRepository<ClassSchedule> classScheduleRepository;
         private readonly IRepository<DailyAttendance> dailyAttendanceRepository;
-        private readonly IRepository<Trainee> traineeRepositroy;
+        private readonly IRepository<Trainee> traineeRepository;
         private readonly IRepository<TraineeBatch> traineeBatchRepository;
         private readonly IRepository<TraineeWithdrawl> traineeWithdrawlRepository;
         private readonly IRepository<TraineeTransfer> traineeTransferRepository;
@@ -39,7 +39,7 @@ namespace BRARERIX.Service.Transaction.Invoice
 
         public InvoiceService(IRepository<Batch> batchRepository, IRepository<Course> courseRepository, IRepository<RoundCourse> roundCourseRepository,
             IRepository<ClassSchedule> classScheduleRepository, IRepository<CourseSchedule> courseScheduleRepository, IRepository<DailyAttendance> dailyAttendanceRepository,
-            IRepository<Trainee> traineeRepositroy, IRepository<TraineeBatch> traineeBatchRepository,
+            IRepository<Trainee> traineeRepository, IRepository<TraineeBatch> traineeBatchRepository,
             IRepository<TraineeWithdrawl> traineeWithdrawlRepository, IRepository<TraineeTransfer> traineeTransferRepository, IRepository<InvoiceStatus> invoiceStatusRepository,
             IRepository<TrainingServiceProvider> trainingServiceProviderRepository, IRepository<InvoiceMonthlyParam> invoiceMonthlyParamRepository,
             IRepository<InvoiceStatusDetail> invoiceStatusDetailRepository, IRepository<InvoiceAdjustment> invoiceAdjustmentRepository,
@@ -53,7 +53,7 @@ namespace BRARERIX.Service.Transaction.Invoice
             this.courseScheduleRepository = courseScheduleRepository;
             this.classScheduleRepository = classScheduleRepository;
             this.dailyAttendanceRepository = dailyAttendanceRepository;
-            this.traineeRepositroy = traineeRepositroy;
+            this.traineeRepository = traineeRepository;
             this.traineeBatchRepository = traineeBatchRepository;
             this.traineeWithdrawlRepository = traineeWithdrawlRepository;
             this.traineeTransferRepository = traineeTransferRepository;
